@@ -1,0 +1,12 @@
+using System.Collections.ObjectModel;
+using SilverIon.Resources;
+
+namespace SilverIon
+{
+    /// <summary>
+    /// Named collection type of devices for binding.
+    /// </summary>
+    public class ExternalDeviceList : ObservableCollection<ExternalDevice>
+    {
+    }
+}

@@ -1,0 +1,7 @@
+namespace SilverIon
+{
+    /// <summary>
+    /// Delegate for networkCamera.requestParameters() response.
+    /// </summary>
+    public delegate void PtzParameterUpdatedHandler(ParametersCollection parametersCollection);
+}

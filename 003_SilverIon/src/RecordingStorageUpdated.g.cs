@@ -1,0 +1,7 @@
+namespace SilverIon
+{
+    /// <summary>
+    /// C# equivalent of Ion Javascript recordingStorageUpdated delegate
+    /// </summary>
+    public delegate void RecordingStorageUpdated();
+}

@@ -1,0 +1,7 @@
+namespace SilverIon
+{
+    /// <summary>
+    /// Event handler for the user credentials expired event.
+    /// </summary>
+    public delegate void UIController_UserCredentialsExpired_EventHandler();
+}

@@ -1,0 +1,11 @@
+namespace SilverIon
+{
+    /// <summary>
+    /// Enum of possible unit types
+    /// </summary>
+    public enum UnitType
+    {
+        Group,
+        Unit,
+    } ;
+}
