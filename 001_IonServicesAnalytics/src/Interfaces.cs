@@ -12,3 +12,55 @@ namespace Ion.Services.Analytics
     {
     }
 }
+
+namespace Ion.Services.Analytics.Common
+{
+    using System.Collections.Generic;
+
+    /// <summary>
+    /// Kind of analytic engine.
+    /// </summary>
+    public enum AnalyticEngineType
+    {
+        VideoAnalytic
+    }
+
+    /// <summary>
+    /// Analytic rule, also known as event rule or alarm.
+    /// </summary>
+    public interface IAnalyticRule
+    {
+    }
+
+    /// <summary>
+    /// Analytic module.
+    /// </summary>
+    public interface IAnalyticModule
+    {
+    }
+
+    /// <summary>
+    /// Analytic engine with its rules and modules.
+    /// </summary>
+    public interface IAnalyticEngine
+    {
+        string Name { get; }
+        string UniqueId { get; }
+        string SourceId { get; }
+        AnalyticEngineType AnalyticEngineType { get; }
+        IEnumerable<IAnalyticModule> AnalyticModules { get; }
+        IEnumerable<IAnalyticRule> AnalyticRules { get; }
+    }
+
+    /// <summary>
+    /// Analytic manager: the registered engines and the events they raise.
+    /// </summary>
+    public interface IAnalyticManager : IService
+    {
+        event GenericEventHandler OnEventFired;
+        IEnumerable<IAnalyticEngine> AnalyticEngines { get; }
+        IAnalyticEngine GetAnalyticEngine(string uniqueId);
+        bool IsAnalyticRulesSupported { get; }
+        bool IsAnalyticModulesSupported { get; }
+    }
+}

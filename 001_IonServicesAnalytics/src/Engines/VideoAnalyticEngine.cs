@@ -5,7 +5,6 @@ using Ion.Framework;
 using Ion.Framework.Core;
 using Ion.Framework.CoreEx;
 using Ion.Framework.Logging;
-using Ion.Framework.Storage;
 using Ion.Services.Analytics.Common;
 using Ion.Services.Analytics.Rules;
 
