@@ -60,7 +60,7 @@ namespace SilverIon
         {
             this.Startup += this.Application_Startup;
             this.Exit += this.Application_Exit;
-            this.UnhandledException += this.Application_UnhandledException;
+            this.DispatcherUnhandledException += (s, a) => this.Application_UnhandledException(s, new ApplicationUnhandledExceptionEventArgs(a));
 
             InitializeComponent();
         }

@@ -9,9 +9,6 @@ using SilverIon.Helpers;
 
 namespace SilverIon
 {
-    public delegate void ApplicationPackageCacheUpdatedHandler();
-    public delegate void ApplicationPackageSelectedPackageChanged();
-
     public class AppPackageCache
     {
         private Dictionary<string, Package> m_PackageIndex = new Dictionary<string, Package>();
@@ -98,7 +95,7 @@ namespace SilverIon
         /// <summary>
         /// Enumerates a snapshot copy, so updates during enumeration do not affect it.
         /// </summary>
-        public List<Package>.Enumerator PackageList { get { return new List<Package>(m_PackageIndex.Values).GetEnumerator(); } }
+        public List<Package> PackageList { get { return new List<Package>(m_PackageIndex.Values); } }
 
 
         private void Pelreria_GetPackagesResult(IonAPIResult result)

@@ -363,7 +363,7 @@ namespace SilverIon
         // The wizard leaves its result in the shared object cache under this key. It is read
         // before the wizard is disposed below.
         Discovery.IDataSourceDiscoveryInfo source = (Helpers.ObjectCache.GetInstance()["DataSourceDiscoveryState"] as Discovery.DataSourceDiscoveryState).CurrentDataSource;
-        if (source.DataSourceType == IonAPIConstants.DataSourceType.IP_CAMERA)
+        if (source.DataSourceType == IonAPIConstants.DataSourceType.camera)
         {
           Discovery.CameraInfo camera = source as Discovery.CameraInfo;
           try

@@ -10,8 +10,6 @@ using System.Collections.Generic;
 
 namespace SilverIon
 {
-    public delegate void RecordingStorageUpdated();
-
     public partial class ConfigEdgeRecordingDrive : UserControl
     {
         public event RecordingStorageUpdated OnRecordingStorageUpdated;

@@ -6,12 +6,6 @@ using System.Windows.Data;
 
 namespace SilverIon
 {
-    /// <summary>
-    /// Raised with the changed storage info so the owning drive panel can recompute its total
-    /// allocation.
-    /// </summary>
-    public delegate void RecordingDriveRecorderUpdated(RecorderTypeStorageInfo sender);
-
     public partial class ConfigEdgeRecordingDriveRecorder : UserControl
     {
         private RecorderTypeStorageInfo m_RecorderStorageInfo = null;

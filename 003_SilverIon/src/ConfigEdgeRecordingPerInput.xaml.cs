@@ -7,8 +7,6 @@ using System.Windows.Ink;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using SilverIon.Resources;
-using SilverIon.MessageBox;
-using DetailResult;
 using System.ComponentModel;
 
 

@@ -153,7 +153,7 @@ namespace SilverIon
 
 		void System_TestMailServerResult(IonAPIResult result)
 		{
-			if (result.ResultStatus == ION_API_RESULT_STATUS.FAIL || result.ResultStatus == ION_API_RESULT_STATUS.UNKNOWN)
+			if (result.ResultStatus == ION_API_RESULT_STATUS.FAIL || result.ResultStatus == ION_API_RESULT_STATUS.INVALID)
 			{
 				this.m_lbTestInfo.Text = Strings.CFG_SECTION_SYSTEM_ERROR_MAIL_SERVER;
 			}

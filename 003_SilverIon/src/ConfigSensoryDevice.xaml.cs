@@ -184,10 +184,10 @@ namespace SilverIon
                 m_btnCalibrate.Content = SilverIon.Resources.Strings.CFG_SECTION_SYSTEM_SENSOR_DEVICE_CALIBRATION_LAUNCH;
 
                 // event de gestion de l'utilisateur               
-                UIController.GetInstance().Security.UserLoggedOut += new UIController.UserLoggedOut_EventHandler(Security_UserLoggedOut);
+                UIController.GetInstance().Security.UserLoggedOut += new UIController_UserLoggedOut_EventHandler(Security_UserLoggedOut);
 
                 // event listener de la calibration de sensor
-                UIController.GetInstance().System.CalibrateSensorResult += new IonAPIDispatcher.ResultHandler(System_CalibrateSensorResult);
+                UIController.GetInstance().System.CalibrateSensorResult += new IonAPIDispatcher_ResultHandler(System_CalibrateSensorResult);
             }
         }
 
@@ -336,7 +336,7 @@ namespace SilverIon
         private void Security_UserLoggedOut()
         {
             // desinscription de l'event
-            UIController.GetInstance().Security.UserLoggedOut -= new UIController.UserLoggedOut_EventHandler(Security_UserLoggedOut);
+            UIController.GetInstance().Security.UserLoggedOut -= new UIController_UserLoggedOut_EventHandler(Security_UserLoggedOut);
 
             // l'utilisateur a été deconnecté on retire les boites qui afficheront system.x car on a plus la visibilité dessus
             if (!string.IsNullOrEmpty(m_CurrentSensor))

@@ -50,16 +50,16 @@ namespace SilverIon
                 // Register UI elements
                 UIController.GetInstance().Configuration.RegisterUIElement_CheckBox(this.m_chkEnabled, this.m_VideoComponent + ".h264_1.enabled", "True", "False");
 
-                UIController.GetInstance().Configuration.RegisterUIElement_ComboBox(this.m_cboProfile, this.m_VideoComponent + ".h264_1.profile");
-                UIController.GetInstance().Configuration.RegisterUIElement_ComboBox(this.m_cboResolution, this.m_VideoComponent + ".h264_1.resolution");
-                UIController.GetInstance().Configuration.RegisterUIElement_TextBox(this.m_txtFrameSkipRate, this.m_VideoComponent + ".h264_1.skiprate");
-                UIController.GetInstance().Configuration.RegisterUIElement_TextBox(this.m_txtBitRate, this.m_VideoComponent + ".h264_1.bitrate");
+                UIController.GetInstance().Configuration.RegisterUIElement_ComboBox(this.m_cboProfile, this.m_VideoComponent + ".h264_1.profile", null);
+                UIController.GetInstance().Configuration.RegisterUIElement_ComboBox(this.m_cboResolution, this.m_VideoComponent + ".h264_1.resolution", null);
+                UIController.GetInstance().Configuration.RegisterUIElement_TextBox(this.m_txtFrameSkipRate, this.m_VideoComponent + ".h264_1.skiprate", IonAPIConfigUIElement.ParameterType.TEXT);
+                UIController.GetInstance().Configuration.RegisterUIElement_TextBox(this.m_txtBitRate, this.m_VideoComponent + ".h264_1.bitrate", IonAPIConfigUIElement.ParameterType.TEXT);
                 UIController.GetInstance().Configuration.RegisterUIElement_ComboBox(this.m_cboRateControl, this.m_VideoComponent + ".h264_1.ratecontrol", IonAPIConstants.POSSIBLE_VIDENC_RATECONTROL);
-                UIController.GetInstance().Configuration.RegisterUIElement_TextBox(this.m_txtMinQP, this.m_VideoComponent + ".h264_1.minqp");
-                UIController.GetInstance().Configuration.RegisterUIElement_TextBox(this.m_txtMaxQP, this.m_VideoComponent + ".h264_1.maxqp");
-                UIController.GetInstance().Configuration.RegisterUIElement_TextBox(this.m_txtIntraInt, this.m_VideoComponent + ".h264_1.intrainterval");
-                UIController.GetInstance().Configuration.RegisterUIElement_ComboBox(this.m_cboGOP, this.m_VideoComponent + ".h264_1.gopstructure");
-                UIController.GetInstance().Configuration.RegisterUIElement_ComboBox(this.m_cboFrameFormat, this.m_VideoComponent + ".h264_1.frameformat");
+                UIController.GetInstance().Configuration.RegisterUIElement_TextBox(this.m_txtMinQP, this.m_VideoComponent + ".h264_1.minqp", IonAPIConfigUIElement.ParameterType.TEXT);
+                UIController.GetInstance().Configuration.RegisterUIElement_TextBox(this.m_txtMaxQP, this.m_VideoComponent + ".h264_1.maxqp", IonAPIConfigUIElement.ParameterType.TEXT);
+                UIController.GetInstance().Configuration.RegisterUIElement_TextBox(this.m_txtIntraInt, this.m_VideoComponent + ".h264_1.intrainterval", IonAPIConfigUIElement.ParameterType.TEXT);
+                UIController.GetInstance().Configuration.RegisterUIElement_ComboBox(this.m_cboGOP, this.m_VideoComponent + ".h264_1.gopstructure", null);
+                UIController.GetInstance().Configuration.RegisterUIElement_ComboBox(this.m_cboFrameFormat, this.m_VideoComponent + ".h264_1.frameformat", null);
                 UIController.GetInstance().Configuration.RegisterUIElement_ComboBox(this.m_cboVBRAggr, this.m_VideoComponent + ".h264_1.vbraggressiveness", IonAPIConstants.POSSIBLE_VBR_AGGRESSIVENESS);
                 UIController.GetInstance().Configuration.RegisterUIElement_TextBlock(this.m_txtMcastIP, this.m_VideoComponent + ".h264_1.multicastipaddress");
                 UIController.GetInstance().Configuration.RegisterUIElement_CheckBox(this.m_chkAlwaysOn, this.m_VideoComponent + ".h264_1.alwayson", "True", "False");

@@ -3,8 +3,6 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
-using SilverIon.Util;
-using SilverIon.DataType;
 using SilverIon.Resources;
 
 namespace SilverIon

@@ -2,10 +2,8 @@ using System;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media.Animation;
-using SilverIon.Device;
 using SilverIon.Helpers;
 using SilverIon.Resources;
-using SilverIon.Util;
 
 namespace SilverIon
 {
@@ -1083,7 +1081,7 @@ namespace SilverIon
                                 m_grdDeinterlace.Visibility = Visibility.Collapsed;
                             }
                         }
-                        else if (IonAPIConfiguration.BoardType == BoardType.BOARDINFO_BOARDID_E100HD && IonAPIConfiguration.ProductId == ProductId.BOARDINFO_PRODUCTID_UNDEFINED)
+                        else if (IonAPIConfiguration.BoardType == BoardType.BOARDINFO_BOARDID_E100HD && IonAPIConfiguration.ProductId == ProductId.BOARDINFO_PRODUCTID_INVALID)
                         {
                             // On E100HD with an undefined product, deinterlace is offered only for
                             // interlaced 1080i formats. The digital format combo must have a

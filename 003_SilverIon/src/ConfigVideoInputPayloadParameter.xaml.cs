@@ -37,10 +37,10 @@ namespace SilverIon
                 m_btnSave.Click += new RoutedEventHandler(btnSave_Click);
                 m_btnCancel.Click += new RoutedEventHandler(btnCancel_Click);
 
-                UIController.GetInstance().Configuration.ConfigModified += new UIController.ConfigModified_EventHandler(Configuration_ConfigModified);
-                UIController.GetInstance().Configuration.ConfigCancel += new UIController.ConfigCancel_EventHandler(Configuration_ConfigCancelled);
-                UIController.GetInstance().Configuration.AfterConfigSave +=new UIController.AfterConfigSave_EventHandler(Configuration_AfterConfigSave);
-                UIController.GetInstance().Configuration.BeforeConfigSave += new UIController.BeforeConfigSave_EventHandler(Configuration_BeforeConfigSave);
+                UIController.GetInstance().Configuration.ConfigModified += new UIController_ConfigModified_EventHandler(Configuration_ConfigModified);
+                UIController.GetInstance().Configuration.ConfigCancel += new UIController_ConfigCancel_EventHandler(Configuration_ConfigCancelled);
+                UIController.GetInstance().Configuration.AfterConfigSave +=new UIController_AfterConfigSave_EventHandler(Configuration_AfterConfigSave);
+                UIController.GetInstance().Configuration.BeforeConfigSave += new UIController_BeforeConfigSave_EventHandler(Configuration_BeforeConfigSave);
             }
         }
 

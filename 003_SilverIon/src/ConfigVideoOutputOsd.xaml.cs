@@ -10,10 +10,8 @@ using System.Windows.Media.Animation;
 using SilverIon.Resources;
 using System.Windows.Automation.Peers;
 using System.ComponentModel;
-using System.Windows.Controls.Input;
 using System.Windows.Browser;
 using System.Windows.Controls.Navigation;
-using System.Windows.Controls.Data.Input;
 using System.Windows.Threading;
 
 namespace SilverIon

@@ -6,12 +6,10 @@ using System.Collections.Generic;
 using SilverIon.Helpers;
 using SilverIon.Resources;
 using System.Windows.Navigation;
-using IonAPIConstants;
+using static SilverIon.IonAPIConstants;
 
 namespace SilverIon
 {
-    public delegate void NavigationCompletedHandler();
-
     public partial class DataSourceSelectionWizard : UserControl,IDisposable
     {
         /// <summary>

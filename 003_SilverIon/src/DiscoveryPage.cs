@@ -7,7 +7,7 @@ namespace SilverIon
     /// Base for wizard pages; the wizard calls ValidateForErrors on Next and shows GetErrorDetails
     /// when it returns false.
     /// </summary>
-    public class DiscoveryPage : Page
+    public class DiscoveryPage : System.Windows.Controls.Navigation.Page
     {
         protected String m_LastError = String.Empty;
         protected IonAPIConstants.DiscoveryViews m_ViewType = IonAPIConstants.DiscoveryViews.SourceSelectionView;

@@ -182,6 +182,7 @@ namespace SilverIon
         COMPLETED = 1,
         CANCELLED = 2,
         ERROR = 3,
+        IN_PROGRESS = 4,
     }
 
     public enum ION_API_RESULT_STATUS
@@ -189,6 +190,7 @@ namespace SilverIon
         INVALID = 0,
         OK = 1,
         FAIL = 2,
+        DELAYED = 3,
     }
 
     /// <summary>
@@ -332,6 +334,7 @@ namespace SilverIon
         BOARDINFO_OEMID_TELRIREX = 18,
         BOARDINFO_OEMID_ZALVITIX = 19,
         BOARDINFO_OEMID_CYTALIN = 20,
+        BOARDINFO_OEMID_DIGITAL_ELECTRIC = 21,
     }
 
     public enum OrderBy

@@ -235,7 +235,7 @@ namespace SilverIon
                 // Cast the latest results to what we were expecting so we can cherry pick data
                 IDataSourceDiscoveryInfo dataSourceInfo = (ObjectCache.GetInstance()["DataSourceDiscoveryState"] as SilverIon.Discovery.DataSourceDiscoveryState).CurrentDataSource;
 
-                if (dataSourceInfo.DataSourceType == DataSourceType.Camera)
+                if (dataSourceInfo.DataSourceType == IonAPIConstants.DataSourceType.camera)
                 {
                     CameraInfo cameraInfo = dataSourceInfo as CameraInfo;
 

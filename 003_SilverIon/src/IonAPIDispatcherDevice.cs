@@ -3,7 +3,6 @@ using System.Net;
 using System.Windows;
 using System.IO;
 using System.Xml.Linq;
-using SilverIon.Security;
 
 namespace SilverIon
 {
@@ -27,7 +26,7 @@ namespace SilverIon
                         "&unused=" + DateTime.Now.Ticks.ToString());
 
             // Send the command
-            SendIonAPICommand(IonAPIHttpMethod.Post, uri, " ", "text/xml", true, client_AddDeviceCompleted);
+            SendIonAPICommand(IonAPIHttpMethod.Post, uri, " ", "text/xml", true, client_AddDeviceCompleted, null);
         }
 
         private static string EscapeQueryValue(string value)
@@ -86,7 +85,7 @@ namespace SilverIon
                         "&unused=" + DateTime.Now.Ticks.ToString());
 
             // Send the command
-            SendIonAPICommand(IonAPIHttpMethod.Post, uri, " ", "text/xml", true, client_RemoveDeviceCompleted);
+            SendIonAPICommand(IonAPIHttpMethod.Post, uri, " ", "text/xml", true, client_RemoveDeviceCompleted, null);
         }
 
         /// <summary>

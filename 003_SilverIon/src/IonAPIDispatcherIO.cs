@@ -13,6 +13,7 @@ using System.Collections;
 using System.Collections.Generic;
 
 using SilverIon.Helpers;
+using Semaphore = SilverIon.Helpers.Semaphore;
 
 using System.Windows.Threading;
 

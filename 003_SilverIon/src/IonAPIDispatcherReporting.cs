@@ -33,7 +33,7 @@ namespace SilverIon
             Uri uri = new Uri(m_BaseUrl, url);
  
             // Send the command
-            SendIonAPICommand(IonAPIHttpMethod.Get, uri, null, null, true, client_BuildReportCompleted); 
+            SendIonAPICommand(IonAPIHttpMethod.Get, uri, null, null, true, client_BuildReportCompleted, null); 
         }
 
         private void client_BuildReportCompleted(HttpWebResponse webResponse, ION_API_CALL_STATUS callStatus, object privateToken)

@@ -15,9 +15,9 @@ namespace SilverIon
             set;
         }
 
-        public override IonAPIResult.ION_API_RESULT_STATUS ParseXML(XDocument xmlResult)
+        public override ION_API_RESULT_STATUS ParseXML(XDocument xmlResult)
         {
-            IonAPIResult.ION_API_RESULT_STATUS result = base.ParseXML(xmlResult);
+            ION_API_RESULT_STATUS result = base.ParseXML(xmlResult);
             this.UniqueIds = null;
             try
             {
@@ -34,7 +34,7 @@ namespace SilverIon
             }
             catch
             {
-                result = IonAPIResult.ION_API_RESULT_STATUS.FAIL;
+                result = ION_API_RESULT_STATUS.FAIL;
             }
             return result;
         }

@@ -16,9 +16,9 @@ namespace SilverIon
             set;
         }
 
-        public override IonAPIResult.ION_API_RESULT_STATUS ParseXML(XDocument xmlResult)
+        public override ION_API_RESULT_STATUS ParseXML(XDocument xmlResult)
         {
-            IonAPIResult.ION_API_RESULT_STATUS result = base.ParseXML(xmlResult);
+            ION_API_RESULT_STATUS result = base.ParseXML(xmlResult);
             // Cleared before parsing so a failed or empty reply never leaves the previous result
             // in place.
             this.ScheduledDownloads = null;
@@ -64,7 +64,7 @@ namespace SilverIon
             {
                 // Whatever the base parse returned is replaced by FAIL when any element is
                 // malformed.
-                result = IonAPIResult.ION_API_RESULT_STATUS.FAIL;
+                result = ION_API_RESULT_STATUS.FAIL;
             }
             return result;
         }

@@ -10,7 +10,7 @@ namespace SilverIon
 	{
         public Dictionary<string, string> VideoInputList { get; private set; }
 
-		public override IonAPIResult.ION_API_RESULT_STATUS ParseXML(XDocument xmlResult)
+		public override ION_API_RESULT_STATUS ParseXML(XDocument xmlResult)
 		{
 			var status = base.ParseXML(xmlResult);
 

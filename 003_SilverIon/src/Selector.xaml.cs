@@ -154,7 +154,7 @@ namespace SilverIon
             if (paramList != null)
             {
                 // If the board count attribute is there, the parameters have been loaded
-                if (IonAPIConfiguration.BoardType != BoardType.BOARDINFO_BOARDID_INVALID && IonAPIConfiguration.ProductId != ProductId.BOARDINFO_PRODUCTID_INVALID && UIController_Security.AccessLevel != IonAPIConstants.SECURITY_ROLE.Invalid && paramList.Attribute("board.count") != null)
+                if (IonAPIConfiguration.BoardType != BoardType.BOARDINFO_BOARDID_INVALID && IonAPIConfiguration.ProductId != ProductId.BOARDINFO_PRODUCTID_INVALID && UIController_Security.AccessLevel != IonAPIConstants.SECURITY_ROLE.Unknown && paramList.Attribute("board.count") != null)
                 {
                     // The handler is unsubscribed only when board type, product id, access level
                     // and board.count are all valid. Until then, each retrieval tries again.
@@ -235,8 +235,8 @@ namespace SilverIon
                         }
                     }
 
-                    // If the user is an 'Administrator' or 'Installer' they can record
-                    if (UIController_Security.AccessLevel >= IonAPIConstants.SECURITY_ROLE.Installer)
+                    // If the user is an 'Administrator' or 'Superuser' they can record
+                    if (UIController_Security.AccessLevel >= IonAPIConstants.SECURITY_ROLE.Superuser)
                     {
                         if (IonAPIConfiguration.IsProductFeatureEnabled("video.recorder") ||
                             IonAPIConfiguration.IsProductFeatureEnabled("ip.camera.video.recorder") ||

@@ -23,7 +23,7 @@ namespace SilverIon
         {
             // Also true at runtime when no custom Application subclass is running, so controllers
             // stay off in that case.
-            Boolean val = System.ComponentModel.DesignerProperties.GetIsInDesignMode(obj);
+            Boolean val = global::System.ComponentModel.DesignerProperties.GetIsInDesignMode(obj);
             if (val == false) val = Application.Current == null || Application.Current.GetType() == typeof(Application);
             return val;
         }

@@ -1,12 +1,10 @@
 using System;
 using System.Collections.Generic;
-using IonLib;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using SilverIon.Controls;
-using SilverIon.UIControllers;
 using SilverIon;
 
 

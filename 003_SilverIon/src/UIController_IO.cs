@@ -277,11 +277,11 @@ namespace SilverIon
             sCmd += "&source=" + source + "&command=" + MOVE_CMD + "&subcommand=" + moveCommands.ToString();
             int pan = 0;
             int tilt = 0;
-            if ((moveCommands & PtzMoveCommand.Down) > 0 || (moveCommands & PtzMoveCommand.Up) > 0)
+            if ((moveCommands & PtzMoveCommand.downstart) > 0 || (moveCommands & PtzMoveCommand.upstart) > 0)
             {
                 tilt = tiltSpeed;
             }
-            if ((moveCommands & PtzMoveCommand.Left) > 0 || (moveCommands & PtzMoveCommand.Right) > 0)
+            if ((moveCommands & PtzMoveCommand.leftstart) > 0 || (moveCommands & PtzMoveCommand.rightstart) > 0)
             {
                 pan = panSpeed;
             }

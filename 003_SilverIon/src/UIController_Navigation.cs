@@ -3,8 +3,6 @@ using System.Windows;
 
 namespace SilverIon
 {
-    public delegate void UIController_SectionChanged_EventHandler(UIController_Navigation.SECTIONS section);
-
     /// <summary>
     /// Tracks the current section and tells listeners when it changes.
     /// </summary>

@@ -6,8 +6,6 @@ using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Windows.Resources;
 using SilverIon.Resources;
-using SilverIon.OAS.DealerSiteInfo;
-using Toggle_Switch;
 
 namespace SilverIon
 {

@@ -285,7 +285,7 @@ namespace SilverIon
         private void DisplayGroup(DeviceGroup Group)
         {
             // An unresponsive unit still counts as online; only other states show offline.
-            bool IsOnline = Group.Group.DiscoveryState == UnitDiscoveryState.Disovered || Group.Group.DiscoveryState == UnitDiscoveryState.Unresponsive;
+            bool IsOnline = Group.Group.DiscoveryState == UnitDiscoveryState.Online || Group.Group.DiscoveryState == UnitDiscoveryState.Unresponsive;
             DeviceEntry GroupEntry = new DeviceEntry(Group.Group.Type == UnitType.Group, Group.Group.Name, IsOnline);
             GroupEntry.Tag = Group.Group;
             GroupEntry.CheckChanged += new DeviceEntry.DeviceEntry_CheckChanged(DeviceEntry_CheckChanged);
@@ -305,7 +305,7 @@ namespace SilverIon
                 Group.Devices.Sort(CompareIonAPIUnit);
                 foreach (IonAPIUnit Device in Group.Devices)
                 {
-                    bool IsDeviceOnline = Device.DiscoveryState == UnitDiscoveryState.Disovered || Device.DiscoveryState == UnitDiscoveryState.Unresponsive;
+                    bool IsDeviceOnline = Device.DiscoveryState == UnitDiscoveryState.Online || Device.DiscoveryState == UnitDiscoveryState.Unresponsive;
                     DeviceEntry DevEntry = new DeviceEntry(Device.Type == UnitType.Group, Device.Name, IsDeviceOnline);
                     DevEntry.Tag = Device;
                     DevEntry.CheckChanged += new DeviceEntry.DeviceEntry_CheckChanged(DeviceEntry_CheckChanged);
@@ -455,11 +455,11 @@ namespace SilverIon
                                             Entry.Online = IsOnline;
                                             // Local state is updated too, so reselecting the entry
                                             // shows the new state without a refresh.
-                                            EntryUnit.DiscoveryState = (IsOnline == true ? UnitDiscoveryState.Disovered : UnitDiscoveryState.Lost);
+                                            EntryUnit.DiscoveryState = (IsOnline == true ? UnitDiscoveryState.Online : UnitDiscoveryState.Offline);
                                             EntryUnit.DiscoveryStateLastChanged = DateTime.Now;
                                             if (m_CurrentlySelected == Entry)
                                             {
-                                                m_DeviceCfgControl.DiscoveryState = (IsOnline == true ? UnitDiscoveryState.Disovered : UnitDiscoveryState.Lost);
+                                                m_DeviceCfgControl.DiscoveryState = (IsOnline == true ? UnitDiscoveryState.Online : UnitDiscoveryState.Offline);
                                                 m_DeviceCfgControl.DiscoveryLastUpdated = DateTime.Now;
                                             }
                                         }

@@ -38,7 +38,7 @@ namespace SilverIon
             IPrincipal principal = UIController_Security.CurrentUser;
 
             string key = m_Source + ".recording.recordingmode";
-            var param = UIController.GetInstance().Configuration.GetConfigForComponent(key);
+            UIController.GetInstance().Configuration.GetConfigForComponent(key);
 
             if (principal.IsInRole(IonAPIConstants.SECURITY_ROLE.User.ToString()))
             {

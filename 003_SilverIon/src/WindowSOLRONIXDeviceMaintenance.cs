@@ -27,7 +27,7 @@ namespace SilverIon
             m_lblReason.Text = SilverIon.Resources.Strings.DEVICES_MAINTENANCE_REASON;
             m_btnSave.Content = SilverIon.Resources.Strings.BTN_SAVE;
             m_lblMaintenanceHistory.Text = SilverIon.Resources.Strings.DEVICES_MAINTENANCE_HISTORY;
-            m_DeleteTooltip.Text = SilverIon.Resources.Strings.BTN_DELETE;
+            ((TextBlock)Resources["DeleteTooltip"]).Text = SilverIon.Resources.Strings.BTN_DELETE;
 
             m_txtReason.MaxLength = c_ReasonMaxLength;
 

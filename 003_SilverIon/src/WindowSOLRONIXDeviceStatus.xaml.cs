@@ -208,8 +208,8 @@ namespace SilverIon
             this.DataContextChanged += new DependencyPropertyChangedEventHandler(OnDataContextChanged);
             // These subscriptions are never removed, so the dispatcher keeps this view alive and
             // every instance receives every status result.
-            UIController.GetInstance().DeviceMaintenance.QueryDeviceStatusHandler += new IonAPIDispatcher.QueryDeviceStatusResultHandler(OnQueryDeviceStatusHandler);
-            UIController.GetInstance().DeviceMaintenance.ForceUpdateDeviceStatusHandler += new IonAPIDispatcher.ForceUpdateDeviceStatusResultHandler(DeviceMaintenance_ForceUpdateDeviceStatusHandler);
+            UIController.GetInstance().DeviceMaintenance.QueryDeviceStatusHandler += new IonAPIDispatcher_QueryDeviceStatusResultHandler(OnQueryDeviceStatusHandler);
+            UIController.GetInstance().DeviceMaintenance.ForceUpdateDeviceStatusHandler += new IonAPIDispatcher_ForceUpdateDeviceStatusResultHandler(DeviceMaintenance_ForceUpdateDeviceStatusHandler);
         }
 
         private void OnDataContextChanged(object sender, DependencyPropertyChangedEventArgs e)

@@ -196,7 +196,7 @@ namespace SilverIon
                 foreach (IonAPIUnit existingDevice in m_DeviceContext.Devices)
                 {
                     ulong existingDeviceId = existingDevice.Id;
-                    ulong updatedDeviceId = result.OperationalStatus.DeviceId;
+                    ulong updatedDeviceId = (ulong)result.OperationalStatus.DeviceId;
                     DateTime operationalstatusTime = result.OperationalStatus.Timestamp;
                     // Ids are compared as long on both sides, and a status with a Timestamp of
                     // DateTime.MinValue is ignored so an empty status never clears or sets a

@@ -316,7 +316,7 @@ namespace SilverIon
             m_hlViewReport.IsEnabled = false;
 
             // Now call into the API dispatcher to build a report from the selection.
-            UIController.GetInstance().Reporting.BuildReportHandler += new IonAPIDispatcher.ResultHandler(Reporting_BuildReportHandler);
+            UIController.GetInstance().Reporting.BuildReportHandler += new IonAPIDispatcher_ResultHandler(Reporting_BuildReportHandler);
             UIController.GetInstance().Reporting.BuildReport(selection);
         }
 

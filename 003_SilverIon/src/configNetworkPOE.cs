@@ -29,9 +29,9 @@ namespace SilverIon
             UIController.GetInstance().Configuration.RegisterUIElement_TextBox(x_IPAddrTextBox, m_ComponentName + ".ipaddressv4", IonAPIConfigUIElement.ParameterType.IPADDRESS);
             UIController.GetInstance().Configuration.RegisterUIElement_TextBox(x_SubnetTextBox, m_ComponentName + ".subnetmaskv4", IonAPIConfigUIElement.ParameterType.IPADDRESS);
 
-            UIController.GetInstance().Configuration.ConfigParamsRetrieved += new IonAPIDispatcher.ResultHandler(Configuration_ParamlistResult);
+            UIController.GetInstance().Configuration.ConfigParamsRetrieved += new IonAPIDispatcher_ResultHandler(Configuration_ParamlistResult);
 
-            UIController.GetInstance().Configuration.BeforeConfigSet += new UIController.BeforeConfigSet_EventHandler(Configuration_BeforeConfigSet);
+            UIController.GetInstance().Configuration.BeforeConfigSet += new UIController_BeforeConfigSet_EventHandler(Configuration_BeforeConfigSet);
         }
 
         /// <summary>

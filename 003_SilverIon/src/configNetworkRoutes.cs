@@ -25,7 +25,7 @@ namespace SilverIon
                 UIController.GetInstance().Configuration.RegisterUIElement_TextBox(m_txtRoute1, "system.staticnetworkroute1", IonAPIConfigUIElement.ParameterType.TEXT);
                 UIController.GetInstance().Configuration.RegisterUIElement_TextBox(m_txtRoute2, "system.staticnetworkroute2", IonAPIConfigUIElement.ParameterType.TEXT);
 
-                UIController.GetInstance().Configuration.ConfigParamsRetrieved += new IonAPIDispatcher.ResultHandler(Configuration_ConfigParamsRetrieved);
+                UIController.GetInstance().Configuration.ConfigParamsRetrieved += new IonAPIDispatcher_ResultHandler(Configuration_ConfigParamsRetrieved);
             }
         }
 

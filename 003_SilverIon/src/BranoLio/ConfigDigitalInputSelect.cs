@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 
-namespace BranoLio
+namespace SilverIon
 {
     public partial class ConfigDigitalInputSelect : UserControl
     {
@@ -29,12 +29,12 @@ namespace BranoLio
                 //
                 // Setup Label values
                 //
-                m_lblDigitalInput.Text = BranoLio.Resources.Strings.CFG_SECTION_IO_IN_SELECT;
+                m_lblDigitalInput.Text = SilverIon.Resources.Strings.CFG_SECTION_IO_IN_SELECT;
                 
                 //
                 // Handle asynchronous get device results
                 //
-                IonAPIConfiguration config = UIController.GetInstance().Configuration;
+                UIController_Config config = UIController.GetInstance().Configuration;
                 // The event is shared by every control listening to the configuration, so results
                 // are filtered by token in the handler.
                 config.ConfigParamsRetrieved += Configuration_ConfigParamsRetrieved;
@@ -229,18 +229,18 @@ namespace BranoLio
                         case 1:
                             info.Board = 0;
                             info.Instance = 0;
-                            info.UIName = BranoLio.Resources.Strings.VIDEO_INPUT_NONE;
+                            info.UIName = SilverIon.Resources.Strings.VIDEO_INPUT_NONE;
                             break;
                         // A name with one separator has no board part, so board 0 is assumed.
                         case 2:
                             info.Board = 0;
                             info.Instance = Convert.ToInt32(tokens[1]);
-                            info.UIName = string.Format(BranoLio.Resources.Strings.DIGITAL_BOARD0_INPUTX, tokens[1]);
+                            info.UIName = string.Format(SilverIon.Resources.Strings.DIGITAL_BOARD0_INPUTX, tokens[1]);
                             break;
                         case 3:
                             info.Board = Convert.ToInt32(tokens[2]);
                             info.Instance = Convert.ToInt32(tokens[1]);
-                            info.UIName = string.Format(BranoLio.Resources.Strings.DIGITAL_BOARDY_INPUTX, tokens[1], tokens[2]);
+                            info.UIName = string.Format(SilverIon.Resources.Strings.DIGITAL_BOARDY_INPUTX, tokens[1], tokens[2]);
                             // The board name comes from the device component whose number matches
                             // the board token, such as "device:2.name" for board 2.
                             String cnBoardName = string.Format("device:" + tokens[2] + ".name");
@@ -286,7 +286,7 @@ namespace BranoLio
                 if (m_ShowAllDigitalInputs && lInputPin.Count > 1)
                 {
                     ComboBoxItem item = new ComboBoxItem();
-                    item.Content = BranoLio.Resources.Strings.CFG_SECTION_IO_IN_SELECT_ALL;
+                    item.Content = SilverIon.Resources.Strings.CFG_SECTION_IO_IN_SELECT_ALL;
                     // This tag matches the value RemoveComponentContext treats as the "all" entry.
                     item.Tag = "inputpin_*:*";
                     m_DigitalInputCombo.Items.Add(item);

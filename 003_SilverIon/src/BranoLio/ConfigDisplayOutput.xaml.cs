@@ -4,7 +4,7 @@ using System.Linq;
 using System.Windows;
 using System.Windows.Controls;
 
-namespace BranoLio
+namespace SilverIon
 {
     public partial class ConfigDisplayOutput : UserControl
     {
@@ -25,26 +25,26 @@ namespace BranoLio
             // up; only the XAML tree is built.
             if (UIController.InDesignMode(this) == false)
             {
-                m_Loading.Text = BranoLio.Resources.Strings.CFG_LOADING;
-                m_tabDataSource.Header = BranoLio.Resources.Strings.CFG_SECTION_DISPLAYOUTPUT_DATAROURCES;
-                m_tabOSD.Header = BranoLio.Resources.Strings.CFG_SECTION_DISPLAYOUTPUT_OSDS;
-                m_tabView.Header = BranoLio.Resources.Strings.CFG_SECTION_DISPLAYOUTPUT_VIEWS;
-                m_tabOutput.Header = BranoLio.Resources.Strings.CFG_SECTION_DISPLAYOUTPUT_OUTPUTS;
-                m_tabIntegration.Header = BranoLio.Resources.Strings.CFG_SECTION_DISPLAYOUTPUT_INTEGRATION;
+                m_Loading.Text = SilverIon.Resources.Strings.CFG_LOADING;
+                m_tabDataSource.Header = SilverIon.Resources.Strings.CFG_SECTION_DISPLAYOUTPUT_DATAROURCES;
+                m_tabOSD.Header = SilverIon.Resources.Strings.CFG_SECTION_DISPLAYOUTPUT_OSDS;
+                m_tabView.Header = SilverIon.Resources.Strings.CFG_SECTION_DISPLAYOUTPUT_VIEWS;
+                m_tabOutput.Header = SilverIon.Resources.Strings.CFG_SECTION_DISPLAYOUTPUT_OUTPUTS;
+                m_tabIntegration.Header = SilverIon.Resources.Strings.CFG_SECTION_DISPLAYOUTPUT_INTEGRATION;
 
-                m_ConfigDataSourceSelector.SectionTitle = BranoLio.Resources.Strings.CFG_SECTION_DATASOURCE_SELECTION;
-                m_ConfigDataSource.SectionTitle = BranoLio.Resources.Strings.CFG_SECTION_DATASOURCE;
-                m_ConfigOsdSelector.SectionTitle = BranoLio.Resources.Strings.CFG_SECTION_OSD_SELECTION;
-                m_ConfigOsd.SectionTitle = BranoLio.Resources.Strings.CFG_SECTION_VIDEOOUT_OSD;
-                m_ConfigDisplayOutput.SectionTitle = BranoLio.Resources.Strings.CFG_SECTION_DISPLAYOUTPUT;
-                m_ConfigViewSelector.SectionTitle = BranoLio.Resources.Strings.CFG_SECTION_VIEW_SELECTION;
-                m_ConfigView.SectionTitle = BranoLio.Resources.Strings.CFG_SECTION_VIEW;
-                m_ConfigTileSelector.SectionTitle = BranoLio.Resources.Strings.CFG_SECTION_TILE_SELECTION;
-                m_ConfigDisplaySel.SectionTitle = BranoLio.Resources.Strings.CFG_SECTION_VIDEOOUT_SELECTION;
-                m_ConfigThumbnail.SectionTitle = BranoLio.Resources.Strings.CFG_SECTION_VIDEOIN_PREVIEW;
-                m_ConfigGenetecApi.SectionTitle = BranoLio.Resources.Strings.CFG_SECTION_INTEGRATION_GENETEC;
+                m_ConfigDataSourceSelector.SectionTitle = SilverIon.Resources.Strings.CFG_SECTION_DATASOURCE_SELECTION;
+                m_ConfigDataSource.SectionTitle = SilverIon.Resources.Strings.CFG_SECTION_DATASOURCE;
+                m_ConfigOsdSelector.SectionTitle = SilverIon.Resources.Strings.CFG_SECTION_OSD_SELECTION;
+                m_ConfigOsd.SectionTitle = SilverIon.Resources.Strings.CFG_SECTION_VIDEOOUT_OSD;
+                m_ConfigDisplayOutput.SectionTitle = SilverIon.Resources.Strings.CFG_SECTION_DISPLAYOUTPUT;
+                m_ConfigViewSelector.SectionTitle = SilverIon.Resources.Strings.CFG_SECTION_VIEW_SELECTION;
+                m_ConfigView.SectionTitle = SilverIon.Resources.Strings.CFG_SECTION_VIEW;
+                m_ConfigTileSelector.SectionTitle = SilverIon.Resources.Strings.CFG_SECTION_TILE_SELECTION;
+                m_ConfigDisplaySel.SectionTitle = SilverIon.Resources.Strings.CFG_SECTION_VIDEOOUT_SELECTION;
+                m_ConfigThumbnail.SectionTitle = SilverIon.Resources.Strings.CFG_SECTION_VIDEOIN_PREVIEW;
+                m_ConfigGenetecApi.SectionTitle = SilverIon.Resources.Strings.CFG_SECTION_INTEGRATION_GENETEC;
 
-                m_lblDataSourceEntityCount.Text = BranoLio.Resources.Strings.CFG_SECTION_INTEGRATION_NBOUTPUTS;
+                m_lblDataSourceEntityCount.Text = SilverIon.Resources.Strings.CFG_SECTION_INTEGRATION_NBOUTPUTS;
                 // Everything starts collapsed behind the loading text. The result handlers reveal
                 // the tabs and sections once the device configuration arrives.
                 m_TabControl.Visibility = Visibility.Collapsed;

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Windows;
 using System.Windows.Controls;
 
-namespace BranoLio
+namespace SilverIon
 {
     public partial class ConfigExternalDeviceSelect : UserControl
     {
@@ -29,12 +29,12 @@ namespace BranoLio
                 //
                 // Setup Label values
                 //
-                m_lblExternalDevice.Text = BranoLio.Resources.Strings.CFG_SECTION_EXTERNALDEVICES;
+                m_lblExternalDevice.Text = SilverIon.Resources.Strings.CFG_SECTION_EXTERNALDEVICES;
                 
                 //
                 // Handle asynchronous get device results
                 //
-                IonAPIConfiguration config = UIController.GetInstance().Configuration;
+                UIController_Config config = UIController.GetInstance().Configuration;
                 // The subscription is made only at run time, so the designer never touches the
                 // controller configuration.
                 config.ConfigParamsRetrieved += Configuration_ConfigParamsRetrieved;
@@ -273,7 +273,7 @@ namespace BranoLio
                 if (m_ShowAllDevices && lDevice.Count > 1)
                 {
                     ComboBoxItem item = new ComboBoxItem();
-                    item.Content = BranoLio.Resources.Strings.ALL_DEVICES;
+                    item.Content = SilverIon.Resources.Strings.ALL_DEVICES;
                     // This tag is the same value RemoveComponentContext treats as meaning "no real
                     // device".
                     item.Tag = "device:*";

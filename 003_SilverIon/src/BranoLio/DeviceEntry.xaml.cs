@@ -6,7 +6,7 @@ using System.Windows.Ink;
 using System.Windows.Media.Animation;
 using System.Windows.Media.Imaging;
 
-namespace BranoLio
+namespace SilverIon
 {
     public partial class DeviceEntry : UserControl
     {

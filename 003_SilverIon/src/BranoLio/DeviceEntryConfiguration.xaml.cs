@@ -3,9 +3,9 @@ using System.Net;
 using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Media;
-using BranoLio.Resources;
+using SilverIon.Resources;
 
-namespace BranoLio
+namespace SilverIon
 {
 public partial class DeviceEntryConfiguration : UserControl 
 	{

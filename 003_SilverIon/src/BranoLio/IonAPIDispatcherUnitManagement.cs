@@ -6,7 +6,7 @@ using System.Threading;
 using System.Collections.Generic;
 using System.Linq;
 
-namespace BranoLio
+namespace SilverIon
 {
     public class IonAPIDispatcherUnitManagement : IonAPIDispatcherBase
     {
@@ -19,12 +19,12 @@ namespace BranoLio
             // The unused parameter carries the current tick count so every request URL differs,
             // which keeps the browser stack from answering a repeated query out of its cache.
             string api = string.Format("{0}{1}?sel=QueryUnit&uniqueid={2}&unused={3}",
-                             IonAPIConstants.BaseURL,
-                             IonAPIConstants.UNITMANAGEMENT_COMMAND,
+                             IonAPIConstants.ION_API_URL_PART_SERVICES,
+                             IonAPIConstants.ION_API_URL_PART_SERVICES_UNIT_MANAGEMENT,
                              uniqueId,
                              DateTime.Now.Ticks.ToString());
 
-            // The path is resolved against m_BaseUrl, so a relative BaseURL lands on whatever host
+            // The path is resolved against m_BaseUrl, so the relative services path lands on whatever host
             // m_BaseUrl names.
             Uri callUri = new Uri(m_BaseUrl, api);
 
@@ -92,8 +92,8 @@ namespace BranoLio
         public void QueryAllUnits(Boolean includeGroups )
         {
             string api = String.Format("{0}{1}?sel=QueryAllUnits&includegroups={2}&unused={3}",
-                         IonAPIConstants.BaseURL,
-                         IonAPIConstants.UNITMANAGEMENT_COMMAND,
+                         IonAPIConstants.ION_API_URL_PART_SERVICES,
+                         IonAPIConstants.ION_API_URL_PART_SERVICES_UNIT_MANAGEMENT,
                          includeGroups.ToString(),
                          DateTime.Now.Ticks.ToString());
 
@@ -159,14 +159,14 @@ namespace BranoLio
         {
             // Unlike the queries, the selector travels as action rather than sel, and the unit
             // itself goes in the body.
-            string api = IonAPIConstants.BaseURL + IonAPIConstants.UNITMANAGEMENT_COMMAND + "?action=AddUnit&unused=" + DateTime.Now.Ticks.ToString();
+            string api = IonAPIConstants.ION_API_URL_PART_SERVICES + IonAPIConstants.ION_API_URL_PART_SERVICES_UNIT_MANAGEMENT + "?action=AddUnit&unused=" + DateTime.Now.Ticks.ToString();
 
             Uri callUri = new Uri(m_BaseUrl, api);
 
             XDocument xmlDoc = new XDocument();
             // Payload shape is root element named after the command, then addunit, then a single
             // unit element.
-            XElement xmlUnitmgmtRoot = new XElement(IonAPIConstants.UNITMANAGEMENT_COMMAND);
+            XElement xmlUnitmgmtRoot = new XElement(IonAPIConstants.ION_API_URL_PART_SERVICES_UNIT_MANAGEMENT);
             XElement xmlAddunit = new XElement("addunit");
             XElement xmlUnit = new XElement("unit");
 
@@ -248,12 +248,12 @@ namespace BranoLio
         /// <param name="Modifications"></param>
         public void UpdateUnits(Dictionary<string, Dictionary<string, string>> Modifications)
         {
-            string api = IonAPIConstants.BaseURL + IonAPIConstants.UNITMANAGEMENT_COMMAND + "?action=UpdateUnit&unused=" + DateTime.Now.Ticks.ToString();
+            string api = IonAPIConstants.ION_API_URL_PART_SERVICES + IonAPIConstants.ION_API_URL_PART_SERVICES_UNIT_MANAGEMENT + "?action=UpdateUnit&unused=" + DateTime.Now.Ticks.ToString();
 
             Uri callUri = new Uri(m_BaseUrl, api);
 
             XDocument xmlDoc = new XDocument();
-            XElement xmlUnitmgmtRoot = new XElement(IonAPIConstants.UNITMANAGEMENT_COMMAND);
+            XElement xmlUnitmgmtRoot = new XElement(IonAPIConstants.ION_API_URL_PART_SERVICES_UNIT_MANAGEMENT);
             XElement xmlUpdateunit = new XElement("updateunit");
 
             xmlDoc.Add(xmlUnitmgmtRoot);
@@ -332,12 +332,12 @@ namespace BranoLio
         /// <param name="toDelete"></param>
         public void RemoveUnits(List<string> toDelete)
         {
-            string api = IonAPIConstants.BaseURL + IonAPIConstants.UNITMANAGEMENT_COMMAND + "?action=RemoveUnit&unused=" + DateTime.Now.Ticks.ToString();
+            string api = IonAPIConstants.ION_API_URL_PART_SERVICES + IonAPIConstants.ION_API_URL_PART_SERVICES_UNIT_MANAGEMENT + "?action=RemoveUnit&unused=" + DateTime.Now.Ticks.ToString();
 
             Uri callUri = new Uri(m_BaseUrl, api);
 
             XDocument xmlDoc = new XDocument();
-            XElement xmlUnitmgmtRoot = new XElement(IonAPIConstants.UNITMANAGEMENT_COMMAND);
+            XElement xmlUnitmgmtRoot = new XElement(IonAPIConstants.ION_API_URL_PART_SERVICES_UNIT_MANAGEMENT);
             XElement xmlRemoveunit = new XElement("removeunit");
 
             xmlDoc.Add(xmlUnitmgmtRoot);
@@ -409,13 +409,13 @@ namespace BranoLio
             if (proto == "mdns")
             {
                 //make an mdns call so it can get the port distribution correctly
-                callUri = new Uri(m_BaseUrl, IonAPIConstants.BaseURL + IonAPIConstants.UNITMANAGEMENT_COMMAND + "?action=startunitdiscoverysession&proto=mdns&unused=" + DateTime.Now.Ticks.ToString());
+                callUri = new Uri(m_BaseUrl, IonAPIConstants.ION_API_URL_PART_SERVICES + IonAPIConstants.ION_API_URL_PART_SERVICES_UNIT_MANAGEMENT + "?action=startunitdiscoverysession&proto=mdns&unused=" + DateTime.Now.Ticks.ToString());
             }
             else
             {
                 // Values are concatenated without escaping, so proto and range strings must
                 // already be safe inside a query string.
-                callUri = new Uri(m_BaseUrl, IonAPIConstants.BaseURL + IonAPIConstants.UNITMANAGEMENT_COMMAND + "?action=startunitdiscoverysession&proto=" + 
+                callUri = new Uri(m_BaseUrl, IonAPIConstants.ION_API_URL_PART_SERVICES + IonAPIConstants.ION_API_URL_PART_SERVICES_UNIT_MANAGEMENT + "?action=startunitdiscoverysession&proto=" + 
                     proto + "&start=" + ipRangeStart + "&end=" + ipRangeEnd + "&port=" + port.ToString() + "&unused=" + DateTime.Now.Ticks.ToString());
             }
 
@@ -472,7 +472,7 @@ namespace BranoLio
         /// </summary>
         public void StopUnitDiscoverySession(int session)
         {
-            Uri callUri = new Uri(m_BaseUrl, IonAPIConstants.BaseURL + IonAPIConstants.UNITMANAGEMENT_COMMAND + "?action=stopunitdiscoverysession&session=" + session.ToString() + "&unused=" + DateTime.Now.Ticks.ToString());
+            Uri callUri = new Uri(m_BaseUrl, IonAPIConstants.ION_API_URL_PART_SERVICES + IonAPIConstants.ION_API_URL_PART_SERVICES_UNIT_MANAGEMENT + "?action=stopunitdiscoverysession&session=" + session.ToString() + "&unused=" + DateTime.Now.Ticks.ToString());
 
             // Make the API call
             SendIonAPICommand(IonAPIHttpMethod.Post, callUri, String.Empty, "text/xml", true, new IonAPICommandCallback(client_StopUnitDiscoverySessionCompleted), null);

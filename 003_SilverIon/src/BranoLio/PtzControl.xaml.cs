@@ -5,10 +5,10 @@ using System.Windows.Input;
 using System.Collections.Generic;
 using System.Windows.Threading;
 using System.Linq;
-using BranoLio.Resources;
+using SilverIon.Resources;
 using System.Windows.Browser;
 
-namespace BranoLio
+namespace SilverIon
 {
     public partial class PtzControl : UserControl
     {
@@ -46,48 +46,48 @@ namespace BranoLio
             InitializeComponent();
             if (!UIController.InDesignMode(this))
             {
-                m_btnClosePtzMenu.Content = BranoLio.Resources.Strings.PTZ_CLOSE_MENU;
-                m_btnOpenPtzMenu.Content = BranoLio.Resources.Strings.PTZ_OPEN_MENU;
-                m_btnKeypadSeq.Content = BranoLio.Resources.Strings.PTZ_KEYPAD_SEQ;
-                m_btnKeypadSet.Content = BranoLio.Resources.Strings.PTZ_KEYPAD_SET;
-                m_btnKeypadClear.Content = BranoLio.Resources.Strings.PTZ_KEYPAD_CLEAR;
-                m_btnAlarm.Content = BranoLio.Resources.Strings.PTZ_ALARM;
+                m_btnClosePtzMenu.Content = SilverIon.Resources.Strings.PTZ_CLOSE_MENU;
+                m_btnOpenPtzMenu.Content = SilverIon.Resources.Strings.PTZ_OPEN_MENU;
+                m_btnKeypadSeq.Content = SilverIon.Resources.Strings.PTZ_KEYPAD_SEQ;
+                m_btnKeypadSet.Content = SilverIon.Resources.Strings.PTZ_KEYPAD_SET;
+                m_btnKeypadClear.Content = SilverIon.Resources.Strings.PTZ_KEYPAD_CLEAR;
+                m_btnAlarm.Content = SilverIon.Resources.Strings.PTZ_ALARM;
 
-                m_lblFocus.Text = BranoLio.Resources.Strings.PTZ_FOCUS;
-                m_lblIris.Text = BranoLio.Resources.Strings.PTZ_IRIS;
-                m_lblZoom.Text = BranoLio.Resources.Strings.PTZ_ZOOM;
+                m_lblFocus.Text = SilverIon.Resources.Strings.PTZ_FOCUS;
+                m_lblIris.Text = SilverIon.Resources.Strings.PTZ_IRIS;
+                m_lblZoom.Text = SilverIon.Resources.Strings.PTZ_ZOOM;
 
-                m_ptzSpeedSection.SectionTitle = BranoLio.Resources.Strings.PTZ_PANTILTSPEED;
+                m_ptzSpeedSection.SectionTitle = SilverIon.Resources.Strings.PTZ_PANTILTSPEED;
                 m_ptzSpeedSection.SectionTitleHint = "";
-                m_lblMaxPanSpeed.Text = BranoLio.Resources.Strings.PTZ_PANMAXSPEED;
-                m_lblMaxTiltSpeed.Text = BranoLio.Resources.Strings.PTZ_TILTMAXSPEED;
+                m_lblMaxPanSpeed.Text = SilverIon.Resources.Strings.PTZ_PANMAXSPEED;
+                m_lblMaxTiltSpeed.Text = SilverIon.Resources.Strings.PTZ_TILTMAXSPEED;
 
-                m_ptzZoomSpeedSection.SectionTitle = BranoLio.Resources.Strings.PTZ_ZOOMSPEEDSECTION;
+                m_ptzZoomSpeedSection.SectionTitle = SilverIon.Resources.Strings.PTZ_ZOOMSPEEDSECTION;
                 m_ptzZoomSpeedSection.SectionTitleHint = "";
-                m_lblMaxZoomSpeed.Text = BranoLio.Resources.Strings.PTZ_ZOOMMAXSPEED;
-                m_lblMaxFocusSpeed.Text = BranoLio.Resources.Strings.PTZ_FOCUSMAXSPEED;
+                m_lblMaxZoomSpeed.Text = SilverIon.Resources.Strings.PTZ_ZOOMMAXSPEED;
+                m_lblMaxFocusSpeed.Text = SilverIon.Resources.Strings.PTZ_FOCUSMAXSPEED;
 
-                m_ptzPresetsSection.SectionTitle = BranoLio.Resources.Strings.PTZ_PRESETSSECTION;
+                m_ptzPresetsSection.SectionTitle = SilverIon.Resources.Strings.PTZ_PRESETSSECTION;
                 m_ptzPresetsSection.SectionTitleHint = "";
-                m_btnGoPreset.Content = BranoLio.Resources.Strings.PTZ_GOTOPRESET;
-                m_btnSetPreset.Content = BranoLio.Resources.Strings.PTZ_SETPRESET;
-                m_btnClearPreset.Content = BranoLio.Resources.Strings.PTZ_CLEARPRESET;
-                m_btnSetHomePosition.Content = BranoLio.Resources.Strings.PTZ_SETHOMEPOSITION;
-                m_btnGotoHomePosition.Content = BranoLio.Resources.Strings.PTZ_GOTOHOMEPOSITION;
+                m_btnGoPreset.Content = SilverIon.Resources.Strings.PTZ_GOTOPRESET;
+                m_btnSetPreset.Content = SilverIon.Resources.Strings.PTZ_SETPRESET;
+                m_btnClearPreset.Content = SilverIon.Resources.Strings.PTZ_CLEARPRESET;
+                m_btnSetHomePosition.Content = SilverIon.Resources.Strings.PTZ_SETHOMEPOSITION;
+                m_btnGotoHomePosition.Content = SilverIon.Resources.Strings.PTZ_GOTOHOMEPOSITION;
 
-                m_ptzLenSection.SectionTitle = BranoLio.Resources.Strings.PTZ_LENSECTION;
+                m_ptzLenSection.SectionTitle = SilverIon.Resources.Strings.PTZ_LENSECTION;
                 m_ptzLenSection.SectionTitleHint = "";
 
-                m_ptzAnalogSection.SectionTitle = BranoLio.Resources.Strings.PTZ_ANALOGSECTION;
+                m_ptzAnalogSection.SectionTitle = SilverIon.Resources.Strings.PTZ_ANALOGSECTION;
                 m_ptzAnalogSection.SectionTitleHint = "";
 
-                m_ptzAnalogSpeedSection.SectionTitle = BranoLio.Resources.Strings.PTZ_ANALOGSPEEDSECTION;
+                m_ptzAnalogSpeedSection.SectionTitle = SilverIon.Resources.Strings.PTZ_ANALOGSPEEDSECTION;
                 m_ptzAnalogSpeedSection.SectionTitleHint = "";
 
-                m_lblAnalog1.Text = BranoLio.Resources.Strings.PTZ_ANALOG1;
-                m_lblAnalog2.Text = BranoLio.Resources.Strings.PTZ_ANALOG2;
+                m_lblAnalog1.Text = SilverIon.Resources.Strings.PTZ_ANALOG1;
+                m_lblAnalog2.Text = SilverIon.Resources.Strings.PTZ_ANALOG2;
 
-                x_PayloadParametersSection.SectionTitle = BranoLio.Resources.Strings.PTZ_TAB_PAYLOAD_PARAMETERS;
+                x_PayloadParametersSection.SectionTitle = SilverIon.Resources.Strings.PTZ_TAB_PAYLOAD_PARAMETERS;
                 x_PayloadParametersSection.Visible = false;
                 x_PayloadParametersSection.Visibility = Visibility.Collapsed;
                 
@@ -96,30 +96,30 @@ namespace BranoLio
                 m_ptzAnalogSpeedSection.Visibility = Visibility.Collapsed;
                 m_ptzKalatelKeypad.Visibility = Visibility.Collapsed;
 
-                m_ptzPresetTour.SectionTitle = BranoLio.Resources.Strings.PTZ_PRESETTOUR;
+                m_ptzPresetTour.SectionTitle = SilverIon.Resources.Strings.PTZ_PRESETTOUR;
                 m_ptzPresetTour.SectionTitleHint = "";
-                m_btnStartTour.Content = BranoLio.Resources.Strings.PTZ_STARTTOUR;
-                m_btnStopTour.Content = BranoLio.Resources.Strings.PTZ_STOPTOUR;
+                m_btnStartTour.Content = SilverIon.Resources.Strings.PTZ_STARTTOUR;
+                m_btnStopTour.Content = SilverIon.Resources.Strings.PTZ_STOPTOUR;
 
-                m_ptzOhterCommandsSection.SectionTitle = BranoLio.Resources.Strings.PTZ_OTHER_COMMANDS;
+                m_ptzOhterCommandsSection.SectionTitle = SilverIon.Resources.Strings.PTZ_OTHER_COMMANDS;
                 m_ptzOhterCommandsSection.Visible = false;
-                m_btnSetTrueNorth.Content = BranoLio.Resources.Strings.PTZ_SETTRUENORTH;
-                m_btnClearTrueNorth.Content = BranoLio.Resources.Strings.PTZ_CLEARTRUENORTH;
-                m_btnGoto00.Content = BranoLio.Resources.Strings.PTZ_GOTO_0_0;
+                m_btnSetTrueNorth.Content = SilverIon.Resources.Strings.PTZ_SETTRUENORTH;
+                m_btnClearTrueNorth.Content = SilverIon.Resources.Strings.PTZ_CLEARTRUENORTH;
+                m_btnGoto00.Content = SilverIon.Resources.Strings.PTZ_GOTO_0_0;
 
                 m_ptzAux.Visibility = Visibility.Collapsed;
-                m_ptzAux.SectionTitle = BranoLio.Resources.Strings.PTZ_AUX;
+                m_ptzAux.SectionTitle = SilverIon.Resources.Strings.PTZ_AUX;
                 m_ptzAux.SectionTitleHint = "";
-                m_btnAuxSet.Content = BranoLio.Resources.Strings.PTZ_AUXSET;
-                m_btnAuxClear.Content = BranoLio.Resources.Strings.PTZ_AUXCLEAR;
-                x_PersistAuxCheckBox.Content = BranoLio.Resources.Strings.PTZ_AUXPERSIST;
+                m_btnAuxSet.Content = SilverIon.Resources.Strings.PTZ_AUXSET;
+                m_btnAuxClear.Content = SilverIon.Resources.Strings.PTZ_AUXCLEAR;
+                x_PersistAuxCheckBox.Content = SilverIon.Resources.Strings.PTZ_AUXPERSIST;
 
-                m_btnFocusAuto.Content = BranoLio.Resources.Strings.ON;
-                m_btnFocusAutoOff.Content = BranoLio.Resources.Strings.OFF;
-                m_btnIrisAuto.Content = BranoLio.Resources.Strings.ON;
-                m_btnIrisAutoOff.Content = BranoLio.Resources.Strings.OFF;
+                m_btnFocusAuto.Content = SilverIon.Resources.Strings.ON;
+                m_btnFocusAutoOff.Content = SilverIon.Resources.Strings.OFF;
+                m_btnIrisAuto.Content = SilverIon.Resources.Strings.ON;
+                m_btnIrisAutoOff.Content = SilverIon.Resources.Strings.OFF;
 
-                x_PtzNotConnectedTextBlock.Text = BranoLio.Resources.Strings.PTZ_NOT_CONNECTED;
+                x_PtzNotConnectedTextBlock.Text = SilverIon.Resources.Strings.PTZ_NOT_CONNECTED;
                 m_cboTourSelect.Items.Clear();
                 // Eight tours with ids 1 to 8; the Display text feeds DisplayMemberPath in the
                 // XAML.
@@ -127,7 +127,7 @@ namespace BranoLio
                 {
                     PtzTourInfo ptzTourInfo = new PtzTourInfo();
                     ptzTourInfo.Id = i + 1;
-                    ptzTourInfo.Display = string.Format("{0} - {1}",BranoLio.Resources.Strings.PTZ_TOURITEM,i+1);
+                    ptzTourInfo.Display = string.Format("{0} - {1}",SilverIon.Resources.Strings.PTZ_TOURITEM,i+1);
                     m_cboTourSelect.Items.Add(ptzTourInfo);
                 }
                 m_cboTourSelect.SelectedIndex = 0;
@@ -170,7 +170,7 @@ namespace BranoLio
             {
                 m_lblAuto.Visibility = Visibility.Collapsed;
                 m_btnFocusAutoOff.Visibility = Visibility.Collapsed;
-                m_btnFocusAuto.Content = BranoLio.Resources.Strings.PTZ_AF_ONE_SHOT;
+                m_btnFocusAuto.Content = SilverIon.Resources.Strings.PTZ_AF_ONE_SHOT;
                 m_btnFocusAuto.Width = 75;
                 m_growFocusOn.Width = new GridLength(80);
             }
@@ -450,8 +450,8 @@ namespace BranoLio
                                             analogTypeItems[1],
                                             true);
 
-                                        m_lblAnalog1.Text = BranoLio.Resources.Strings.PTZ_ZOOM;
-                                        m_lblMaxAnalog1Speed.Text = BranoLio.Resources.Strings.PTZ_ZOOM;
+                                        m_lblAnalog1.Text = SilverIon.Resources.Strings.PTZ_ZOOM;
+                                        m_lblMaxAnalog1Speed.Text = SilverIon.Resources.Strings.PTZ_ZOOM;
 
                                         AnalogInfo analogInfo = new AnalogInfo()
                                         {
@@ -469,8 +469,8 @@ namespace BranoLio
                                             analogTypeItems[3],
                                             true);
 
-                                        m_lblAnalog2.Text = BranoLio.Resources.Strings.PTZ_FOCUS;
-                                        m_lblMaxAnalog2Speed.Text = BranoLio.Resources.Strings.PTZ_FOCUS;
+                                        m_lblAnalog2.Text = SilverIon.Resources.Strings.PTZ_FOCUS;
+                                        m_lblMaxAnalog2Speed.Text = SilverIon.Resources.Strings.PTZ_FOCUS;
 
                                         AnalogInfo analogInfo = new AnalogInfo()
                                         {
@@ -560,13 +560,13 @@ namespace BranoLio
                     // without an id throws here.
                     if (item.Error != null && String.Compare(item.Error.Attribute("id").Value, "ptz_no_response", StringComparison.OrdinalIgnoreCase) == 0)
                     {
-                        x_PtzNotConnectedTextBlock.Text = BranoLio.Resources.Strings.PTZ_NOT_CONNECTED;
+                        x_PtzNotConnectedTextBlock.Text = SilverIon.Resources.Strings.PTZ_NOT_CONNECTED;
                         m_PtzNotConnectedGrid.Visibility = Visibility.Visible;
                         return;
                     }
                     else if (item.Error != null && String.Compare(item.Error.Attribute("id").Value, "ptz_faulty", StringComparison.OrdinalIgnoreCase) == 0)
                     {
-                        x_PtzNotConnectedTextBlock.Text = BranoLio.Resources.Strings.HEALTHCHECK_ERROR_PTZ_FAULTY;
+                        x_PtzNotConnectedTextBlock.Text = SilverIon.Resources.Strings.HEALTHCHECK_ERROR_PTZ_FAULTY;
                         m_PtzNotConnectedGrid.Visibility = Visibility.Visible;
                         return;
                     }
@@ -1815,7 +1815,7 @@ namespace BranoLio
                 this.m_btnSetHomePosition.Visibility = Visibility.Collapsed;
                 this.m_btnGotoHomePosition.Visibility = Visibility.Collapsed;
                 
-                this.m_btnGoPreset.Content = BranoLio.Resources.Strings.PTZ_CALLPRESET;
+                this.m_btnGoPreset.Content = SilverIon.Resources.Strings.PTZ_CALLPRESET;
             }
             else
             {
@@ -1839,7 +1839,7 @@ namespace BranoLio
                 }
 
                 this.m_btnGotoHomePosition.Visibility = Visibility.Visible;
-                this.m_btnGoPreset.Content = BranoLio.Resources.Strings.PTZ_GOTOPRESET;
+                this.m_btnGoPreset.Content = SilverIon.Resources.Strings.PTZ_GOTOPRESET;
             }
         }
 

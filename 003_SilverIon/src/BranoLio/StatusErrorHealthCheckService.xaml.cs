@@ -5,7 +5,7 @@ using System.Windows.Ink;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 
-namespace BranoLio
+namespace SilverIon
 {
     public partial class StatusErrorHealthCheckService : UserControl
     {
@@ -28,13 +28,13 @@ namespace BranoLio
 
             // Ids without their own template fall back to the catch-all entry, so that entry must
             // exist or the lookup throws.
-            if (BranoLio.IonAPIConstants.POSSIBLE_HEALTHCHECK_ERROR.ContainsKey(errorID))
+            if (SilverIon.IonAPIConstants.POSSIBLE_HEALTHCHECK_ERROR.ContainsKey(errorID))
             {
-                this.m_lblError.Text = String.Format(BranoLio.IonAPIConstants.POSSIBLE_HEALTHCHECK_ERROR[errorID], errorID, dateTime, additionalInfo, serviceName);
+                this.m_lblError.Text = String.Format(SilverIon.IonAPIConstants.POSSIBLE_HEALTHCHECK_ERROR[errorID], errorID, dateTime, additionalInfo, serviceName);
             }
             else
             {
-                this.m_lblError.Text = String.Format(BranoLio.IonAPIConstants.POSSIBLE_HEALTHCHECK_ERROR[""], errorID, dateTime, additionalInfo, serviceName);
+                this.m_lblError.Text = String.Format(SilverIon.IonAPIConstants.POSSIBLE_HEALTHCHECK_ERROR[""], errorID, dateTime, additionalInfo, serviceName);
             }
         }
     }

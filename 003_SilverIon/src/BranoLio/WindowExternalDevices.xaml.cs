@@ -10,10 +10,10 @@ using System.Windows.Ink;
 using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
-using BranoLio.Resources;
-using BranoLio.Helpers;
+using SilverIon.Resources;
+using SilverIon.Helpers;
 
-namespace BranoLio
+namespace SilverIon
 {
   public partial class WindowExternalDevices : UserControl
   {

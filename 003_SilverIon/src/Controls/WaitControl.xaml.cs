@@ -17,7 +17,7 @@ namespace SilverIon.Controls
         /// </summary>
         public void StartSpin()
         {
-            spinAnimation.Begin();
+            ((Storyboard)Resources["spinAnimation"]).Begin(this, true);
         }
 
         /// <summary>
@@ -25,7 +25,7 @@ namespace SilverIon.Controls
         /// </summary>
         public void StopSpin()
         {
-            spinAnimation.Stop();
+            ((Storyboard)Resources["spinAnimation"]).Stop(this);
         }
     }
 }

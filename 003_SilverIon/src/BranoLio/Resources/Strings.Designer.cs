@@ -1,4 +1,4 @@
-namespace BranoLio.Resources {
+namespace SilverIon.Resources {
     public partial class Strings {
         
         public static string PTZ_CUSTOM_CMD_PTZ_INIT_PAYLOAD_PRESET_LABELS {
@@ -1072,6 +1072,798 @@ namespace BranoLio.Resources {
         public static string TESTDATASOURCECONNECTION_RESULT_NOTSAVED {
             get {
                 return ResourceManager.GetString("TESTDATASOURCECONNECTION_RESULT_NOTSAVED", resourceCulture);
+            }
+        }
+        
+        public static string EXTERNALDEVICE_PROTO_ALTETIX {
+            get {
+                return ResourceManager.GetString("EXTERNALDEVICE_PROTO_ALTETIX", resourceCulture);
+            }
+        }
+        
+        public static string TESTDATASOURCECONNECTION_RESULT_TESTING {
+            get {
+                return ResourceManager.GetString("TESTDATASOURCECONNECTION_RESULT_TESTING", resourceCulture);
+            }
+        }
+        
+        public static string TESTDATASOURCECONNECTION_RESULT_TIMEOUT {
+            get {
+                return ResourceManager.GetString("TESTDATASOURCECONNECTION_RESULT_TIMEOUT", resourceCulture);
+            }
+        }
+        
+        public static string TESTDATASOURCECONNECTION_RESULT_UNAUTHORIZED {
+            get {
+                return ResourceManager.GetString("TESTDATASOURCECONNECTION_RESULT_UNAUTHORIZED", resourceCulture);
+            }
+        }
+        
+        public static string TESTDATASOURCECONNECTION_RESULT_UNKNOWN {
+            get {
+                return ResourceManager.GetString("TESTDATASOURCECONNECTION_RESULT_UNKNOWN", resourceCulture);
+            }
+        }
+        
+        public static string TESTDATASOURCECONNECTION_RESULT_URINOTFOUND {
+            get {
+                return ResourceManager.GetString("TESTDATASOURCECONNECTION_RESULT_URINOTFOUND", resourceCulture);
+            }
+        }
+        
+        public static string TILE_X {
+            get {
+                return ResourceManager.GetString("TILE_X", resourceCulture);
+            }
+        }
+        
+        public static string TO {
+            get {
+                return ResourceManager.GetString("TO", resourceCulture);
+            }
+        }
+        
+        public static string UNIT_DISCOVERY_CLOSE {
+            get {
+                return ResourceManager.GetString("UNIT_DISCOVERY_CLOSE", resourceCulture);
+            }
+        }
+        
+        public static string UNIT_DISCOVERY_CONNECTING {
+            get {
+                return ResourceManager.GetString("UNIT_DISCOVERY_CONNECTING", resourceCulture);
+            }
+        }
+        
+        public static string UNIT_DISCOVERY_DEFAULT_CREDENTIALS {
+            get {
+                return ResourceManager.GetString("UNIT_DISCOVERY_DEFAULT_CREDENTIALS", resourceCulture);
+            }
+        }
+        
+        public static string UNIT_DISCOVERY_IN_PROGRESS {
+            get {
+                return ResourceManager.GetString("UNIT_DISCOVERY_IN_PROGRESS", resourceCulture);
+            }
+        }
+        
+        public static string UNIT_DISCOVERY_MULTICAST {
+            get {
+                return ResourceManager.GetString("UNIT_DISCOVERY_MULTICAST", resourceCulture);
+            }
+        }
+        
+        public static string UNIT_DISCOVERY_PASSWORD {
+            get {
+                return ResourceManager.GetString("UNIT_DISCOVERY_PASSWORD", resourceCulture);
+            }
+        }
+        
+        public static string UNIT_DISCOVERY_SHOWCREDENTIALS {
+            get {
+                return ResourceManager.GetString("UNIT_DISCOVERY_SHOWCREDENTIALS", resourceCulture);
+            }
+        }
+        
+        public static string UNIT_DISCOVERY_START {
+            get {
+                return ResourceManager.GetString("UNIT_DISCOVERY_START", resourceCulture);
+            }
+        }
+        
+        public static string UNIT_DISCOVERY_STATE_ADDED {
+            get {
+                return ResourceManager.GetString("UNIT_DISCOVERY_STATE_ADDED", resourceCulture);
+            }
+        }
+        
+        public static string UNIT_DISCOVERY_STATE_NEW {
+            get {
+                return ResourceManager.GetString("UNIT_DISCOVERY_STATE_NEW", resourceCulture);
+            }
+        }
+        
+        public static string UNIT_DISCOVERY_TYPE {
+            get {
+                return ResourceManager.GetString("UNIT_DISCOVERY_TYPE", resourceCulture);
+            }
+        }
+        
+        public static string UNIT_DISCOVERY_UNICAST {
+            get {
+                return ResourceManager.GetString("UNIT_DISCOVERY_UNICAST", resourceCulture);
+            }
+        }
+        
+        public static string UNIT_DISCOVERY_USERNAME {
+            get {
+                return ResourceManager.GetString("UNIT_DISCOVERY_USERNAME", resourceCulture);
+            }
+        }
+        
+        public static string UNIT_DISCOVERY_VIEW_ALL {
+            get {
+                return ResourceManager.GetString("UNIT_DISCOVERY_VIEW_ALL", resourceCulture);
+            }
+        }
+        
+        public static string USER_ROLE_ADMIN {
+            get {
+                return ResourceManager.GetString("USER_ROLE_ADMIN", resourceCulture);
+            }
+        }
+        
+        public static string USER_ROLE_POWERUSER {
+            get {
+                return ResourceManager.GetString("USER_ROLE_POWERUSER", resourceCulture);
+            }
+        }
+        
+        public static string USER_ROLE_SUPERUSER {
+            get {
+                return ResourceManager.GetString("USER_ROLE_SUPERUSER", resourceCulture);
+            }
+        }
+        
+        public static string USER_ROLE_USER {
+            get {
+                return ResourceManager.GetString("USER_ROLE_USER", resourceCulture);
+            }
+        }
+        
+        public static string VBR_AGGRESSIVE {
+            get {
+                return ResourceManager.GetString("VBR_AGGRESSIVE", resourceCulture);
+            }
+        }
+        
+        public static string VBR_CONSERVATIVE {
+            get {
+                return ResourceManager.GetString("VBR_CONSERVATIVE", resourceCulture);
+            }
+        }
+        
+        public static string VBR_DISABLED {
+            get {
+                return ResourceManager.GetString("VBR_DISABLED", resourceCulture);
+            }
+        }
+        
+        public static string VBR_MODERATE {
+            get {
+                return ResourceManager.GetString("VBR_MODERATE", resourceCulture);
+            }
+        }
+        
+        public static string VIDEODEC_STARVE_BACKGROUND {
+            get {
+                return ResourceManager.GetString("VIDEODEC_STARVE_BACKGROUND", resourceCulture);
+            }
+        }
+        
+        public static string VIDEODEC_STARVE_LASTIMAGE {
+            get {
+                return ResourceManager.GetString("VIDEODEC_STARVE_LASTIMAGE", resourceCulture);
+            }
+        }
+        
+        public static string VIDEOOUT_BGCOLOR_BLACK {
+            get {
+                return ResourceManager.GetString("VIDEOOUT_BGCOLOR_BLACK", resourceCulture);
+            }
+        }
+        
+        public static string VIDEOOUT_BGCOLOR_BLUE {
+            get {
+                return ResourceManager.GetString("VIDEOOUT_BGCOLOR_BLUE", resourceCulture);
+            }
+        }
+        
+        public static string VIDEOOUT_BGCOLOR_GRAY {
+            get {
+                return ResourceManager.GetString("VIDEOOUT_BGCOLOR_GRAY", resourceCulture);
+            }
+        }
+        
+        public static string VIDEOOUT_BGCOLOR_WHITE {
+            get {
+                return ResourceManager.GetString("VIDEOOUT_BGCOLOR_WHITE", resourceCulture);
+            }
+        }
+        
+        public static string VIDEOOUT_LAYOUT_1X1 {
+            get {
+                return ResourceManager.GetString("VIDEOOUT_LAYOUT_1X1", resourceCulture);
+            }
+        }
+        
+        public static string VIDEOOUT_LAYOUT_2X2 {
+            get {
+                return ResourceManager.GetString("VIDEOOUT_LAYOUT_2X2", resourceCulture);
+            }
+        }
+        
+        public static string VIDEOOUT_LAYOUT_SEQUENCE {
+            get {
+                return ResourceManager.GetString("VIDEOOUT_LAYOUT_SEQUENCE", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_BOARD0_INPUTX {
+            get {
+                return ResourceManager.GetString("VIDEO_BOARD0_INPUTX", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_BOARD0_OUTPUTX {
+            get {
+                return ResourceManager.GetString("VIDEO_BOARD0_OUTPUTX", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_BOARDY_INPUTX {
+            get {
+                return ResourceManager.GetString("VIDEO_BOARDY_INPUTX", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_BOARDY_OUTPUTX {
+            get {
+                return ResourceManager.GetString("VIDEO_BOARDY_OUTPUTX", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_INPUT_NONE {
+            get {
+                return ResourceManager.GetString("VIDEO_INPUT_NONE", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_OUTPUT_NONE {
+            get {
+                return ResourceManager.GetString("VIDEO_OUTPUT_NONE", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_RATECONTROL_CONSTANT {
+            get {
+                return ResourceManager.GetString("VIDEO_RATECONTROL_CONSTANT", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_RATECONTROL_FIXEDQUALITY {
+            get {
+                return ResourceManager.GetString("VIDEO_RATECONTROL_FIXEDQUALITY", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_RATECONTROL_VARIABLE {
+            get {
+                return ResourceManager.GetString("VIDEO_RATECONTROL_VARIABLE", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_AUTO_EXPOSURE_AUTO {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_AUTO_EXPOSURE_AUTO", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_AUTO_EXPOSURE_AUTO_IR1 {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_AUTO_EXPOSURE_AUTO_IR1", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_AUTO_EXPOSURE_AUTO_IR2 {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_AUTO_EXPOSURE_AUTO_IR2", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_AUTO_EXPOSURE_AUTO_PLUS {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_AUTO_EXPOSURE_AUTO_PLUS", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_AUTO_EXPOSURE_AUTO_PLUS_IR1 {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_AUTO_EXPOSURE_AUTO_PLUS_IR1", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_AUTO_EXPOSURE_AUTO_PLUS_IR2 {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_AUTO_EXPOSURE_AUTO_PLUS_IR2", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_AUTO_EXPOSURE_AUTO_PLUS_IR3 {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_AUTO_EXPOSURE_AUTO_PLUS_IR3", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_AUTO_EXPOSURE_BRIGHT {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_AUTO_EXPOSURE_BRIGHT", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_AUTO_EXPOSURE_EXPOSURE {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_AUTO_EXPOSURE_EXPOSURE", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_AUTO_EXPOSURE_GAIN {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_AUTO_EXPOSURE_GAIN", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_AUTO_EXPOSURE_IRIS {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_AUTO_EXPOSURE_IRIS", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_AUTO_EXPOSURE_MANUAL {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_AUTO_EXPOSURE_MANUAL", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_AUTO_EXPOSURE_SHUTTER {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_AUTO_EXPOSURE_SHUTTER", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_COLOR_LUT_ARTIC {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_COLOR_LUT_ARTIC", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_COLOR_LUT_BLACK_HOT {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_COLOR_LUT_BLACK_HOT", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_COLOR_LUT_GLOBOW {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_COLOR_LUT_GLOBOW", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_COLOR_LUT_GRADEFIRE {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_COLOR_LUT_GRADEFIRE", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_COLOR_LUT_HOTTEST {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_COLOR_LUT_HOTTEST", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_COLOR_LUT_IRONBOW {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_COLOR_LUT_IRONBOW", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_COLOR_LUT_LAVA {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_COLOR_LUT_LAVA", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_COLOR_LUT_RAINBOW {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_COLOR_LUT_RAINBOW", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_COLOR_LUT_RAINBOW_HC {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_COLOR_LUT_RAINBOW_HC", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_COLOR_LUT_WHITE_HOT {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_COLOR_LUT_WHITE_HOT", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_DAYNIGHTMODE_DAY {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_DAYNIGHTMODE_DAY", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_DAYNIGHTMODE_NIGHT {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_DAYNIGHTMODE_NIGHT", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_DEFOG_AUTO {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_DEFOG_AUTO", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_DEFOG_HIGH {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_DEFOG_HIGH", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_DEFOG_LEVEL1 {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_DEFOG_LEVEL1", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_DEFOG_LEVEL2 {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_DEFOG_LEVEL2", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_DEFOG_LEVEL3 {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_DEFOG_LEVEL3", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_DEFOG_LOW {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_DEFOG_LOW", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_DEFOG_MID {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_DEFOG_MID", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_DEFOG_OFF {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_DEFOG_OFF", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_LENS_DC_AUTO {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_LENS_DC_AUTO", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_LENS_MANUAL {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_LENS_MANUAL", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_MIRROR_BOTH {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_MIRROR_BOTH", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_MIRROR_HORIZONTAL {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_MIRROR_HORIZONTAL", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_MIRROR_NONE {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_MIRROR_NONE", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_MIRROR_VERTICAL {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_MIRROR_VERTICAL", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_WD_VE_ON {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_WD_VE_ON", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_WHITE_BALANCE_ATW {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_WHITE_BALANCE_ATW", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_WHITE_BALANCE_AUTO {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_WHITE_BALANCE_AUTO", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_WHITE_BALANCE_CLEAR_SKY {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_WHITE_BALANCE_CLEAR_SKY", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_WHITE_BALANCE_CLOUDY_SKY {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_WHITE_BALANCE_CLOUDY_SKY", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_WHITE_BALANCE_DAYLIGHT_FLUO {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_WHITE_BALANCE_DAYLIGHT_FLUO", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_WHITE_BALANCE_INDOOR {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_WHITE_BALANCE_INDOOR", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_WHITE_BALANCE_LIGHTBULB_FLUO {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_WHITE_BALANCE_LIGHTBULB_FLUO", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_WHITE_BALANCE_LIGHT_BULB {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_WHITE_BALANCE_LIGHT_BULB", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_WHITE_BALANCE_MANUAL {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_WHITE_BALANCE_MANUAL", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_WHITE_BALANCE_MERCURY {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_WHITE_BALANCE_MERCURY", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_WHITE_BALANCE_NEUTRAL_FLUO {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_WHITE_BALANCE_NEUTRAL_FLUO", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_WHITE_BALANCE_OUTDOOR {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_WHITE_BALANCE_OUTDOOR", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_WHITE_BALANCE_OUTDOOR_AUTO {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_WHITE_BALANCE_OUTDOOR_AUTO", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_WHITE_BALANCE_SODIUM {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_WHITE_BALANCE_SODIUM", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_WHITE_BALANCE_SODIUM_AUTO {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_WHITE_BALANCE_SODIUM_AUTO", resourceCulture);
+            }
+        }
+        
+        public static string VIDEO_SENSOR_WHITE_BALANCE_TRIGGER {
+            get {
+                return ResourceManager.GetString("VIDEO_SENSOR_WHITE_BALANCE_TRIGGER", resourceCulture);
+            }
+        }
+        
+        public static string VID_ENCODERS_H264_1 {
+            get {
+                return ResourceManager.GetString("VID_ENCODERS_H264_1", resourceCulture);
+            }
+        }
+        
+        public static string VID_ENCODERS_H264_2 {
+            get {
+                return ResourceManager.GetString("VID_ENCODERS_H264_2", resourceCulture);
+            }
+        }
+        
+        public static string VID_ENCODERS_MJPEG_1 {
+            get {
+                return ResourceManager.GetString("VID_ENCODERS_MJPEG_1", resourceCulture);
+            }
+        }
+        
+        public static string VIEW_NAME_X {
+            get {
+                return ResourceManager.GetString("VIEW_NAME_X", resourceCulture);
+            }
+        }
+        
+        public static string VIEW_X {
+            get {
+                return ResourceManager.GetString("VIEW_X", resourceCulture);
+            }
+        }
+        
+        public static string VINTEXT_COLOR_DARK_ON_GRAY {
+            get {
+                return ResourceManager.GetString("VINTEXT_COLOR_DARK_ON_GRAY", resourceCulture);
+            }
+        }
+        
+        public static string VINTEXT_COLOR_LIGHT_ON_GRAY {
+            get {
+                return ResourceManager.GetString("VINTEXT_COLOR_LIGHT_ON_GRAY", resourceCulture);
+            }
+        }
+        
+        public static string VINTEXT_SIZE_LARGE {
+            get {
+                return ResourceManager.GetString("VINTEXT_SIZE_LARGE", resourceCulture);
+            }
+        }
+        
+        public static string VINTEXT_SIZE_MEDIUM {
+            get {
+                return ResourceManager.GetString("VINTEXT_SIZE_MEDIUM", resourceCulture);
+            }
+        }
+        
+        public static string VINTEXT_SIZE_SMALL {
+            get {
+                return ResourceManager.GetString("VINTEXT_SIZE_SMALL", resourceCulture);
+            }
+        }
+        
+        public static string VIN_ANALOG_CONNECTOR_COMPONENT {
+            get {
+                return ResourceManager.GetString("VIN_ANALOG_CONNECTOR_COMPONENT", resourceCulture);
+            }
+        }
+        
+        public static string VIN_ANALOG_CONNECTOR_CVBS {
+            get {
+                return ResourceManager.GetString("VIN_ANALOG_CONNECTOR_CVBS", resourceCulture);
+            }
+        }
+        
+        public static string VIN_ANALOG_CONNECTOR_SVIDEO {
+            get {
+                return ResourceManager.GetString("VIN_ANALOG_CONNECTOR_SVIDEO", resourceCulture);
+            }
+        }
+        
+        public static string VIN_NOISE_REDUCTION_2D {
+            get {
+                return ResourceManager.GetString("VIN_NOISE_REDUCTION_2D", resourceCulture);
+            }
+        }
+        
+        public static string VIN_NOISE_REDUCTION_3D {
+            get {
+                return ResourceManager.GetString("VIN_NOISE_REDUCTION_3D", resourceCulture);
+            }
+        }
+        
+        public static string VIN_NOISE_REDUCTION_BLEND {
+            get {
+                return ResourceManager.GetString("VIN_NOISE_REDUCTION_BLEND", resourceCulture);
+            }
+        }
+        
+        public static string VIN_NOISE_REDUCTION_NONE {
+            get {
+                return ResourceManager.GetString("VIN_NOISE_REDUCTION_NONE", resourceCulture);
+            }
+        }
+        
+        public static string VIN_NOISE_REDUCTION_STRONG {
+            get {
+                return ResourceManager.GetString("VIN_NOISE_REDUCTION_STRONG", resourceCulture);
+            }
+        }
+        
+        public static string VIN_WIDESCREEN_CROP {
+            get {
+                return ResourceManager.GetString("VIN_WIDESCREEN_CROP", resourceCulture);
+            }
+        }
+        
+        public static string VIN_WIDESCREEN_STRETCH {
+            get {
+                return ResourceManager.GetString("VIN_WIDESCREEN_STRETCH", resourceCulture);
+            }
+        }
+        
+        public static string VMS {
+            get {
+                return ResourceManager.GetString("VMS", resourceCulture);
+            }
+        }
+        
+        public static string VMSCLIENT {
+            get {
+                return ResourceManager.GetString("VMSCLIENT", resourceCulture);
+            }
+        }
+        
+        public static string WARNING_DEVICE_REBOOT {
+            get {
+                return ResourceManager.GetString("WARNING_DEVICE_REBOOT", resourceCulture);
+            }
+        }
+        
+        public static string WIZARD_CANCEL {
+            get {
+                return ResourceManager.GetString("WIZARD_CANCEL", resourceCulture);
+            }
+        }
+        
+        public static string WIZARD_FINISH {
+            get {
+                return ResourceManager.GetString("WIZARD_FINISH", resourceCulture);
+            }
+        }
+        
+        public static string WIZARD_NEXT {
+            get {
+                return ResourceManager.GetString("WIZARD_NEXT", resourceCulture);
+            }
+        }
+        
+        public static string WIZARD_PREVIOUS {
+            get {
+                return ResourceManager.GetString("WIZARD_PREVIOUS", resourceCulture);
+            }
+        }
+        
+        public static string YES {
+            get {
+                return ResourceManager.GetString("YES", resourceCulture);
             }
         }
     }
