@@ -1726,8 +1726,8 @@ namespace Ion.Services.OpenJaus
                 modifiedList.Add(new ConfigurationChangedInfo()
                 {
                   Instance = m_Illuminator,
-                  PropInfo = m_Illuminator.GetType().GetProperty("brightness"),
-                  AttributeName = string.Format("{0}.mode", m_Illuminator.ComponentName),
+                  PropInfo = m_Illuminator.GetType().GetProperty("Brightness"),
+                  AttributeName = string.Format("{0}.brightness", m_Illuminator.ComponentName),
                   PropertyName = "Brightness",
                 });
                 break;
@@ -1736,8 +1736,8 @@ namespace Ion.Services.OpenJaus
                 modifiedList.Add(new ConfigurationChangedInfo()
                 {
                   Instance = m_Illuminator,
-                  PropInfo = m_Illuminator.GetType().GetProperty("beamwidth"),
-                  AttributeName = string.Format("{0}.mode", m_Illuminator.ComponentName),
+                  PropInfo = m_Illuminator.GetType().GetProperty("BeamWidth"),
+                  AttributeName = string.Format("{0}.beamwidth", m_Illuminator.ComponentName),
                   PropertyName = "BeamWidth",
                 });
                 break;
@@ -3383,8 +3383,8 @@ namespace Ion.Services.OpenJaus
                 modifiedList.Add(new ConfigurationChangedInfo()
                 {
                   Instance = m_Illuminator,
-                  PropInfo = m_Illuminator.GetType().GetProperty("brightness"),
-                  AttributeName = string.Format("{0}.mode", m_Illuminator.ComponentName),
+                  PropInfo = m_Illuminator.GetType().GetProperty("Brightness"),
+                  AttributeName = string.Format("{0}.brightness", m_Illuminator.ComponentName),
                   PropertyName = "Brightness"
                 });
               }
@@ -3402,8 +3402,8 @@ namespace Ion.Services.OpenJaus
                 modifiedList.Add(new ConfigurationChangedInfo()
                 {
                   Instance = m_Illuminator,
-                  PropInfo = m_Illuminator.GetType().GetProperty("beamwidth"),
-                  AttributeName = string.Format("{0}.mode", m_Illuminator.ComponentName),
+                  PropInfo = m_Illuminator.GetType().GetProperty("BeamWidth"),
+                  AttributeName = string.Format("{0}.beamwidth", m_Illuminator.ComponentName),
                   PropertyName = "BeamWidth"
                 });
               }
@@ -3608,9 +3608,9 @@ namespace Ion.Services.OpenJaus
               modifiedList.Add(new ConfigurationChangedInfo()
               {
                 Instance = encoder,
-                PropInfo = encoder.GetType().GetProperty("Bitrate"),
+                PropInfo = encoder.GetType().GetProperty("BitRate"),
                 AttributeName = string.Format("{0}.bitrate", encoder.ComponentName),
-                PropertyName = "Bitrate"
+                PropertyName = "BitRate"
               });
             }
             break;

@@ -1,17 +1,24 @@
-// Example host: loads the plug-in assemblies, registers and starts their services, and runs
-// them until standard input closes or Ctrl-C, as the Ion server would.
+// Example host: registers the device stand-ins, loads the plug-in assemblies, registers and starts their
+// services, raises system booted, and runs them until standard input closes or Ctrl-C, as the Ion server would.
 using System;
 using System.Linq;
 using System.Reflection;
 using System.Threading;
+using Ion.Framework;
 using Ion.Framework.Core;
+using Ion.Framework.Point_to_Point;
 using Ion.Framework.Service;
+using Ion.Services.Core;
+using Ion.Services.Media;
+using Ion.Services.Media.Common;
+using Ion.Services.Ports;
 
 class Program
 {
     static int Main(string[] args)
     {
-        string[] plugins = args.Length > 0 ? args : new[] { "Ion.Services.Analytics" };
+        RegisterDevices();
+        string[] plugins = args.Length > 0 ? args : new[] { "Ion.Services.Analytics", "Ion.Services.OpenJaus" };
         foreach (string name in plugins)
         {
             foreach (Type type in Assembly.Load(name).GetTypes().Where(t => typeof(BaseServiceProvider).IsAssignableFrom(t) && !t.IsAbstract))
@@ -25,6 +32,7 @@ class Program
             service.InitializeDatabase(false, false);
             service.Initialize();
         }
+        BoardInfoWrapper.RaiseSystemBooted();
         EventManager.GetInstance().Fire(null, "System/PostOnAgentStarted", new EventManagerArgs("IonHost"));
 
         Console.WriteLine("{0} service(s) running", ServiceManager.GetInstance().Services.Count());
@@ -44,5 +52,33 @@ class Program
             service.Shutdown();
         }
         return 0;
+    }
+
+    /// <summary>The devices the services drive, as the Ion server registers them.</summary>
+    static void RegisterDevices()
+    {
+        ServiceManager manager = ServiceManager.GetInstance();
+        manager.Register("SystemService", new SystemService { DeviceName = Environment.MachineName, CpuUsage = 5, Temperature = 40, Illuminator = new Illuminator("illuminator_1") { Mode = "Auto", Brightness = 50, IsAlive = true } });
+        PtzManager ptz = new PtzManager();
+        ptz.Positions["videoinput_1:0"] = new PtzPosition { Pan = 0, Tilt = 0, Zoom = 0 };
+        manager.Register("PtzManager", ptz);
+        VideoInputManager video = new VideoInputManager();
+        foreach (string id in new[] { "1", "2" })
+        {
+            video.Inputs["videoinput_" + id] = new VideoInput("videoinput_" + id)
+            {
+                Enabled = true,
+                Sensor = new VideoSensor("videosensor_" + id) { IsAlive = true, AvailableZoomModes = VideoSensorAvailableZoomModes.Analog },
+                Source = new VideoSource("videosource_" + id) { Enabled = true, Resolution = "1920x1080", Profile = "main", BitRate = 4000, FrameRate = 30 },
+                P2P = new P2PConnection("p2pconnection_1"),
+            };
+        }
+        manager.Register("VideoInputManagerService", video);
+        AudioInputManager audio = new AudioInputManager();
+        audio.Inputs["audioinput_1"] = new AudioInput();
+        manager.Register("AudioInputManagerService", audio);
+        InputPinManager pins = new InputPinManager();
+        pins.Pins.AddRange(new[] { "1", "2", "3", "4" }.Select(id => new InputPin("inputpin_" + id) { State = "off" }));
+        manager.Register("InputPinManager", pins);
     }
 }

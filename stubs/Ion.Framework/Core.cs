@@ -1,4 +1,4 @@
-// Stand-in for the Ion server's Ion.Framework.Core: event bus and product features.
+// Stand-in for the Ion server's Ion.Framework.Core: event bus, event topics and product features.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -23,6 +23,13 @@ namespace Ion.Framework.Core
             get { object value; return Args.TryGetValue(key, out value) ? value : null; }
             set { Args[key] = value; }
         }
+    }
+
+    public static class EventTopics
+    {
+        public const string Configuration_ConfigurationChanged = "Configuration/ConfigurationChanged";
+        public const string System_CriticalLog = "System/CriticalLog";
+        public const string System_ActivateLog = "System/ActivateLog";
     }
 
     /// <summary>Delivers each fired topic to the subscriptions made for it.</summary>

@@ -1,4 +1,4 @@
-// Stand-in for the Ion server's environment, helpers and event handler type
+// Stand-in for the Ion server's environment (folders, platform), helpers and event handler type
 // (Ion.Framework, Ion.Framework.CoreEx, Ion.Framework.Helpers).
 using System;
 using System.Diagnostics;
@@ -17,6 +17,26 @@ namespace Ion.Framework
         public static DirectoryInfo GetDatabaseDirectory()
         {
             return GetRootDirectory().CreateSubdirectory("database");
+        }
+
+        public static DirectoryInfo GetPrivateDataStoreDirectory(Guid id, bool roaming)
+        {
+            return GetRootDirectory().CreateSubdirectory(Path.Combine("private", id.ToString()));
+        }
+
+        public static DirectoryInfo GetIonAppDirectory()
+        {
+            return GetRootDirectory().CreateSubdirectory("app");
+        }
+
+        public static DirectoryInfo GetIonDataDirectory()
+        {
+            return GetRootDirectory().CreateSubdirectory("iondata");
+        }
+
+        public static bool IsUnixPlatform()
+        {
+            return Environment.OSVersion.Platform == PlatformID.Unix;
         }
     }
 }

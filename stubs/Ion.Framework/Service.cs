@@ -264,6 +264,7 @@ namespace Ion.Framework.Service
     {
         private static readonly ServiceManager s_Instance = new ServiceManager();
         private readonly Dictionary<string, object> m_Services = new Dictionary<string, object>(StringComparer.OrdinalIgnoreCase);
+        private readonly List<PropertyDescription> m_DeviceProperties = new List<PropertyDescription>();
 
         public static ServiceManager GetInstance()
         {
@@ -293,6 +294,7 @@ namespace Ion.Framework.Service
             lock (m_Services)
             {
                 m_Services.Clear();
+                m_DeviceProperties.Clear();
             }
             EventManager.GetInstance().Clear();
         }
@@ -311,9 +313,27 @@ namespace Ion.Framework.Service
             get { lock (m_Services) { return m_Services.Values.OfType<IService>().ToList(); } }
         }
 
+        /// <summary>Publishes each [Property] of a device under its attribute name, '#' being the device's component name.</summary>
+        public void AddProperties(string componentName, object device)
+        {
+            foreach (PropertyInfo info in device.GetType().GetProperties())
+            {
+                PropertyAttribute attribute = (PropertyAttribute)Attribute.GetCustomAttribute(info, typeof(PropertyAttribute));
+                if (attribute != null)
+                {
+                    lock (m_Services)
+                    {
+                        m_DeviceProperties.Add(new PropertyDescription(attribute.ComponentAttributeName.Replace("#", componentName), device, info));
+                    }
+                }
+            }
+        }
+
         public PropertyDescription GetPropertyDescription(string attributeName)
         {
-            return Services.OfType<BaseService>().SelectMany(s => s.Properties)
+            List<PropertyDescription> devices;
+            lock (m_Services) { devices = m_DeviceProperties.ToList(); }
+            return Services.OfType<BaseService>().SelectMany(s => s.Properties).Concat(devices)
                 .FirstOrDefault(p => string.Equals(p.AlternateName, attributeName, StringComparison.OrdinalIgnoreCase));
         }
     }
@@ -405,6 +425,11 @@ namespace Ion.Framework.Service
     {
         BadConfigurationFile,
         BadInitialization,
+        FAULT_SIGNATURE_CHECK_FAILURE,
+        COMPONENT_INITIALIZATION_FAILURE,
+        DSS_WARN_FW_DEPRECATED,
+        DSS_WARN_SUBSYSTEM_STATUS,
+        FAULT_STK_BASE,
     }
 
     /// <summary>Keeps each health id's state and error codes.</summary>
@@ -422,8 +447,10 @@ namespace Ion.Framework.Service
         public HealthCheckState this[string id]
         {
             get { lock (m_States) { HealthCheckState state; return m_States.TryGetValue(id, out state) ? state : HealthCheckState.Unknown; } }
-            set { lock (m_States) { m_States[id] = value; } }
+            set { lock (m_States) { m_States[id] = value; } StateChanged?.Invoke(id, value); }
         }
+
+        public event Action<string, HealthCheckState> StateChanged;
 
         public void AddErrorCode(string id, HealthCheckErrorCode code)
         {

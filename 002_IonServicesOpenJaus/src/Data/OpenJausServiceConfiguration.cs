@@ -1,7 +1,6 @@
 namespace Ion.Services.OpenJaus.Data
 {
 	using Ion.Framework;
-	using Ion.Framework.IO;
 	using Ion.Framework.Service;
     using System;
 
