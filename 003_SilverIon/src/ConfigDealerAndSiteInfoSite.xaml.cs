@@ -18,9 +18,9 @@ namespace SilverIon
         /// </summary>
         bool m_SupportSiteInfo = false;
         /// <summary>
-        /// Guards the "pelreria.*" registrations so they happen at most once, however often
-        /// SetUpAllSiteInformation runs. Repeated calls then add no duplicate bindings for the same
-        /// text boxes.
+        /// Guards the registrations ("pelreria.*" or "support.*") so they happen at most once,
+        /// however often SetUpAllSiteInformation runs. Repeated calls then add no duplicate bindings
+        /// for the same text boxes.
         /// </summary>
         bool m_PelreriaUIRegistered = false;
         /// <summary>
@@ -151,6 +151,7 @@ namespace SilverIon
                         // The "support" parameter set has no fax entry, so the fax row is hidden.
                         // Nothing shown here makes it visible again.
                         m_GridFax.Visibility = Visibility.Collapsed;
+                        SetUpAllSiteInformation();
                         m_txtBoxCurrentSiteName.Text = siteNameAttr.Value;
 
                         IonAPIAttribute siteStreet1Attr = pResult.Attribute("support.sitestreet1");
@@ -360,10 +361,10 @@ namespace SilverIon
                 }
             }
 
-            // Reached on a listed board only after its first registration. On any other board it
-            // runs on every call, with no guard against registering the same boxes again.
-            if (m_SupportSiteInfo == true)
+            // Other boards get the "support.*" bindings once, when support is known.
+            if (m_SupportSiteInfo == true && !m_PelreriaUIRegistered)
             {
+                m_PelreriaUIRegistered = true;
                 UIController.GetInstance().Configuration.RegisterUIElement_TextBox(m_txtBoxCurrentSiteName, "support.sitename", IonAPIConfigUIElement.ParameterType.TEXT);
                 UIController.GetInstance().Configuration.RegisterUIElement_TextBox(m_txtBoxCurrentSiteStreet1, "support.sitestreet1", IonAPIConfigUIElement.ParameterType.TEXT);
                 UIController.GetInstance().Configuration.RegisterUIElement_TextBox(m_txtBoxCurrentSiteStreet2, "support.sitestreet2", IonAPIConfigUIElement.ParameterType.TEXT);

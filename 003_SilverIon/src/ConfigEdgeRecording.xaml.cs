@@ -82,6 +82,10 @@ namespace SilverIon
                 m_spConfigurations.Visibility = Visibility.Collapsed;
 
                 m_ConfigRecordingStorage.Content = new ConfigEdgeRecordingState();
+                m_ConfigGeneral.Content = new ConfigEdgeRecordingGeneral();
+                m_ConfigGrooming.Content = new ConfigEdgeRecordingGrooming();
+                m_ConfigRecordingAlarms.Content = new ConfigEdgeRecordingRetentionTime();
+                m_MetadataRecorderTabItem.Content = new ConfigMetaRecording();
                 m_ConfigRecordingStorage.Visibility = Visibility.Visible;
 
                 m_ConfigInputList = new Dictionary<string, ConfigEdgeRecordingPerInput>();

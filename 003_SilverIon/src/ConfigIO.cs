@@ -30,6 +30,7 @@ namespace SilverIon
                 m_ConfigSerialPort51.Visibility = Visibility.Collapsed;
                 m_ConfigP2P_1.Visibility = Visibility.Collapsed;
                 m_ConfigP2P_2.Visibility = Visibility.Collapsed;
+                m_ConfigIOStatus.Content = new ConfigIOStatus();
                 m_ConfigSerialPort1.Content = new ConfigIOSerialPort("serialport_1");
                 m_ConfigP2P_1.Content = new ConfigMediaInputP2P("serialport_1.p2pconnection_1");
                 m_ConfigSerialPort2.Content = new ConfigIOSerialPort("serialport_2");

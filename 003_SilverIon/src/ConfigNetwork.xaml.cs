@@ -462,14 +462,14 @@ namespace SilverIon
                 {
                     m_NetIf1.MultipleNicMode(true);
                     m_NetIf2.MultipleNicMode(true);
-                    m_NetIf3.MultipleNicMode(true);
-                    m_NetIf4.MultipleNicMode(true);
-                    m_NetIf5.MultipleNicMode(true);
-                    m_NetIf6.MultipleNicMode(true);
-                    m_NetIf7.MultipleNicMode(true);
-                    m_NetIf8.MultipleNicMode(true);
-                    m_NetIf9.MultipleNicMode(true);
-                    m_NetIf10.MultipleNicMode(true);
+                    m_NetIf3?.MultipleNicMode(true);
+                    m_NetIf4?.MultipleNicMode(true);
+                    m_NetIf5?.MultipleNicMode(true);
+                    m_NetIf6?.MultipleNicMode(true);
+                    m_NetIf7?.MultipleNicMode(true);
+                    m_NetIf8?.MultipleNicMode(true);
+                    m_NetIf9?.MultipleNicMode(true);
+                    m_NetIf10?.MultipleNicMode(true);
                 }
             }
             else if (paramlist.HasComponent("system.networkinterface_3"))

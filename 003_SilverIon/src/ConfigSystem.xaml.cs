@@ -73,6 +73,8 @@ namespace SilverIon
 
         private void ConfigSystem_Loaded(object sender, RoutedEventArgs e)
         {
+            // Built once the device is known: ConfigSystemGeneral reads the board family when created.
+            if (m_ConfigGeneral.Content == null) m_ConfigGeneral.Content = new ConfigSystemGeneral();
             // GPS settings are fetched only when not already retrieved. The license flags and
             // "system.gps.enabled" are requested on every load so the license status is current.
             if (!IonAPIController.GetInstance().Configuration.IsComponentRetreived("system.gps.*", true))

@@ -287,6 +287,19 @@ namespace SilverIon
             }
         }
 
+        // WPF's PasswordBox.Password can't be bound as Silverlight's can, so each row's password is copied in and out here.
+        private void OnUnitPasswordLoaded(object sender, RoutedEventArgs e)
+        {
+            PasswordBox b = (PasswordBox)sender;
+            if (b.DataContext is UnitEntry u) b.Password = u.Password ?? String.Empty;
+        }
+
+        private void OnUnitPasswordChanged(object sender, RoutedEventArgs e)
+        {
+            PasswordBox b = (PasswordBox)sender;
+            if (b.DataContext is UnitEntry u) u.Password = b.Password;
+        }
+
         /// <summary>
         /// Callback for when the check box for the view all items displayed has changed.
         /// </summary>

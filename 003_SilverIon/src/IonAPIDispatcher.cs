@@ -39,6 +39,8 @@ namespace SilverIon
 			// no need to call this multiple times.
 			WebRequest.RegisterPrefix("http://", WebRequestCreator.ClientHttp);
 			WebRequest.RegisterPrefix("https://", WebRequestCreator.ClientHttp);
+			// The event, GPS and MJPEG streams each hold a connection open; allow as many per host as a browser does.
+			ServicePointManager.DefaultConnectionLimit = 6;
 		}
 		/// <summary>
 		/// Base URL; e.g. http://localhost

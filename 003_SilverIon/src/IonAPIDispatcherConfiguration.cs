@@ -32,8 +32,7 @@ namespace SilverIon
         }
 
         /// <summary>
-        /// Goes through a throwaway schema result, which reads the shared schema cache. Note that
-        /// the subcomponent name does not affect the outcome there.
+        /// Goes through a throwaway schema result, which reads the shared schema cache.
         /// </summary>
         public bool IsSchemaComponentExist(string componentName, string subcomponentName)
         {
@@ -538,7 +537,7 @@ namespace SilverIon
 
         public bool HasComponent(string componentName, string subcomponentName)
         {
-            return IonAPISchemaConfiguration.HasComponent(componentName);
+            return IonAPISchemaConfiguration.HasComponent(componentName, subcomponentName);
         }
 
         public bool HasAttribute(string componentName, string attributeName, bool includeSubComponent)

@@ -72,13 +72,13 @@ namespace SilverIon {
                 // cached response. For example, two calls a millisecond apart differ by about
                 // 10000 ticks.
                 Uri url = new Uri(m_BaseUrl, "/services/media.ion?sel=mjpeg&source=" + source + "&unused=" + DateTime.Now.Ticks.ToString());
-                // BrowserHttp routes the request through the browser, so it uses the browser's
-                // cookies and credentials.
+                // BrowserHttp routes the request through the browser, so it carries the
+                // credentials the user logged in with.
                 HttpWebRequest webRequest = (HttpWebRequest)WebRequestCreator.BrowserHttp.Create(url);
                 webRequest.Method = "GET";
                 webRequest.Headers["x-ionsilverlight"] = "true";
                 webRequest.Headers["Cache-Control"] = "no-cache";
-                webRequest.UseDefaultCredentials = true;
+                webRequest.Credentials = Credentials.GetCredential(url, null);
                 // Without this the response would be buffered until the end. A multipart stream
                 // never ends, so no part would ever reach the reader.
                 webRequest.AllowReadStreamBuffering = false;

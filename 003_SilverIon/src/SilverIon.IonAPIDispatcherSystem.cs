@@ -22,7 +22,7 @@ namespace SilverIon
             // is already URL-safe. The tick count makes every URL distinct, so the browser stack
             // cannot answer the call from its cache.
             Uri url = new Uri(m_BaseUrl, "/services/system.ion?sel=echo&" + param + "=" + value + "&unused=" + DateTime.Now.Ticks.ToString());
-            SendIonAPICommand(IonAPIHttpMethod.Get, url, null, null, false, client_EchoCompleted, timeout);
+            SendIonAPICommand(IonAPIHttpMethod.Get, url, null, null, false, client_EchoCompleted, null, timeout);
         }
 
         /// <summary>
@@ -186,8 +186,8 @@ namespace SilverIon
             // error. A handler therefore reads whatever Percentage and status the object holds
             // when the handler runs, not when it was posted.
             IonAPIResult_UpdateFirmware result = new IonAPIResult_UpdateFirmware();
-            result.CallStatus = ION_API_CALL_STATUS.INVALID;
-            result.ResultStatus = ION_API_RESULT_STATUS.INVALID;
+            result.CallStatus = ION_API_CALL_STATUS.IN_PROGRESS;
+            result.ResultStatus = ION_API_RESULT_STATUS.DELAYED;
 
             HttpWebRequest webRequest = asyncResult.AsyncState as HttpWebRequest;
             webRequest.Headers["x-ionsilverlight"] = "true";
@@ -1607,7 +1607,7 @@ namespace SilverIon
 
             // The last argument, 2000, is a timeout for this call only. The reply is small and may
             // be polled often.
-            SendIonAPICommand(IonAPIHttpMethod.Get, url, null, null, true, client_CpuUsageCompleted, 2000/*timeout*/);
+            SendIonAPICommand(IonAPIHttpMethod.Get, url, null, null, true, client_CpuUsageCompleted, null, 2000/*timeout*/);
         }
 
 

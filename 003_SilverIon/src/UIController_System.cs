@@ -150,14 +150,14 @@ namespace SilverIon
       if (m_PingThread == null)
       {
         m_Running = true;
-        m_PingThread = new Thread(PingLoop);
+        m_PingThread = new Thread(PingLoop) { IsBackground = true };
         m_PingThread.Start();
       }
 
       if (m_CpuUsageThread == null)
       {
         m_Running = true;
-        m_CpuUsageThread = new Thread(CpuUsageLoop);
+        m_CpuUsageThread = new Thread(CpuUsageLoop) { IsBackground = true };
         m_CpuUsageThread.Start();
       }
     }

@@ -257,7 +257,7 @@ namespace SilverIon
             UIController.GetInstance().SystemReady -= new UIController_System_Ready_EventHandler(WindowLogin_SystemReady);
 
             // Now that we know we're connected, let's start getting some info to display
-            UIController.GetInstance().Configuration.GetConfigForComponent(string.Format("{0},{1},{2},{3},{4},illuminator_*.*",
+            UIController.GetInstance().Configuration.GetConfigForComponent(string.Format("{0},{1},{2},{3},{4},{5},illuminator_*.*",
                 "board.count",
                 "system.*",
                 "system.*.*",
@@ -294,7 +294,7 @@ namespace SilverIon
             password = string.Empty;
             try
             {
-                using (IsolatedStorageFile isf = IsolatedStorageFile.GetUserStoreForApplication())
+                using (IsolatedStorageFile isf = IsolatedStorageFile.GetUserStoreForAssembly())
                 {
                     using (IsolatedStorageFileStream isfs = new IsolatedStorageFileStream("remember.me", FileMode.OpenOrCreate, FileAccess.Read, FileShare.None, isf))
                     {
@@ -338,7 +338,7 @@ namespace SilverIon
         {
             try
             {
-                using (IsolatedStorageFile isf = IsolatedStorageFile.GetUserStoreForApplication())
+                using (IsolatedStorageFile isf = IsolatedStorageFile.GetUserStoreForAssembly())
                 {
                     using (IsolatedStorageFileStream isfs = new IsolatedStorageFileStream("remember.me", FileMode.Create, FileAccess.Write, FileShare.None, isf))
                     {

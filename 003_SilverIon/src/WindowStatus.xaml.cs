@@ -110,6 +110,7 @@ namespace SilverIon
 
                 // Subscribtion to GPS data receiption event
                 UIController.GetInstance().System.GpsReceived += System_GpsReceived;
+                UIController.GetInstance().System.LicensePackageUpdateStatus += System_LicensePackageUpdateStatus;
             }
         }
         #endregion Constructor

@@ -61,6 +61,7 @@ namespace System.Windows.Controls.Navigation
         public Frame()
         {
             CacheSize = 10;
+            NavigationUIVisibility = NavigationUIVisibility.Hidden;
             Navigating += Frame_Navigating;
             Navigated += Frame_Navigated;
         }
@@ -69,23 +70,31 @@ namespace System.Windows.Controls.Navigation
 
         public int CacheSize { get; set; }
 
+        /// <summary>WPF gives addresses relative to the application ("Discovery/X"); Silverlight's were rooted ("/Discovery/X").</summary>
+        private static string Rooted(Uri uri)
+        {
+            return uri.IsAbsoluteUri ? uri.OriginalString : "/" + uri.OriginalString.TrimStart('/');
+        }
+
         private void Frame_Navigating(object sender, NavigatingCancelEventArgs e)
         {
-            if (e.Uri == null || e.Uri.OriginalString == m_MappedUri)
+            if (e.Uri == null || Rooted(e.Uri) == m_MappedUri)
                 return;
-            Uri mapped = UriMapper != null ? UriMapper.MapUri(e.Uri) : e.Uri;
-            Page cached;
-            if (m_Cache.TryGetValue(mapped.OriginalString, out cached))
+            // Mapped when the queued navigation runs, so a UriMapper set after Source in XAML is in place.
+            Uri uri = new Uri(Rooted(e.Uri), UriKind.RelativeOrAbsolute);
+            e.Cancel = true;
+            Dispatcher.BeginInvoke((Action)(() =>
             {
-                e.Cancel = true;
-                Dispatcher.BeginInvoke((Action)(() => Navigate(cached)));
-            }
-            else if (mapped.OriginalString != e.Uri.OriginalString)
-            {
-                e.Cancel = true;
-                m_MappedUri = mapped.OriginalString;
-                Dispatcher.BeginInvoke((Action)(() => Navigate(mapped)));
-            }
+                Uri mapped = UriMapper != null ? UriMapper.MapUri(uri) : uri;
+                Page cached;
+                if (m_Cache.TryGetValue(mapped.OriginalString, out cached))
+                    Navigate(cached);
+                else
+                {
+                    m_MappedUri = mapped.OriginalString;
+                    Navigate(mapped);
+                }
+            }));
         }
 
         private void Frame_Navigated(object sender, NavigationEventArgs e)
@@ -95,7 +104,7 @@ namespace System.Windows.Controls.Navigation
                 return;
             if (e.Uri != null && (page.NavigationCacheMode == NavigationCacheMode.Required
                 || (page.NavigationCacheMode == NavigationCacheMode.Enabled && m_Cache.Count < CacheSize)))
-                m_Cache[e.Uri.OriginalString] = page;
+                m_Cache[Rooted(e.Uri)] = page;
             page.OnNavigatedTo(e);
         }
     }
