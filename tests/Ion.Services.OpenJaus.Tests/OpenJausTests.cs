@@ -164,11 +164,12 @@ namespace Ion.Services.OpenJaus.Tests
         private static void WaitFor(Func<bool> condition)
         {
             Stopwatch watch = Stopwatch.StartNew();
-            while (!condition() && watch.ElapsedMilliseconds < 15000)
+            bool met;
+            while (!(met = condition()) && watch.ElapsedMilliseconds < 15000)
             {
                 Thread.Sleep(20);
             }
-            Assert.True(condition());
+            Assert.True(met);
         }
 
         private static object Get(string attribute)
