@@ -122,6 +122,13 @@ namespace Ion.Framework.Service
         public AttributeStatus Status { get; set; }
         public object NewValue { get; set; }
 
+        /// <summary>The [Property] of a component's property under its attribute name, '#' being the component name.</summary>
+        internal static PropertyDescription Published(string componentName, object instance, PropertyInfo info)
+        {
+            PropertyAttribute attribute = (PropertyAttribute)Attribute.GetCustomAttribute(info, typeof(PropertyAttribute));
+            return new PropertyDescription(attribute.ComponentAttributeName.Replace("#", componentName), instance, info);
+        }
+
         public object Value
         {
             get { return PropertyInfo.GetValue(Instance, null); }
@@ -226,9 +233,7 @@ namespace Ion.Framework.Service
         /// <summary>Registers the [Property] of the named C# property under its attribute name.</summary>
         protected void AddPropertyRegInfo(string propertyName)
         {
-            PropertyInfo info = GetType().GetProperty(propertyName);
-            PropertyAttribute attribute = (PropertyAttribute)Attribute.GetCustomAttribute(info, typeof(PropertyAttribute));
-            m_Properties.Add(new PropertyDescription(attribute.ComponentAttributeName.Replace("#", ComponentName), this, info));
+            m_Properties.Add(PropertyDescription.Published(ComponentName, this, GetType().GetProperty(propertyName)));
         }
 
         internal void RaiseEventFired(string topic, EventArgs e)
@@ -316,15 +321,11 @@ namespace Ion.Framework.Service
         /// <summary>Publishes each [Property] of a device under its attribute name, '#' being the device's component name.</summary>
         public void AddProperties(string componentName, object device)
         {
-            foreach (PropertyInfo info in device.GetType().GetProperties())
+            foreach (PropertyInfo info in device.GetType().GetProperties().Where(p => Attribute.IsDefined(p, typeof(PropertyAttribute))))
             {
-                PropertyAttribute attribute = (PropertyAttribute)Attribute.GetCustomAttribute(info, typeof(PropertyAttribute));
-                if (attribute != null)
+                lock (m_Services)
                 {
-                    lock (m_Services)
-                    {
-                        m_DeviceProperties.Add(new PropertyDescription(attribute.ComponentAttributeName.Replace("#", componentName), device, info));
-                    }
+                    m_DeviceProperties.Add(PropertyDescription.Published(componentName, device, info));
                 }
             }
         }
