@@ -2403,7 +2403,8 @@ namespace Ion.Services.OpenJaus
       if (m_VideoSensor2 != null)
       {
         zoomNotificationSent[1] = true;
-        int zoom = m_VideoSensor2.PreciseZoom;
+        int zoom = (m_VideoSensor2.AvailableZoomModes.HasFlag(VideoSensorAvailableZoomModes.Mixed) && !m_VideoSensor2.DigitalZoomEnable)
+          ? (m_VideoSensor2.ZoomLevel * ushort.MaxValue) / 100 : m_VideoSensor2.PreciseZoom;
 
         if (zoom != m_LastZoomLevel[1])
         {

@@ -61,6 +61,17 @@ class Program
         manager.Register("SystemService", new SystemService { DeviceName = Environment.MachineName, CpuUsage = 5, Temperature = 40, Illuminator = new Illuminator("illuminator_1") { Mode = "Auto", Brightness = 50, IsAlive = true } });
         PtzManager ptz = new PtzManager();
         ptz.Positions["videoinput_1:0"] = new PtzPosition { Pan = 0, Tilt = 0, Zoom = 0 };
+        foreach (string axis in new[] { "pan", "tilt" })
+        {
+            ptz.Queries["max" + axis + "velocity"] = 0.14;
+            ptz.Queries["max" + axis + "acceleration"] = 0.56;
+            ptz.Queries["max" + axis + "deceleration"] = 0.56;
+            ptz.Queries[axis + "motionprofile"] = "0.14;0.56;0.56";
+            ptz.Queries[axis + "version"] = "1.0";
+            ptz.Queries["is" + axis + "alive"] = true;
+            ptz.Queries[axis + "motorstatus"] = "Comm:OK";
+            ptz.Queries[axis + "velocity"] = 0;
+        }
         manager.Register("PtzManager", ptz);
         VideoInputManager video = new VideoInputManager();
         foreach (string id in new[] { "1", "2" })

@@ -46,12 +46,7 @@ namespace Ion.Framework
     {
         public BoardInfoBoardCpuInfo(BoardInfoBoard board, BoardInfoCpu cpu)
         {
-            Board = board;
-            Cpu = cpu;
         }
-
-        public BoardInfoBoard Board { get; private set; }
-        public BoardInfoCpu Cpu { get; private set; }
     }
 
     public class BoardInfoString

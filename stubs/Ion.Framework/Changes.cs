@@ -11,10 +11,7 @@ namespace Ion.Framework.Service
     {
         public ServiceConfigurationAttribute(string typeName)
         {
-            TypeName = typeName;
         }
-
-        public string TypeName { get; private set; }
     }
 
     public interface IApplyContextMember

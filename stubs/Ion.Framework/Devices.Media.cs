@@ -1,6 +1,6 @@
 // Stand-in for the Ion server's video and audio inputs and point-to-point connections (Ion.Services.Media,
 // Ion.Services.Media.Common, Ion.Framework.Point_to_Point): plain devices that keep the values set on them,
-// record what they are asked to hand on, and answer from them.
+// count the sensor resets they are asked for, and answer from them.
 using System;
 using System.Collections.Generic;
 using Ion.Framework;
@@ -209,11 +209,9 @@ namespace Ion.Services.Media
         public double FrameRate { get; set; }
         public bool Enabled { get; set; }
         public string ComponentName { get; private set; }
-        public readonly List<string> Applied = new List<string>();
 
         public void SetConfigToDestination(PropertyNameList properties)
         {
-            Applied.AddRange(properties);
         }
     }
 
@@ -247,7 +245,6 @@ namespace Ion.Services.Media
         public ImagingMoveOptions SupportedImagingMoveOptions { get; set; }
         public VideoSensorDayNightMode DayNightMode { get; set; }
         public int Resets { get; private set; }
-        public readonly List<string> Applied = new List<string>();
 
         public void Reset()
         {
@@ -280,7 +277,6 @@ namespace Ion.Services.Media
 
         public void SetConfigToDestination(PropertyNameList properties)
         {
-            Applied.AddRange(properties);
         }
     }
 
@@ -297,7 +293,6 @@ namespace Ion.Services.Media
         public uint CaptureCount { get; set; }
         public bool Enabled { get; set; }
         public string ComponentName { get; private set; }
-        public readonly List<string> Applied = new List<string>();
 
         public IVideoInputBase Base
         {
@@ -321,7 +316,6 @@ namespace Ion.Services.Media
 
         public void SetConfigToDestination(PropertyNameList properties)
         {
-            Applied.AddRange(properties);
         }
     }
 

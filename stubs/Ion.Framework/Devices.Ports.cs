@@ -2,6 +2,7 @@
 // devices that keep the values set on them and answer from them.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Linq;
 using Ion.Framework.Service;
 using Ion.Services.Ports.Common;
@@ -73,14 +74,15 @@ namespace Ion.Services.Ports
         public int? Zoom { get; set; }
     }
 
-    /// <summary>The PTZ manager, registered as "PtzManager": a position per source, query answers by name
-    /// (a move sets "panvelocity"/"tiltvelocity", signed), and the commands it was given.</summary>
+    /// <summary>The PTZ manager, registered as "PtzManager": a position per source and query answers by name
+    /// (a move sets "panvelocity"/"tiltvelocity", signed; a "maximum*" command sets a field of the motor's
+    /// motion profile; the built-in test passes while both motors are alive).</summary>
     public class PtzManager : IPtzManager, IPtzControl
     {
+        private static readonly string[] s_ProfileFields = { "velocity", "acceleration", "deceleration" };
+
         public readonly Dictionary<string, PtzPosition> Positions = new Dictionary<string, PtzPosition>();
         public readonly Dictionary<string, object> Queries = new Dictionary<string, object>();
-        public readonly List<string> Commands = new List<string>();
-        public bool CommandResult = true;
 
         public event Action<string> OnMotionTimeout;
 
@@ -103,13 +105,33 @@ namespace Ion.Services.Ports
             }
         }
 
+        /// <summary>"builtintest" answers whether both motors are alive. "maximum&lt;field&gt;" motor=pan|tilt
+        /// value=V sets that field of "&lt;motor&gt;motionprofile" ("velocity;acceleration;deceleration") to
+        /// V hundredths of a percent of "max&lt;motor&gt;&lt;field&gt;".</summary>
         public bool CustomPtzCommand(string source, string command, Dictionary<string, string> args)
         {
-            lock (Commands)
+            if (command == "builtintest")
             {
-                Commands.Add(command + string.Concat(args.Select(a => " " + a.Key + "=" + a.Value)));
+                return Convert.ToBoolean(CustomPtzQuery(source, "ispanalive")) && Convert.ToBoolean(CustomPtzQuery(source, "istiltalive"));
             }
-            return CommandResult;
+            int field = command.StartsWith("maximum") ? Array.IndexOf(s_ProfileFields, command.Substring("maximum".Length)) : -1;
+            if (field < 0)
+            {
+                return false;
+            }
+            lock (Queries)
+            {
+                string profile = args["motor"] + "motionprofile";
+                string[] values = Convert.ToString(CustomPtzQuery(source, profile)).Split(';');
+                if (values.Length != s_ProfileFields.Length)
+                {
+                    values = new[] { "0", "0", "0" };
+                }
+                double maximum = Convert.ToDouble(CustomPtzQuery(source, "max" + args["motor"] + s_ProfileFields[field]), CultureInfo.InvariantCulture);
+                values[field] = (maximum * int.Parse(args["value"]) / 10000).ToString(CultureInfo.InvariantCulture);
+                Queries[profile] = string.Join(";", values);
+            }
+            return true;
         }
 
         public void GotoPosition(string source, PtzPositionType type, Dictionary<PtzPositionElement, int> positions)

@@ -41,10 +41,8 @@ namespace Ion.Framework.Service
         public XmlDataProviderAttribute(string fileName, string schemaFileName)
         {
             FileName = fileName;
-            SchemaFileName = schemaFileName;
         }
         public string FileName { get; private set; }
-        public string SchemaFileName { get; private set; }
     }
 
     [AttributeUsage(AttributeTargets.Class)]
@@ -236,6 +234,11 @@ namespace Ion.Framework.Service
             m_Properties.Add(PropertyDescription.Published(ComponentName, this, GetType().GetProperty(propertyName)));
         }
 
+        internal Configuration ServiceConfiguration
+        {
+            get { return m_Configuration; }
+        }
+
         internal void RaiseEventFired(string topic, EventArgs e)
         {
             OnEventFired?.Invoke(Description.Identifier, topic, e);
@@ -246,10 +249,7 @@ namespace Ion.Framework.Service
     {
         protected BaseServiceProvider(string providerId)
         {
-            ProviderId = providerId;
         }
-
-        public string ProviderId { get; private set; }
 
         public virtual void RegisterServices()
         {
@@ -388,6 +388,25 @@ namespace Ion.Framework.Service
         public bool Enlist(bool forWrite)
         {
             return true;
+        }
+
+        /// <summary>Writes the configuration to its file.</summary>
+        public void Save()
+        {
+            lock (m_Document)
+            {
+                m_Document.Save(m_Path);
+            }
+        }
+
+        /// <summary>Reads the configuration's file again.</summary>
+        public void Reload()
+        {
+            XDocument loaded = XDocument.Load(m_Path);
+            lock (m_Document)
+            {
+                m_Document.Root.ReplaceWith(loaded.Root);
+            }
         }
 
         /// <summary>Loads the configuration type from the file its [XmlDataProvider] names.</summary>

@@ -48,10 +48,7 @@ namespace Ion.Services.Web
     {
         public HttpTransaction(HttpRequestArgs args)
         {
-            Args = args;
         }
-
-        public HttpRequestArgs Args { get; private set; }
 
         public List<HttpComponent> Components { get; } = new List<HttpComponent>();
 
@@ -87,8 +84,10 @@ namespace Ion.Services.Web
             }
         }
 
-        /// <summary>Runs the action for the enlisted components against the service's published properties:
-        /// paramlist answers "name=value" lines, setparams applies the values and answers the names set.</summary>
+        /// <summary>Runs the action for the enlisted components against the service: paramlist answers its
+        /// published properties as "name=value" lines, setparams applies the values and answers the names set;
+        /// saveparams writes its configuration to its file and reloadparams reads the file again, each answering
+        /// the enlisted names.</summary>
         protected string ExecuteTransactionalConfigurationAction(HttpTransaction transaction, string action, object service)
         {
             List<PropertyDescription> properties = ((BaseService)service).Properties.ToList();
@@ -119,6 +118,22 @@ namespace Ion.Services.Web
                 foreach (PropertyDescription property in ((IService)service).SetProperties(toSet).Where(p => p.Status == AttributeStatus.Applied))
                 {
                     result.AppendLine(property.AlternateName);
+                }
+            }
+            else if (action == HttpConfigurationTargetConstants.SaveParams || action == HttpConfigurationTargetConstants.ReloadParams)
+            {
+                Configuration configuration = ((BaseService)service).ServiceConfiguration;
+                if (action == HttpConfigurationTargetConstants.SaveParams)
+                {
+                    configuration.Save();
+                }
+                else
+                {
+                    configuration.Reload();
+                }
+                foreach (HttpComponent component in transaction.Components)
+                {
+                    result.AppendLine(component.Name);
                 }
             }
             return result.ToString();

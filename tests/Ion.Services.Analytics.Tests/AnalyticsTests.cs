@@ -157,8 +157,16 @@ namespace Ion.Services.Analytics.Tests
             HttpAnalyticService service = new HttpAnalyticService();
             Assert.True(service.IsConfigurationComponentSupported("analytic"));
             Assert.Equal(string.Empty, service.ParamList(null, Request("analytics")));
-            Assert.Equal(string.Empty, service.SaveParams(null, Request("analytics")));
-            Assert.Equal(string.Empty, service.ReloadParams(null, Request("analytics")));
+
+            // reloadparams reads the file again, and saveparams writes what was read back to the file.
+            string file = Path.Combine(m_Root, "database", "AnalyticManagerServiceConfiguration.xml");
+            File.WriteAllText(file, "<configuration><add key=\"sensitivity\" value=\"5\" /></configuration>");
+            Assert.Equal("analytics" + Environment.NewLine, service.ReloadParams(null, Request("analytics")));
+            File.Delete(file);
+            Assert.Equal(string.Empty, service.SaveParams(null, Request("system")));
+            Assert.False(File.Exists(file));
+            service.SaveParams(null, Request("analytics"));
+            Assert.Contains("key=\"sensitivity\" value=\"5\"", File.ReadAllText(file));
         }
 
         [Fact]

@@ -430,8 +430,7 @@ namespace Ion.Services.OpenJaus.Tests
             Assert.Equal(30, frames.Find(BridgeTarget.Illuminator_BeamWidth).Int);
             Assert.Equal(new int?[] { 160, 80 }, new[] { m_Ptz.Positions["videoinput_1:0"].Pan, m_Ptz.Positions["videoinput_1:0"].Tilt });
             Assert.Equal(new object[] { 5, -3 }, new[] { m_Ptz.Queries["panvelocity"], m_Ptz.Queries["tiltvelocity"] });
-            Assert.Equal(6, m_Ptz.Commands.Count);
-            Assert.Equal("maximumvelocity motor=pan value=10000", m_Ptz.Commands[0]);
+            Assert.Equal(new object[] { "0.2;0.6;0.6", "0.1;0.3;0.3" }, new[] { m_Ptz.Queries["panmotionprofile"], m_Ptz.Queries["tiltmotionprofile"] });
             Assert.False(input1.Enabled);
             Assert.False(input2.Source.Enabled);
             Assert.Equal(new object[] { "1280x720", 2000, 15.0, "high" }, new object[] { input1.Source.Resolution, input1.Source.BitRate, input1.Source.FrameRate, input1.Source.Profile });
@@ -486,7 +485,7 @@ namespace Ion.Services.OpenJaus.Tests
                 peer.Handshake();
                 string stability = Path.Combine(EnvironmentInfo.GetPrivateDataStoreDirectory(new Guid("5ed806ab-db41-4912-88fd-4f2fbd52058b"), false).FullName, "stability");
                 Assert.True(File.Exists(stability));
-                m_Ptz.CommandResult = false;
+                m_Ptz.Queries["istiltalive"] = false;
 
                 peer.Send(BridgeCmd.DebugLog, BridgeTarget.ALL, 0, Encoding.ASCII.GetBytes("hello from jaus"));
                 peer.Send(BridgeCmd.InitializationComplete, BridgeTarget.ALL, 0);
@@ -497,7 +496,6 @@ namespace Ion.Services.OpenJaus.Tests
                 Assert.Contains("DSS_WARN_SUBSYSTEM_STATUS", ErrorCodes);
                 Assert.False(File.Exists(stability));
                 Assert.Contains("hello from jaus", log.ToString());
-                Assert.Contains("builtintest", m_Ptz.Commands);
 
                 peer.Send(BridgeCmd.SubsystemStatus, BridgeTarget.ALL, 0, Int(1));
                 peer.Send(BridgeCmd.RenderUselessRequest, BridgeTarget.ALL, 0);
@@ -527,11 +525,13 @@ namespace Ion.Services.OpenJaus.Tests
 
             // Changed in the order each 100 ms update sends them.
             m_Video.Inputs["videoinput_1"].Sensor.ZoomLevel = 50;
+            m_Video.Inputs["videoinput_2"].Sensor.ZoomLevel = 100;
             m_Ptz.Positions["videoinput_1:0"].Pan = 300;
             m_Ptz.Queries["tiltvelocity"] = 7;
             m_Ptz.Queries["panmotionprofile"] = "0.05;0.25;0.25";
             m_Video.Inputs["videoinput_1"].CaptureCount = 25;
             Assert.Equal(50 * 65535 / 100, peer.Expect(BridgeCmd.ConfigUpdated, BridgeTarget.Video_ZoomLevel, 1).Int);
+            Assert.Equal(65535, peer.Expect(BridgeCmd.ConfigUpdated, BridgeTarget.Video_ZoomLevel, 2).Int);
             Assert.Equal(300, peer.Expect(BridgeCmd.ConfigUpdated, BridgeTarget.PanTilt_PanPosition).Int);
             Assert.Equal(7, peer.Expect(BridgeCmd.ConfigUpdated, BridgeTarget.PanTilt_TiltVelocity).Int);
             Assert.Equal((int)(0.05 * 2 * Math.PI * 1000000), peer.Expect(BridgeCmd.ConfigUpdated, BridgeTarget.PanTilt_MotionProfile).Int);

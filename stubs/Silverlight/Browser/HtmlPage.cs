@@ -1,7 +1,5 @@
-// Stands in for Silverlight's System.Windows.Browser.HtmlPage: the page's document and window, and the
-// managed objects registered for the page's script under a name.
-using System.Collections.Generic;
-
+// Stands in for Silverlight's System.Windows.Browser.HtmlPage: the page's document and window. There is no
+// script engine, so a managed object registered for the page's script is not kept.
 namespace System.Windows.Browser
 {
     public static class HtmlPage
@@ -12,15 +10,8 @@ namespace System.Windows.Browser
         public static HtmlDocument Document { get { return s_Document; } }
         public static HtmlWindow Window { get { return s_Window; } }
 
-        public static Dictionary<string, object> ScriptableObjects { get; } = new Dictionary<string, object>();
-
         public static void RegisterScriptableObject(string scriptKey, object instance)
         {
-            if (string.IsNullOrEmpty(scriptKey))
-                throw new ArgumentException("scriptKey");
-            if (instance == null)
-                throw new ArgumentNullException("instance");
-            ScriptableObjects[scriptKey] = instance;
         }
     }
 
