@@ -55,6 +55,9 @@ namespace SilverIon {
         void ConnectionStatusBox_SystemReady()
         {
             m_IsLogged = true;
+            // While the login's data loaded, this box still counted as logged out, so a busy change
+            // dropped the event stream that UserLoggedIn opened: open it again.
+            UIController.GetInstance().System.EventsSubscribe();
 
             Refresh();
         }
@@ -168,7 +171,7 @@ namespace SilverIon {
                     textBlock.Text = Strings.CFG_STATUS_DISCONNECTED;
 
                     // Event subscription is dropped whenever the panel is not both logged in and
-                    // connected; it is renewed only by the login handler.
+                    // connected; it is renewed by the login and system-ready handlers.
                     UIController.GetInstance().System.EventsUnsubscribe();
                 }
             }

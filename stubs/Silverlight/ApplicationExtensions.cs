@@ -19,7 +19,7 @@ namespace System.Windows
                 get { return application.MainWindow == null ? null : application.MainWindow.Content as UIElement; }
                 set
                 {
-                    Window window = application.MainWindow ?? new Window();
+                    Window window = application.MainWindow ?? new Window { Title = Convert.ToString(Browser.HtmlPage.Document.GetProperty("title")) };
                     window.Content = value;
                     application.MainWindow = window;
                     window.Show();

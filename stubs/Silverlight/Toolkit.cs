@@ -1,7 +1,8 @@
 // Stands in for the Silverlight toolkit's System.Windows.Controls.TimePicker (with CustomTimeFormat) and
-// NumericUpDown. The time picker edits the time of day of Value as text in Format; the up/down edits
-// Value between Minimum and Maximum by the arrow keys and the mouse wheel.
+// NumericUpDown. The time picker edits the time of day of Value as text in Format; the up/down shows Value
+// in a text box and edits it there, or between Minimum and Maximum by the arrow keys and the mouse wheel.
 using System.Windows.Controls.Primitives;
+using System.Windows.Data;
 using System.Windows.Input;
 
 namespace System.Windows.Controls
@@ -69,10 +70,20 @@ namespace System.Windows.Controls
 
     public class NumericUpDown : RangeBase
     {
+        private static readonly ControlTemplate s_Template = CreateTemplate();
+
         public NumericUpDown()
         {
             SmallChange = 1;
             Focusable = true;
+            Template = s_Template;
+        }
+
+        private static ControlTemplate CreateTemplate()
+        {
+            FrameworkElementFactory text = new FrameworkElementFactory(typeof(TextBox));
+            text.SetBinding(TextBox.TextProperty, new Binding("Value") { RelativeSource = RelativeSource.TemplatedParent, Mode = BindingMode.TwoWay });
+            return new ControlTemplate(typeof(NumericUpDown)) { VisualTree = text };
         }
 
         protected override void OnKeyDown(KeyEventArgs e)

@@ -87,7 +87,7 @@ namespace SilverIon.Tests
                 string auth = c.Request.Headers["Authorization"];
                 if (auth == "Basic " + Convert.ToBase64String(Encoding.UTF8.GetBytes("admin:" + password + ":phrase")))
                 {
-                    return FakeDevice.Ok("<security.ion><users><user name='admin' role='admin'/></users><roles><role name='admin'/></roles></security.ion>");
+                    return FakeDevice.Ok("<security.ion><users><user name='admin' role='administrator'/></users><roles><role name='administrator'/></roles></security.ion>");
                 }
                 if (auth != null)
                 {
@@ -101,7 +101,7 @@ namespace SilverIon.Tests
 
             var user = (IonAPIResult_Users)Wait<IonAPIResult>(h => m_Api.Security.CurrentUserResult += h.Invoke, m_Api.Security.CurrentUser);
             AssertOk(user);
-            Assert.Equal("admin", user.UsersList.Single().Role);
+            Assert.Equal("administrator", user.UsersList.Single().Role);
 
             // Logged in (as UIController_Security marks it), the device now refuses the credentials.
             m_Api.Security.UserLoggedIn = true;
@@ -119,7 +119,7 @@ namespace SilverIon.Tests
             m_Api.Security.Login("admin", "pw2", "phrase");
             Assert.True(roles.TryTake(out IonAPIResult result, 10000), "queued call not sent again");
             AssertOk(result);
-            Assert.Equal(new[] { "admin" }, ((IonAPIResult_Roles)result).RolesList);
+            Assert.Equal(new[] { "administrator" }, ((IonAPIResult_Roles)result).RolesList);
         }
 
         [Fact]

@@ -35,7 +35,7 @@ namespace SilverIon
       Loaded += WindowExternalDevices_Loaded;
 
       Version silverlightVersion = Environment.Version;
-      Version requiredVersion = new Version(4, 0); // the CLR 4 runtime the client now runs on (was Silverlight 5)
+      Version requiredVersion = new Version(4, 0); // the lowest runtime the client runs on (Environment.Version)
       // Only the major version is compared. A lower version shows a warning but the window still
       // goes on loading.
       if (silverlightVersion.Major < requiredVersion.Major)

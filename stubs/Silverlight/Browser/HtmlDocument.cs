@@ -1,6 +1,7 @@
 // Stands in for Silverlight's System.Windows.Browser.HtmlDocument: the hosting page. DocumentUri comes from
 // the setting SILVERLIGHT_DOCUMENT_URI (environment); without it, the page is a file: URI beside the program.
-// Setting "title" titles the application's main window, as the browser titles its window.
+// Setting "title" titles the application's main window, as the browser titles its window; a title set before
+// the window exists is kept and given to the window when Application.RootVisual makes it.
 using System.IO;
 
 namespace System.Windows.Browser
