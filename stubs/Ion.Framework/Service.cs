@@ -380,7 +380,7 @@ namespace Ion.Framework.Service
                         m_Document.Root.Add(entry);
                     }
                     entry.SetAttributeValue("value", Convert.ToString(value));
-                    m_Document.Save(m_Path);
+                    Save();
                 }
             }
         }
