@@ -160,9 +160,9 @@ namespace Ion.Services.Analytics
 
                 lock (m_LockObject)
                 {
-                    // The live list is returned, not a copy, so callers enumerate it outside the
-                    // lock while new engines may still be added.
-                    result = m_EngineList;
+                    // A copy is returned, so callers can enumerate it outside the lock while new
+                    // engines may still be added.
+                    result = m_EngineList.ToList();
                 }
 
                 return result;
@@ -194,9 +194,9 @@ namespace Ion.Services.Analytics
         {
             get 
             { 
-                // Reads the list without the lock, so a concurrent engine registration can
+                // Reads a copy taken under the lock, so a concurrent engine registration cannot
                 // interrupt this enumeration.
-                foreach (var engine in m_EngineList)
+                foreach (var engine in ((IAnalyticManager)this).AnalyticEngines)
                 {
                     if (engine.AnalyticRules.Count() > 0)
                     {
@@ -214,7 +214,7 @@ namespace Ion.Services.Analytics
         {
             get
             {
-                foreach (var engine in m_EngineList)
+                foreach (var engine in ((IAnalyticManager)this).AnalyticEngines)
                 {
                     if (engine.AnalyticModules.Count() > 0)
                     {
