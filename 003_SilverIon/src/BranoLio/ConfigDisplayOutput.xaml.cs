@@ -566,7 +566,7 @@ namespace SilverIon
             for (int i = 1; i <= nbTiles; i++)
             {
                 string sTileTag = string.Format("{0}.tile_{1}", view, i);
-                if (m_ConfigTileList[sTileTag] != null)
+                if (m_ConfigTileList.ContainsKey(sTileTag) && m_ConfigTileList[sTileTag] != null)
                 {
                     // Set tile layout from tilelayout
                     m_ConfigTileList[sTileTag].TileLayout = layout;
