@@ -355,7 +355,7 @@ namespace SilverIon
             string xmlPayload = "<?xml version=\"1.0\" encoding=\"utf-8\" ?>" + "\r\n" + xmlDoc.ToString();
 
             // Make the API call
-            SendIonAPICommand(IonAPIHttpMethod.Get, callUri, xmlPayload, "text/xml", true, new IonAPICommandCallback(client_RemoveUnitsCompleted), null);
+            SendIonAPICommand(IonAPIHttpMethod.Post, callUri, xmlPayload, "text/xml", true, new IonAPICommandCallback(client_RemoveUnitsCompleted), null);
         }
 
         private void client_RemoveUnitsCompleted(HttpWebResponse webResponse, ION_API_CALL_STATUS callStatus, object privateToken)
