@@ -1247,9 +1247,9 @@ namespace SilverIon
         {
             if (m_Iris != 0)
             {
-                // Iris open sets 1, yet a positive value sends closestop here and a negative one
-                // openstop.
-                PtzIrisCommand ptzCmd = (m_Iris > 0) ? PtzIrisCommand.closestop : PtzIrisCommand.openstop;
+                // Iris open sets 1 and close sets -1, so a positive value needs openstop and a
+                // negative one closestop.
+                PtzIrisCommand ptzCmd = (m_Iris > 0) ? PtzIrisCommand.openstop : PtzIrisCommand.closestop;
                 UIController.GetInstance().IO.PtzIrisControl(m_CurrentVideoInput,
                         ptzCmd);
                 m_Iris = 0;
