@@ -88,10 +88,8 @@ namespace SilverIon
                     string comp = item.Tag as string;
                     if (comp != null)
                     {
-                        // The dictionary indexer throws KeyNotFoundException when the selected
-                        // component had no panel built, so this null check only covers stored null
-                        // values.
-                        if (m_ConfigGeneralList[comp] != null)
+                        // A selected component that had no panel built hides the panels.
+                        if (m_ConfigGeneralList.ContainsKey(comp) && m_ConfigGeneralList[comp] != null)
                         {
                             m_ConfigAudioGeneral.Content = m_ConfigGeneralList[comp];
                             m_ConfigAudioGeneral.Visibility = Visibility.Visible;
@@ -100,7 +98,7 @@ namespace SilverIon
                         {
                             m_ConfigAudioGeneral.Visibility = Visibility.Collapsed;
                         }
-                        if (m_ConfigP2PList[comp] != null)
+                        if (m_ConfigP2PList.ContainsKey(comp) && m_ConfigP2PList[comp] != null)
                         {
                             m_ConfigP2P.Content = m_ConfigP2PList[comp];
                             m_ConfigP2P.Visibility = Visibility.Visible;
