@@ -417,7 +417,7 @@ namespace SilverIon
     private void TestConnection_Click(object sender, RoutedEventArgs e)
     {
       // warn user if any of the options is changed but not saved
-      if (m_lblUsername.FontWeight != FontWeights.Normal ||
+      if (m_txtUsername.FontWeight != FontWeights.Normal ||
         m_pswPassword.FontWeight != FontWeights.Normal ||
         m_txtSourceUri.FontWeight != FontWeights.Normal)
       {
