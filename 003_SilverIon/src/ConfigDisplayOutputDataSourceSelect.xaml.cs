@@ -83,8 +83,8 @@ namespace SilverIon
                         m_DisplayDataSourceCombo.Items.Add(item);
                     }
                     // Restores the index rather than the item, so if the list grew or shrank the
-                    // selection may point at a different source or at nothing.
-                    m_DisplayDataSourceCombo.SelectedIndex = prevSelIndex;
+                    // selection may point at a different source; an index past the end is clamped.
+                    m_DisplayDataSourceCombo.SelectedIndex = Math.Min(prevSelIndex, m_DisplayDataSourceCombo.Items.Count - 1);
                 }
             }
         }
