@@ -84,6 +84,8 @@ namespace SilverIon
                     }
                     // The old index is reapplied by position, not by component, so it may land on
                     // another overlay after the list changes.
+                    if (prevSelIndex >= m_DisplayOsdCombo.Items.Count)
+                        prevSelIndex = m_DisplayOsdCombo.Items.Count - 1;
                     m_DisplayOsdCombo.SelectedIndex = prevSelIndex;
                 }
             }
