@@ -107,7 +107,7 @@ namespace SilverIon
                     }
                     // Reapplies the old index by position, so if the number of outputs changes it
                     // can select a different output.
-                    m_DisplayOutputCombo.SelectedIndex = prevSelIndex;
+                    m_DisplayOutputCombo.SelectedIndex = prevSelIndex < m_DisplayOutputCombo.Items.Count ? prevSelIndex : m_DisplayOutputCombo.Items.Count - 1;
                 }
             }
         }
