@@ -39,7 +39,7 @@ namespace SilverIon
             m_lblThumbnail.Text = SilverIon.Resources.Strings.CFG_SECTION_VIDEOIN_PREVIEW;
             m_lblHint.Text = SilverIon.Resources.Strings.CFG_SECTION_VIDEOIN_PREVIEW_HINT;
             this.Loaded +=new RoutedEventHandler(OnLoaded);
-            UIController.GetInstance().Media.DisplayOutputSnapshotReceived += new UIController_DisplayOutputSnapshotReceived_EventHandler(OnDisplayOutputSnapshotReceived);
+            this.Unloaded += new RoutedEventHandler(OnUnloaded);
         }
 
         private ConfigDisplayOutputThumbnail()
@@ -65,15 +65,25 @@ namespace SilverIon
 
         void OnLoaded(object sender, RoutedEventArgs e)
         {
+            UIController.GetInstance().Media.DisplayOutputSnapshotReceived -= new UIController_DisplayOutputSnapshotReceived_EventHandler(OnDisplayOutputSnapshotReceived);
+            UIController.GetInstance().Media.DisplayOutputSnapshotReceived += new UIController_DisplayOutputSnapshotReceived_EventHandler(OnDisplayOutputSnapshotReceived);
+
             //fetch for the first time
             UIController.GetInstance().Media.GetDisplayOutputSnapshot((m_DisplayOutputComponent));
 
             //start timer to refresh output image
+            if (m_ThumbnailUpdateTimer != null) m_ThumbnailUpdateTimer.Stop();
             m_ThumbnailUpdateTimer = new DispatcherTimer();
             // Snapshots arrive through the event above; the tick only sends the request.
             m_ThumbnailUpdateTimer.Tick += new EventHandler(OnThumbnailUpdateTimerTick);
             m_ThumbnailUpdateTimer.Interval = TimeSpan.FromSeconds(AUTO_REFRESH_TIMER);
             m_ThumbnailUpdateTimer.Start();
+        }
+
+        void OnUnloaded(object sender, RoutedEventArgs e)
+        {
+            if (m_ThumbnailUpdateTimer != null) m_ThumbnailUpdateTimer.Stop();
+            UIController.GetInstance().Media.DisplayOutputSnapshotReceived -= new UIController_DisplayOutputSnapshotReceived_EventHandler(OnDisplayOutputSnapshotReceived);
         }
 
         void OnThumbnailUpdateTimerTick(object sender, EventArgs e)
