@@ -92,7 +92,7 @@ namespace SilverIon
                         );
 
                     // Restores the index after rebuilding so a refresh keeps the user's choice; if
-                    // the list shrank, that index may no longer exist.
+                    // the list shrank, the index is clamped to the last tile.
                     int previously_selected = m_DisplayTileCombo.SelectedIndex;
                     m_DisplayTileCombo.Items.Clear();
 
@@ -105,7 +105,7 @@ namespace SilverIon
                         m_DisplayTileCombo.Items.Add(item);
                     }
 
-                    m_DisplayTileCombo.SelectedIndex = previously_selected;
+                    m_DisplayTileCombo.SelectedIndex = Math.Min(previously_selected, m_DisplayTileCombo.Items.Count - 1);
                 }
             }
         }
