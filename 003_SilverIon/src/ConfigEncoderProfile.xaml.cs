@@ -157,10 +157,10 @@ namespace SilverIon
             // Default selection (triggers loading of encoder content in objects and enables all controls)
             if (m_ConfigEncoderProfileSelControl.ComboControl.Items.Count > 0)
             {
-                // Setting index 1 and then 0 makes SelectionChanged fire even when index 0 was
+                // Setting index -1 and then 0 makes SelectionChanged fire even when index 0 was
                 // already selected, so the first profile's video settings and description always
-                // get loaded. With one item, index 1 is out of range for the combo box.
-                m_ConfigEncoderProfileSelControl.ComboControl.SelectedIndex = 1;
+                // get loaded. Index -1 (no selection) is valid for any number of items.
+                m_ConfigEncoderProfileSelControl.ComboControl.SelectedIndex = -1;
                 m_ConfigEncoderProfileSelControl.ComboControl.SelectedIndex = 0;
             }
         }
@@ -175,7 +175,7 @@ namespace SilverIon
             // Default selection (triggers loading of encoder content in objects and enables all controls)
             if (m_ConfigEncoderProfileSelControl.ComboControl.Items.Count > 0)
             {
-                m_ConfigEncoderProfileSelControl.ComboControl.SelectedIndex = 1;
+                m_ConfigEncoderProfileSelControl.ComboControl.SelectedIndex = -1;
                 m_ConfigEncoderProfileSelControl.ComboControl.SelectedIndex = 0;
             }
         }
