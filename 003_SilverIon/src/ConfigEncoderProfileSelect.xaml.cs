@@ -202,7 +202,8 @@ namespace SilverIon
             {
                 int index = 0;
 
-                // If no tag matches, the index ends at Items.Count, which is beyond the last item.
+                // If no tag matches, the index ends at Items.Count and the current selection is
+                // kept: the registered element reads the selected item's Tag when saving.
                 foreach (var i in m_EncoderProfileCombo.Items)
                 {
                     if (((i as ComboBoxItem).Tag as string) == configProfileName)
@@ -212,7 +213,10 @@ namespace SilverIon
                     index++;
                 }
 
-                m_EncoderProfileCombo.SelectedIndex = index;
+                if (index < m_EncoderProfileCombo.Items.Count)
+                {
+                    m_EncoderProfileCombo.SelectedIndex = index;
+                }
             }
 
             UIController.GetInstance().Configuration.ResumeLayout(m_AttributeName);
