@@ -63,6 +63,11 @@ namespace SilverIon
             {
                 UIController.GetInstance().Configuration.GetConfigForComponent("devicemanager.*");
             }
+            else
+            {
+                m_Loading.Visibility = System.Windows.Visibility.Collapsed;
+                m_spConfigurations.Visibility = System.Windows.Visibility.Visible;
+            }
             if (!IonAPIController.GetInstance().Configuration.IsComponentRetreived("encoderprofile_*.*", true))
             {
                 //We still need to get the Encoderprofile_0, as it is needed here.
