@@ -132,6 +132,8 @@ namespace SilverIon
                 if (string.IsNullOrEmpty(selectedObj.m_EncoderProfileAttribute))
                 {
                     m_grdEncoderProfile.Visibility = Visibility.Collapsed;
+                    m_chkUseEncodingProfile.IsChecked = null;
+                    m_GroupOfControls.IsEnabled = true;
                     m_grdInstance.Children.Clear();
                     m_grdInstance.Children.Add(selectedObj.m_Control);
                     if (null != SelectionChangedEvent)
