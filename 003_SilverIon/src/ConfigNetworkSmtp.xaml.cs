@@ -140,7 +140,7 @@ namespace SilverIon
 					this.m_pswPrimaryPassword.Password,
 					this.m_cbPrimaryEncrypted.IsChecked.Value,
 					m_txtSecondaryIPAddr.Text,
-					Convert.ToInt32(this.m_txtSecondaryMailPort.Text),
+					String.IsNullOrEmpty(this.m_txtSecondaryMailPort.Text) ? 0 : Convert.ToInt32(this.m_txtSecondaryMailPort.Text),
 					this.m_txtSecondaryUsername.Text,
 					this.m_pswSecondaryPassword.Password,
 					this.m_cbSecondaryEncrypted.IsChecked.Value,
