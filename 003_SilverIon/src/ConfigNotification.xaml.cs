@@ -674,7 +674,8 @@ namespace SilverIon
                 {
                     m_cbTriggerSrcVideoInFilter.SetComponentContext(comps);
                     // use first as default (assumes that they are all the same and/or designer is aware about this and has control over it)
-                    m_cbTriggerSrcVideoInFilter.SetSelection(((Notification)DataContext).NotificationTriggers.First().TriggerFilterSource);
+                    if (((Notification)DataContext).NotificationTriggers.Any())
+                        m_cbTriggerSrcVideoInFilter.SetSelection(((Notification)DataContext).NotificationTriggers.First().TriggerFilterSource);
                 }
 
                 comps = IonAPIResult_Paramlist.ComponentNamesFromCache("inputpin_", true);
@@ -682,7 +683,8 @@ namespace SilverIon
                 {
                     m_cbTriggerSrcDigitalInFilter.SetComponentContext(comps);
                     // use first as default (assumes that they are all the same and/or designer is aware about this and has control over it)
-                    m_cbTriggerSrcDigitalInFilter.SetSelection(((Notification)DataContext).NotificationTriggers.First().TriggerFilterSource);
+                    if (((Notification)DataContext).NotificationTriggers.Any())
+                        m_cbTriggerSrcDigitalInFilter.SetSelection(((Notification)DataContext).NotificationTriggers.First().TriggerFilterSource);
                 }
 
                 comps = IonAPIResult_Paramlist.ComponentNamesFromCache("device", true);
@@ -690,7 +692,8 @@ namespace SilverIon
                 {
                     m_cbTriggerSrcDeviceFilter.SetComponentContext(comps);
                     // use first as default (assumes that they are all the same and/or designer is aware about this and has control over it)
-                    m_cbTriggerSrcDeviceFilter.SetSelection(((Notification)DataContext).NotificationTriggers.First().TriggerFilterSource);
+                    if (((Notification)DataContext).NotificationTriggers.Any())
+                        m_cbTriggerSrcDeviceFilter.SetSelection(((Notification)DataContext).NotificationTriggers.First().TriggerFilterSource);
                 }
 
                 // show the specific filter if in context
