@@ -515,19 +515,21 @@ namespace SilverIon
 
                             // H264 Video compression configuration, handle only the 2 first instances
                             // NOTE: The result must be ordered: '_1' 1st, '_2' 2d, ... So as to keep the various Apply button working as expected !!!
-                            m_ConfigVideoInputH264[0] = new ConfigVideoInputCompressionH264(input, H26x[0]);
-                            m_ConfigVideoInputH264[1] = new ConfigVideoInputCompressionH264(input, H26x[1]);
+                            m_ConfigVideoInputH264[0] = H26x.Length > 0 ? new ConfigVideoInputCompressionH264(input, H26x[0]) : null;
+                            m_ConfigVideoInputH264[1] = H26x.Length > 1 ? new ConfigVideoInputCompressionH264(input, H26x[1]) : null;
                             m_ConfigVideoInputMJPEG = new ConfigVideoInputCompressionMJPEG(input, mjpegs[0]);
+
+                            List<InstanceInformation> encoderInstances = new List<InstanceInformation>();
+                            for (int index = 0; index < H26x.Length && index < 2; index++)
+                            {
+                                encoderInstances.Add(new InstanceInformation(H26x[index], IonAPIResult_Paramlist.AttributeFromCache(input + "." + H26x[index] + ".customname").Value, m_ConfigVideoInputH264[index]));
+                            }
+                            encoderInstances.Add(new InstanceInformation(mjpegs[0], IonAPIResult_Paramlist.AttributeFromCache(input + "." + mjpegs[0] + ".customname").Value, m_ConfigVideoInputMJPEG));
 
                             // Create the multi-instance config split panel for compression (H264 + MJPEG) now
                             m_EncoderMultiInstance[input] = new ConfigMultipleInstance(input,
                                 SilverIon.Resources.Strings.CFG_SECTION_VIDEOIN_ENCODER_SELECTION,
-                                new List<InstanceInformation>()
-                            {
-                                new InstanceInformation(H26x[0], IonAPIResult_Paramlist.AttributeFromCache(input + "." + H26x[0] + ".customname").Value, m_ConfigVideoInputH264[0]),
-                                new InstanceInformation(H26x[1], IonAPIResult_Paramlist.AttributeFromCache(input + "." + H26x[1] + ".customname").Value, m_ConfigVideoInputH264[1]),
-                                new InstanceInformation(mjpegs[0], IonAPIResult_Paramlist.AttributeFromCache(input + "." + mjpegs[0] + ".customname").Value, m_ConfigVideoInputMJPEG)
-                            });
+                                encoderInstances);
 
                             m_ConfigThumbnailList[input] = new ConfigVideoInputThumbnail(input);
 
