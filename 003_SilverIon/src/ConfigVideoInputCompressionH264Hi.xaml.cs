@@ -261,7 +261,7 @@ namespace SilverIon
 
                 // Writes only when the value differs, so a TextChanged, and with it a rebuild of
                 // the combo, happens only on a real change.
-                if(string.Compare(skipRate, skipRateToApply.ToString()) != 0)
+                if(selectedFramerate > 0 && string.Compare(skipRate, skipRateToApply.ToString()) != 0)
                 {
                     this.m_txtFrameSkipRate.Text = skipRateToApply.ToString();
                 }
