@@ -144,6 +144,7 @@ namespace SilverIon
                 {
                     m_grdFrameRate.Visibility = Visibility.Visible;
                     m_grdSkipRate.Visibility = Visibility.Collapsed;
+                    m_cboFrameRate.Visibility = Visibility.Visible;
 
                     this.m_cboFrameRate.Items.Clear();
 
@@ -252,7 +253,7 @@ namespace SilverIon
 
         private void m_cboFrameRate_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (this.m_cboFrameRate.SelectedItem != null)
+            if ((this.m_cboFrameRate.SelectedItem != null) && (m_SourceFrameRate > 0))
             {
                 string skiprate = this.m_txtFrameSkipRate.Text;
                 float frameRateVal = Convert.ToSingle(this.m_cboFrameRate.SelectedItem);
