@@ -471,6 +471,10 @@ namespace SilverIon
             {
                 string modcont = this.m_txtFrameSkipRate.Text;
                 float mod = Convert.ToSingle(this.m_cboFrameRate.SelectedItem);
+                if (mod <= 0)
+                {
+                    return;
+                }
                 // This turns the chosen frame rate back into a divisor. For example, source 30 and
                 // 7.5 fps gives 4. With source 25 and 8.33 fps, 25/8.33 is about 3.0012, which
                 // rounds to 3.
