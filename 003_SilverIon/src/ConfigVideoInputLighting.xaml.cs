@@ -490,7 +490,7 @@ namespace SilverIon
                 }
             }
 
-            IonAPIAttribute calibrateComponent = IonAPIResult_Paramlist.AttributeFromCache(".calibrationsupported");
+            IonAPIAttribute calibrateComponent = IonAPIResult_Paramlist.AttributeFromCache(m_VideoComponent + ".calibrationsupported");
             if (calibrateComponent != null)
             {
                 bool boolValue = false;
