@@ -102,7 +102,10 @@ namespace SilverIon
             m_Initializing = false;
 
             // With no parameters, index 0 does not exist, and nothing is shown.
-            x_PayloadParametersComboBox.SelectedIndex = 0;
+            if (x_PayloadParametersComboBox.Items.Count > 0)
+                x_PayloadParametersComboBox.SelectedIndex = 0;
+            else
+                x_PayloadParameterDetailsStackPanel.Children.Clear();
         }
 
         private void x_PayloadParametersComboBox_SelectionChanged(object sender, SelectionChangedEventArgs e)
