@@ -80,6 +80,8 @@ namespace SilverIon
                 // Re-evaluates the usage hint now that nothing is selected.
                 VideoInputCombo_OnSelectionChanged(null, null);
             }
+            else
+                ConfigureComboBox(null);
         }
 
         public void SetSelection(string selection)
