@@ -77,14 +77,16 @@ namespace SilverIon
                     string trim = namelist[index].Remove(0, cname.Length);
                     decoderId[index] = "Decoder " + trim;
                 }
-                // Only the labels are sorted, not namelist, so after sorting a label can end up
-                // paired with a different name's Tag; the lists keep the same length.
-                Array.Sort(decoderId);
+                // The labels are sorted with namelist alongside, so each label keeps its own
+                // name's Tag; the lists keep the same length.
+                Array.Sort(decoderId, namelist);
 
                 // The prior selection is kept by position, not by Tag, so it points at a different
-                // decoder if the list changes order or length; an index past the new end is not
-                // clamped here.
+                // decoder if the list changes order or length; an index past the new end is
+                // clamped to the last item.
                 int save = m_VideoDecoderCombo.SelectedIndex;
+                if (save >= namelist.Length)
+                    save = namelist.Length - 1;
 
                 // Each parameter retrieval rebuilds the list, so items never pile up across
                 // repeated results.
