@@ -467,8 +467,9 @@ namespace SilverIon
         }
 
         /// <summary>
-        /// This redraws the background and all four strings. Any parse error is shown in a message
-        /// box instead of being thrown back to the event source.
+        /// This redraws the background and all four strings. Position or offset text that is not
+        /// yet two numbers is skipped quietly while it is being typed. Any other error is shown in
+        /// a message box instead of being thrown back to the event source.
         /// </summary>
         private void RefreshOsdScreen()
         {
@@ -514,6 +515,12 @@ namespace SilverIon
                     f = m_cboString4Font.SelectedItem as ComboBoxItem;
                     s = m_cboString4Size.SelectedItem as ComboBoxItem;
                     RefreshOsdString(m_lblString4, m_txtString4Text.Text, a != null ? a.Tag as String : null, m_txtString4Position.Text, m_txtString4Offset.Text, f != null ? f.Tag as String : null, s != null ? s.Tag as String : null);
+                }
+                catch (FormatException)
+                {
+                }
+                catch (IndexOutOfRangeException)
+                {
                 }
                 catch (Exception ex)
                 {
@@ -623,8 +630,8 @@ namespace SilverIon
                 if (alignment == "absolute")
                 {
                     // Both the absolute and the relative branch need two comma-separated numbers.
-                    // A missing part or non-numeric text throws, and the exception surfaces
-                    // through the catch in RefreshOsdScreen.
+                    // A missing part or non-numeric text throws, and the exception is handled
+                    // by the catch in RefreshOsdScreen.
                     String[] substrings = position.Split(new Char[] { ',' });
 
                     offsetX = Double.Parse(substrings[0], cultureInfo) * m_ScreenWidth;
@@ -780,13 +787,18 @@ namespace SilverIon
         private void MoveOsdString(ComboBox align, TextBox pos, TextBox offset, Double deltaX, Double deltaY)
         {
             System.Globalization.CultureInfo cultureInfo = new System.Globalization.CultureInfo("en-US");
-            String a = (align.SelectedItem as ComboBoxItem).Tag as String;
+            ComboBoxItem item = align.SelectedItem as ComboBoxItem;
+            if (item == null) return;
+            String a = item.Tag as String;
 
             if (a == "absolute")
             {
                 String[] subWords = pos.Text.Split(new Char[] { ',' });
-                Double x = Double.Parse(subWords[0], cultureInfo);
-                Double y = Double.Parse(subWords[1], cultureInfo);
+                Double x;
+                Double y;
+                if (subWords.Length < 2
+                    || !Double.TryParse(subWords[0], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, cultureInfo, out x)
+                    || !Double.TryParse(subWords[1], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, cultureInfo, out y)) return;
 
                 x += deltaX;
                 // An absolute position is kept within 0..1, so its top-left corner stays on
@@ -803,8 +815,11 @@ namespace SilverIon
             else
             {
                 String[] subWords = offset.Text.Split(new Char[] { ',' });
-                Double x = Double.Parse(subWords[0], cultureInfo);
-                Double y = Double.Parse(subWords[1], cultureInfo);
+                Double x;
+                Double y;
+                if (subWords.Length < 2
+                    || !Double.TryParse(subWords[0], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, cultureInfo, out x)
+                    || !Double.TryParse(subWords[1], System.Globalization.NumberStyles.Float | System.Globalization.NumberStyles.AllowThousands, cultureInfo, out y)) return;
 
                 x += deltaX;
                 y += deltaY;
