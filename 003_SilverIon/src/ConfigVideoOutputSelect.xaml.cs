@@ -99,6 +99,10 @@ namespace SilverIon
                         item.Tag = c.Component;
                         m_VideoOutputCombo.Items.Add(item);
                     }
+                    if (cur_selection < 0 || cur_selection >= m_VideoOutputCombo.Items.Count)
+                    {
+                        cur_selection = m_VideoOutputCombo.Items.Count > 0 ? 0 : -1;
+                    }
                     m_VideoOutputCombo.SelectedIndex = cur_selection;
                 }
             }
