@@ -206,8 +206,8 @@ namespace SilverIon.Discovery
             get 
             {
                 // Defaults to the first supported transport on first read; if the list is empty
-                // this throws. The default is stored without raising PropertyChanged.
-                if (m_SelectedTransport == null)
+                // it stays null. The default is stored without raising PropertyChanged.
+                if (m_SelectedTransport == null && SupportedTransports.Count > 0)
                     m_SelectedTransport = SupportedTransports[0];
                 return m_SelectedTransport;
             }
