@@ -13,6 +13,7 @@ using System.ComponentModel;
 using System.Collections.ObjectModel;
 using System.Xml.Linq;
 using System.Threading;
+using System.Windows.Threading;
 
 namespace SilverIon
 {
@@ -211,6 +212,7 @@ namespace SilverIon
         /// </summary>
         private UnitEntryList m_Units = new UnitEntryList();
         private UnitEntry m_UnitBeingAdded = null;
+        private DispatcherTimer m_RetryTimer = null;
 
         /// <summary>
         /// Constructor.
@@ -335,6 +337,10 @@ namespace SilverIon
         {
             // Closing only asks for the session to stop. The popup is hidden, and handlers
             // detached, when the stop result comes back.
+            if (m_RetryTimer != null)
+            {
+                m_RetryTimer.Stop();
+            }
             m_UIController.UnitManagement.StopUnitDiscoverySession(m_DiscoverySession);
         }
 
@@ -387,13 +393,24 @@ namespace SilverIon
             // after one second, and repeats until a session is granted.
             if (m_DiscoverySession == -1)
             {
-                Thread.Sleep(1000); // Retry in 1 second.
-                m_UIController.UnitManagement.StartUnitDiscoverySession(m_Protocol, m_IpRangeStart, m_IpRangeEnd, m_Port);
+                if (m_RetryTimer == null)
+                {
+                    m_RetryTimer = new DispatcherTimer();
+                    m_RetryTimer.Interval = TimeSpan.FromSeconds(1); // Retry in 1 second.
+                    m_RetryTimer.Tick += this.OnRetryTimerTick;
+                }
+                m_RetryTimer.Start();
             }
             else
             {
                 m_lblProgress.Text = SilverIon.Resources.Strings.UNIT_DISCOVERY_IN_PROGRESS;
             }
+        }
+
+        private void OnRetryTimerTick(object sender, EventArgs e)
+        {
+            m_RetryTimer.Stop();
+            m_UIController.UnitManagement.StartUnitDiscoverySession(m_Protocol, m_IpRangeStart, m_IpRangeEnd, m_Port);
         }
 
         /// <summary>
@@ -410,6 +427,10 @@ namespace SilverIon
             m_UIController.UnitManagement.StartUnitDiscoveryHandler -= this.IonAPI_StartUnitDiscoveryHandler;
             m_UIController.UnitManagement.StopUnitDiscoveryHandler -= this.IonAPI_StopUnitDiscoveryHandler;
             m_UIController.UnitManagement.AddUnitHandler -= this.IonAPI_AddUnitHandler;
+            if (m_RetryTimer != null)
+            {
+                m_RetryTimer.Stop();
+            }
             m_Container.HideModal();
         }
 
