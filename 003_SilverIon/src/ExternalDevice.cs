@@ -45,9 +45,9 @@ namespace SilverIon
             {
                 lock (m_LockObject)
                 {
-                    // While initializing, writes go straight to the committed set so loading
-                    // values never marks the device dirty.
-                    if (IsInitializing)
+                    // While initializing or ignoring dirty tracking, writes go straight to the
+                    // committed set so these values never mark the device dirty.
+                    if (IsInitializing || m_IgnoreDirty)
                     {
                         m_Properties[name] = value;
                     }
