@@ -49,7 +49,8 @@ namespace SilverIon.Helpers
 				}
 				catch(Exception ex)
 				{
-					// On error the popup is left open and the exception text is shown.
+					// On error the popup is closed and the exception text is shown.
+					popup.HideModal();
 					MessageBox.Show(ex.ToString());
 				}
 			};
