@@ -152,7 +152,11 @@ namespace SilverIon.Helpers
                     // spent leaves 700 for the next unit.
                     msElapsed = (int)(DateTime.Now - dtStart).TotalMilliseconds;
                     timeout = millisecondsTimeout - msElapsed;
-                    if (timeout < 0)
+                    if (millisecondsTimeout == Timeout.Infinite)
+                    {
+                        timeout = Timeout.Infinite;
+                    }
+                    else if (timeout < 0)
                     {
                         timeout = 0;
                     }
