@@ -350,7 +350,12 @@ namespace SilverIon
 
                 if (m_TextBlock != null && m_OrigValue != null)
                 {
-                    if (String.Compare(m_TextBlock.Text, m_OrigValue.Value) == 0)
+                    string origText = m_OrigValue.Value;
+                    if (m_PossibleValuesMap != null && origText != null && m_PossibleValuesMap.ContainsKey(origText))
+                    {
+                        origText = m_PossibleValuesMap[origText];
+                    }
+                    if (String.Compare(m_TextBlock.Text, origText) == 0)
                     {
                         return false;
                     }
@@ -362,7 +367,7 @@ namespace SilverIon
 
                 if (m_CheckBox != null && m_OrigValue != null)
                 {
-                    if (m_CheckBox.IsChecked == Convert.ToBoolean(m_OrigValue.Value))
+                    if (m_CheckBox.IsChecked == (m_OrigValue.Value == m_AssocValue))
                     {
                         return false;
                     }
