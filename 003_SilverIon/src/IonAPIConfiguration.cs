@@ -944,18 +944,19 @@ namespace SilverIon
         //! \brief This will romove components which matches a board id on UnSubscribe
         public static void RemoveComponentsForBoard(int boardId)
         {
-            // This is a substring match. For example, board 5 builds the filter ":5", which also
-            // matches keys containing ":50".
+            // The filter must not be followed by another digit. For example, board 5 builds the
+            // filter ":5", which does not match keys containing ":50".
             string filter = ":" + boardId.ToString();
+            string pattern = Regex.Escape(filter) + "(?![0-9])";
             try
             {
                 lock (s_LockObject)
                 {
                     // The keys are copied with ToArray first, because removing from a Dictionary
                     // while enumerating it throws.
-                    foreach (string key in s_Attributes.Keys.Where(i => i.Contains(filter)).ToArray()) s_Attributes.Remove(key);
+                    foreach (string key in s_Attributes.Keys.Where(i => Regex.IsMatch(i, pattern)).ToArray()) s_Attributes.Remove(key);
 
-                    foreach (string key in s_ComponentNames.Keys.Where(i => i.Contains(filter)).ToArray()) s_ComponentNames.Remove(key);
+                    foreach (string key in s_ComponentNames.Keys.Where(i => Regex.IsMatch(i, pattern)).ToArray()) s_ComponentNames.Remove(key);
                 }
             }
             catch (Exception e)
