@@ -1240,8 +1240,8 @@ namespace SilverIon
         /// </summary>
         public static readonly Dictionary<string, string> POSSIBLE_DISCOVERY_SORT = new Dictionary<string, string>()
         {
-            {DISCOVER_MODEL, SilverIon.Resources.Strings.CFG_SECTION_DATASOURCE_CAMERA_DISCOVERY_SORT_IP},
-            {"ip", SilverIon.Resources.Strings.CFG_SECTION_DATASOURCE_CAMERA_DISCOVERY_SORT_MODEL}
+            {DISCOVER_MODEL, SilverIon.Resources.Strings.CFG_SECTION_DATASOURCE_CAMERA_DISCOVERY_SORT_MODEL},
+            {"ip", SilverIon.Resources.Strings.CFG_SECTION_DATASOURCE_CAMERA_DISCOVERY_SORT_IP}
         };
         public static readonly Dictionary<string, string> POSSIBLE_CLOUD_PROVIDERS = new Dictionary<string, string>() 
         {
