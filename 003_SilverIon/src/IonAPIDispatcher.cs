@@ -280,8 +280,8 @@ namespace SilverIon
         }
 
         /// <summary>
-        /// Runs on a thread-pool thread. If writing fails, the exception is logged and no callback
-        /// is ever invoked for this command.
+        /// Runs on a thread-pool thread. If writing fails, the exception is logged and the callback
+        /// is invoked with an ERROR status.
         /// </summary>
         protected void OnSendIonAPICommandWriteRequestStream(IAsyncResult asyncResult)
         {
@@ -300,6 +300,26 @@ namespace SilverIon
             catch
             {
                 App.Log("OnSendIonAPICommandWriteRequestStream: EXCEPTION");
+                if (webRequestAndPayload.AbortTimer != null)
+                {
+                    webRequestAndPayload.AbortTimer.Dispose();
+                    webRequestAndPayload.AbortTimer = null;
+                }
+                try
+                {
+                    if (webRequestAndPayload.Callback != null)
+                    {
+                        webRequestAndPayload.Callback(null, ION_API_CALL_STATUS.ERROR, webRequestAndPayload.PrivateToken);
+                    }
+                    else if (webRequestAndPayload.KeepAliveCallback != null)
+                    {
+                        webRequestAndPayload.KeepAliveCallback(webRequestAndPayload.Request, null, ION_API_CALL_STATUS.ERROR, webRequestAndPayload.PrivateToken);
+                    }
+                }
+                catch
+                {
+                    App.Log("OnSendIonAPICommandWriteRequestStream: CALLBACK-EXCEPTION");
+                }
             }
         }
 
