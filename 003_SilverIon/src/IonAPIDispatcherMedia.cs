@@ -506,8 +506,8 @@ namespace SilverIon {
         }
 
         /// <summary>
-        /// Parses the reply but posts nothing, so StartOnDemandRecordingResult is not raised from
-        /// this handler.
+        /// Parses the reply and posts it, so StartOnDemandRecordingResult is raised from this
+        /// handler.
         /// </summary>
         private void client_StartOnDemandRecordingCompleted(HttpWebResponse webResponse, ION_API_CALL_STATUS callStatus, object privateToken) {
 
@@ -534,6 +534,7 @@ namespace SilverIon {
             }
 
             App.Log("Request StartOnDemandRecording - Result received and ready to dispatch");
+            UIThread.Post(PostStartOnDemandRecordingResult, ionApiResult);
         }
 
         private void PostStartOnDemandRecordingResult(object obj) {
@@ -551,8 +552,8 @@ namespace SilverIon {
         }
 
         /// <summary>
-        /// Parses the reply but posts nothing, so StopOnDemandRecordingResult is not raised from
-        /// this handler.
+        /// Parses the reply and posts it, so StopOnDemandRecordingResult is raised from this
+        /// handler.
         /// </summary>
         private void client_StopOnDemandRecordingCompleted(HttpWebResponse webResponse, ION_API_CALL_STATUS callStatus, object privateToken) {
 
@@ -579,6 +580,7 @@ namespace SilverIon {
             }
 
             App.Log("Request StopOnDemandRecording - Result received and ready to dispatch");
+            UIThread.Post(PostStopOnDemandRecordingResult, ionApiResult);
         }
 
         private void PostStopOnDemandRecordingResult(object obj) {
