@@ -38,14 +38,14 @@ namespace SilverIon
                                          Source = (string)clip.Attribute("source"),
                                          Name = clip.Value,
                                          IsLocked = ((string) clip.Attribute("locked") == "True"),
-                                         Start = System.DateTime.ParseExact((string) clip.Attribute("start"), "yyyy-MM-ddTHH:mm:ss.fffZ", null),
-                                         End = System.DateTime.ParseExact((string) clip.Attribute("end"), "yyyy-MM-ddTHH:mm:ss.fffZ", null),
+                                         Start = System.DateTime.ParseExact((string) clip.Attribute("start"), "yyyy-MM-ddTHH:mm:ss.fffZ", System.Globalization.CultureInfo.InvariantCulture),
+                                         End = System.DateTime.ParseExact((string) clip.Attribute("end"), "yyyy-MM-ddTHH:mm:ss.fffZ", System.Globalization.CultureInfo.InvariantCulture),
                                          Size = System.Convert.ToInt64((string) clip.Attribute("size")),
                                          ClipAlarms = (from clipAlarm in clip.Descendants("alarms").Descendants("alarm")
                                                       select new IonAPIClipAlarm
                                                       {
                                                       Name = (string) clipAlarm.Attribute("name"), 
-                                                      Date = System.DateTime.ParseExact((string) clipAlarm.Attribute("date"), "yyyy-MM-ddTHH:mm:ss.fffZ", null), 
+                                                      Date = System.DateTime.ParseExact((string) clipAlarm.Attribute("date"), "yyyy-MM-ddTHH:mm:ss.fffZ", System.Globalization.CultureInfo.InvariantCulture), 
                                                           State = string.Compare((string)clipAlarm.Attribute("state"), "on", StringComparison.OrdinalIgnoreCase) == 0 ? true : false
                                                       }).ToList()
                                      }).ToArray();
