@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.Xml.Linq;
 
 namespace SilverIon
@@ -49,10 +50,10 @@ namespace SilverIon
             {
                 GpsPosition = new GpsPart_Info
                 {
-                    Acceleration = Convert.ToDouble(xmlPart.Attribute("acc").Value),                //in m/s2
-                    Latitude = Convert.ToDouble(xmlPart.Attribute("lat").Value),                    //in EPSG:4326
-                    Longitude = Convert.ToDouble(xmlPart.Attribute("long").Value),                  //in EPSG:4326
-                    Speed = Convert.ToDouble(xmlPart.Attribute("speed").Value),                     //in m/s
+                    Acceleration = Convert.ToDouble(xmlPart.Attribute("acc").Value, CultureInfo.InvariantCulture),                //in m/s2
+                    Latitude = Convert.ToDouble(xmlPart.Attribute("lat").Value, CultureInfo.InvariantCulture),                    //in EPSG:4326
+                    Longitude = Convert.ToDouble(xmlPart.Attribute("long").Value, CultureInfo.InvariantCulture),                  //in EPSG:4326
+                    Speed = Convert.ToDouble(xmlPart.Attribute("speed").Value, CultureInfo.InvariantCulture),                     //in m/s
                     Status = xmlPart.Attribute("status").Value,
                     Timestamp = new DateTime(Convert.ToInt64(xmlPart.Attribute("ticks").Value)).ToLocalTime()
                 };
