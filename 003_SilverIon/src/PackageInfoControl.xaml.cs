@@ -241,7 +241,9 @@ namespace SilverIon
                 x_DownloadHyperlink.Visibility = Visibility.Collapsed;
                 XElement downloadPackageStatus = result.XmlPayload.Element("ionrsp").Element("pelreria.ion").Element("downloadinstallerstatus");
                 DownloadStatus status = (DownloadStatus)Enum.Parse(typeof(DownloadStatus), downloadPackageStatus.Element("status").Value, true);
-                if (status == DownloadStatus.inprogress)
+                // Every control gets every status result; only the one whose id was polled
+                // (carried as the private token) takes an in-progress status as its own.
+                if (status == DownloadStatus.inprogress && String.Compare(m_PackageId, result.PrivateToken as string) == 0)
                 {
                     AppPackageCache.GetInstance().DownloadingPackageId = m_PackageId;
                     // Invariant culture so a value like "42.5" parses the same under any locale.
@@ -258,7 +260,7 @@ namespace SilverIon
                         m_StartDownload = DateTime.Now;
                     }
                 }
-                else
+                else if (status != DownloadStatus.inprogress)
                 {
                     // Finishing only happens when a poll loop exists. The first result for an idle
                     // package just updates visibility.

@@ -157,7 +157,7 @@ namespace SilverIon
             // The tick suffix keeps each status poll distinct, so repeated checks for the same id
             // return fresh progress rather than a cached one.
             Uri absoluteURI = new Uri(m_BaseUrl, "/services/pelreria.ion" + xPathQuery + "&unused=" + System.DateTime.Now.Ticks.ToString());
-            SendIonAPICommand(IonAPIHttpMethod.Post, absoluteURI, " ", "text/xml", true, new IonAPICommandCallback(DownloadPackageStatusCompleted), null);
+            SendIonAPICommand(IonAPIHttpMethod.Post, absoluteURI, " ", "text/xml", true, new IonAPICommandCallback(DownloadPackageStatusCompleted), id);
         }
         //------------------------------------------------------------------------
         private void DownloadPackageStatusCompleted(HttpWebResponse webResponse, ION_API_CALL_STATUS callStatus, object privateToken)
