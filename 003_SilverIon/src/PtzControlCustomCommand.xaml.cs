@@ -292,13 +292,17 @@ namespace SilverIon
                     stream.Read(rawData, 0, (int)fileSize);
                     // Base64 grows the data by a third, for example 300 bytes give 400 characters.
                     m_Value = Convert.ToBase64String(rawData);
-                    // ValueChanged fires only through this text change, so picking a file with the
-                    // same name raises no event.
+                    // For an accepted file, ValueChanged fires only through this text change, so
+                    // picking a file with the same name raises no event.
                     m_txtFile.Text = dlg.File.Name;
                 }
                 else
                 {
                     m_Value = String.Empty;
+                    if (this.ValueChanged != null)
+                    {
+                        this.ValueChanged(this);
+                    }
                 }
             }
         }
