@@ -115,7 +115,7 @@ namespace SilverIon
             m_RequestPending = true;
 
             // Only commands that report progress lock the panel; it is unlocked again when a
-            // progress event reaches 100 %.
+            // progress event reaches 100 % or the command fails.
             if (m_CurrentSelected.HasUpdates)
             {
                 m_lblProgress.Text = "0 %";
@@ -191,6 +191,7 @@ namespace SilverIon
                 {
                     if ((ptzResult.ResultStatus != ION_API_RESULT_STATUS.OK) && (m_RequestPending == true))
                     {
+                        IsEnabled = true;
                         m_lblDataInvalid.Text = Strings.PTZ_CUSTOM_COMMAND_FAILED;
                         m_lblDataInvalid.Visibility = Visibility.Visible;
                         m_RequestPending = false;
@@ -201,6 +202,7 @@ namespace SilverIon
                     m_RequestPending = false;
                     if (ptzResult.ResultStatus != ION_API_RESULT_STATUS.OK)
                     {
+                        IsEnabled = true;
                         m_lblDataInvalid.Text = Strings.PTZ_CUSTOM_COMMAND_FAILED;
                         m_lblDataInvalid.Visibility = Visibility.Visible;                        
                     }
