@@ -116,6 +116,7 @@ namespace SilverIon
                         }
                         else
                         {
+                            m_lblDataInvalid.Visibility = Visibility.Collapsed;
                             // The returned value is written into the selected query's result box.
                             m_CurrentSelected.SetValue(ptzResult.Value);                        
                         }
