@@ -40,6 +40,12 @@ namespace SilverIon
         /// </summary>
         private TextBlock m_Inprogress = new TextBlock();
         private TextBlock m_NoClipFound = new TextBlock();
+        /// <summary>
+        /// Days waiting for clip info; only the head has a request outstanding, so the shared
+        /// result event is answered by the day that asked.
+        /// </summary>
+        private static System.Collections.Generic.Queue<RecordingDay> s_ClipInfoQueue =
+            new System.Collections.Generic.Queue<RecordingDay>();
 
         public RecordingDay(string input, DateTime day, bool useLocalTime)
         {
@@ -122,10 +128,9 @@ namespace SilverIon
 
             // Subscribed per request and removed in the callback, so each fetch gets exactly one
             // handler.
-            UIController.GetInstance().Media.ClipInfo += Media_ClipInfo;
-            // The range covers the day up to 23:59:59.999, so the next midnight is excluded. The
-            // start converted above is not used; the raw day is passed.
-            UIController.GetInstance().Media.GetClipInfo(m_VideoInput, m_Day, m_Day + oneDay, true);
+            s_ClipInfoQueue.Enqueue(this);
+            if (s_ClipInfoQueue.Count == 1)
+                RequestClipInfo();
 
             m_Populated = true;
             m_hlSelect.Content = Strings.RECORDING_SELECTALL;
@@ -274,6 +279,10 @@ namespace SilverIon
             }
 
             UIController.GetInstance().Media.ClipInfo -= Media_ClipInfo;
+            if (s_ClipInfoQueue.Count > 0 && s_ClipInfoQueue.Peek() == this)
+                s_ClipInfoQueue.Dequeue();
+            if (s_ClipInfoQueue.Count > 0)
+                s_ClipInfoQueue.Peek().RequestClipInfo();
             m_btnRefresh.IsEnabled = true;
 
             // Selection and batch actions are enabled only when at least one clip exists.
@@ -415,6 +424,15 @@ namespace SilverIon
 
             UpdateUI();
         }
+
+        private void RequestClipInfo()
+        {
+            TimeSpan oneDay = new TimeSpan(0, 23, 59, 59, 999);
+            UIController.GetInstance().Media.ClipInfo += Media_ClipInfo;
+            // The range covers the day up to 23:59:59.999, so the next midnight is excluded. The
+            // start converted by the caller is not used; the raw day is passed.
+            UIController.GetInstance().Media.GetClipInfo(m_VideoInput, m_Day, m_Day + oneDay, true);
+        }
         #endregion API Callbacks
         private void m_btnRefresh_Click(object sender, RoutedEventArgs e)
         {
@@ -437,8 +455,9 @@ namespace SilverIon
             m_RecordingPanel.Children.Clear();
             m_RecordingPanel.Children.Add(m_Inprogress);
 
-            UIController.GetInstance().Media.ClipInfo += Media_ClipInfo;
-            UIController.GetInstance().Media.GetClipInfo(m_VideoInput, m_Day, m_Day + oneDay, true);
+            s_ClipInfoQueue.Enqueue(this);
+            if (s_ClipInfoQueue.Count == 1)
+                RequestClipInfo();
 
             m_Populated = true;
             m_hlSelect.Content = Strings.RECORDING_SELECTALL;
