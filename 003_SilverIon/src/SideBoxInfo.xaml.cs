@@ -98,8 +98,8 @@ namespace SilverIon
             }
             else
             {
-                // On failure the raw payload is logged; this expects a payload to be present.
-                App.Log(result.XmlPayload.ToString());
+                // On failure the raw payload is logged, or the result status when there is no payload.
+                App.Log(result.XmlPayload != null ? result.XmlPayload.ToString() : result.ResultStatus.ToString());
             }
         }
 
