@@ -862,8 +862,8 @@ namespace SilverIon
         {
             // Both passwords are Base64 of their UTF-8 bytes before going into the query. A null
             // password throws here, before any request is sent.
-            string encodedPrimaryPwd = Convert.ToBase64String(Encoding.UTF8.GetBytes(primaryPassword));
-            string encodedSecondPwd = Convert.ToBase64String(Encoding.UTF8.GetBytes(secondaryPassword));
+            string encodedPrimaryPwd = Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(primaryPassword)));
+            string encodedSecondPwd = Uri.EscapeDataString(Convert.ToBase64String(Encoding.UTF8.GetBytes(secondaryPassword)));
 
             // The other fields are inserted unencoded, so addresses and names must already be
             // URL-safe. The two bool flags appear as "True" or "False", and the ports appear as
