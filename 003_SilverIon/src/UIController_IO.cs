@@ -246,13 +246,14 @@ namespace SilverIon
 
         /// <summary>
         /// The busy flag is cleared and the cache updated before forwarding, so PtzResult
-        /// subscribers already see the new presets. Every PTZ result goes through CachePresets,
-        /// which acts only when the reply has a ptzpreset element.
+        /// subscribers already see the new presets. Every PTZ result goes through CachePresets and
+        /// CacheParameters, which act only when the reply has a ptzpreset or ptzparameters element.
         /// </summary>
         private void IO_PtzResult(IonAPIResult result)
         {
             UIController.GetInstance().NotifyBusyState(false);
             CachePresets(result);
+            CacheParameters(result);
             // A throwing subscriber is swallowed here so it cannot break the API dispatcher's
             // callback.
             if (PtzResult != null) {
