@@ -395,14 +395,20 @@ namespace SilverIon
                 if (TestDataSourceConnectionResult != null)
                 {
                     // An exception here from a malformed response, or a missing element or
-                    // attribute, is not caught, unlike the other result handlers.
-                    XDocument xml = XDocument.Parse(result.RawResponse);
-                    XElement attributeElement = xml.Element("ionrsp").Element("media.ion").Element("testdatasourceconnection").Element("connectionresult");
+                    // attribute, is swallowed, like the other result handlers.
+                    try
+                    {
+                        XDocument xml = XDocument.Parse(result.RawResponse);
+                        XElement attributeElement = xml.Element("ionrsp").Element("media.ion").Element("testdatasourceconnection").Element("connectionresult");
 
-                    string datasource = attributeElement.Attribute("datasource").Value;
-                    string status = attributeElement.Value;
+                        string datasource = attributeElement.Attribute("datasource").Value;
+                        string status = attributeElement.Value;
 
-                    TestDataSourceConnectionResult(datasource, status);
+                        TestDataSourceConnectionResult(datasource, status);
+                    }
+                    catch (Exception)
+                    {
+                    }
                 }
             }
         }
