@@ -19,6 +19,7 @@ namespace SilverIon
     private Thread m_CpuUsageThread;
     private bool m_Running;
     private bool m_EventSubscribed;
+    private bool m_EventResent;
     private ObservableCollection<FeatureOption> m_FeatureOptions;
 
     public UIController_System(IonAPIController apiController)
@@ -457,9 +458,10 @@ namespace SilverIon
     private void System_EventsResult(IonAPIResult result)
     {
       // Check if request is correct and event hasn't been resend already
-      if ((result.CallStatus == ION_API_CALL_STATUS.ERROR) && (result.ResultStatus == ION_API_RESULT_STATUS.FAIL) && m_EventSubscribed) 
+      if ((result.CallStatus == ION_API_CALL_STATUS.ERROR) && (result.ResultStatus == ION_API_RESULT_STATUS.FAIL) && m_EventSubscribed && !m_EventResent) 
       {
         // Firmware have not been update with event fonctionnalities / Restart event request to precedent state
+        m_EventResent = true;
         EventsSubscribe();
       }
     }
@@ -471,6 +473,7 @@ namespace SilverIon
       // Check if the received result is completed
       if ((result.CallStatus == ION_API_CALL_STATUS.COMPLETED) && (result.ResultStatus == ION_API_RESULT_STATUS.OK) && events.IsValidEvents)
       {
+        m_EventResent = false;
         if (EventsReceived != null) 
         {
           EventsReceived(events.EventList);
