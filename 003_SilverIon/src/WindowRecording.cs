@@ -11,6 +11,7 @@ using System.Xml.Linq;
 using System.Linq;
 using SilverIon.Helpers;
 using System.ComponentModel;
+using System.Globalization;
 
 namespace SilverIon
 {
@@ -124,6 +125,9 @@ namespace SilverIon
         private Dictionary<string, RecordingDriveStatus> m_MetadataDriveStatus = new Dictionary<string, RecordingDriveStatus>();
 
         private RecordingInputList m_RecordingInputs = new RecordingInputList();
+
+        private bool m_ClipRequestPending = false;
+        private bool m_ClipRequestSuperseded = false;
 
         void WindowRecording_Loaded(object sender, RoutedEventArgs e)
         {
@@ -325,10 +329,15 @@ namespace SilverIon
             ComboBoxItem item = m_comboVideoInputCombo.SelectedItem as ComboBoxItem;
             if (item != null)
             {
+                // Only one request is outstanding at a time; a selection made meanwhile is
+                // requested when that result returns, and the superseded result is skipped.
+                if (m_ClipRequestPending)
+                {
+                    m_ClipRequestSuperseded = true;
+                    return;
+                }
+                m_ClipRequestPending = true;
                 UIController.GetInstance().Media.ClipInfo += new IonAPIDispatcher_ResultHandler(Media_ClipInfo);
-                // The handler is attached before each request and removed in Media_ClipInfo, so
-                // each request adds exactly one subscription. If the result never arrives, the
-                // next selection adds a second one, and that result is handled twice.
                 UIController.GetInstance().Media.GetClipInfo(item.Tag as string, DateTime.MinValue, DateTime.MinValue, false);
             }
         }
@@ -370,6 +379,18 @@ namespace SilverIon
 
         void Media_ClipInfo(IonAPIResult result)
         {
+            // Detaching here pairs with the attach in the selection handler. Without it, every
+            // later ClipInfo result from any caller would be added to this panel. It is done
+            // first so a result that fails below does not leave the request pending.
+            UIController.GetInstance().Media.ClipInfo -= Media_ClipInfo;
+            m_ClipRequestPending = false;
+            if (m_ClipRequestSuperseded)
+            {
+                m_ClipRequestSuperseded = false;
+                m_comboVideoInputCombo_SelectionChanged(null, null);
+                return;
+            }
+
             bool useLocalTime = false;
             if (m_comboTimeFormat.SelectedItem as string == SilverIon.Resources.Strings.RECORDING_USELOCAL)
             {
@@ -418,10 +439,6 @@ namespace SilverIon
                     }
                 }
             }
-
-            // Detaching here pairs with the attach in the selection handler. Without it, every
-            // later ClipInfo result from any caller would be added to this panel.
-            UIController.GetInstance().Media.ClipInfo -= Media_ClipInfo;
         }
 
         private void RecordingList_MouseWheel(object sender, System.Windows.Input.MouseWheelEventArgs e)
@@ -635,10 +652,9 @@ namespace SilverIon
                                     // until the profiles are parsed again.
                                     if (m_MediaDriveStatus.ContainsKey(archivename) == true)
                                     {
-                                        // The size is parsed with the current culture, so a
-                                        // decimal separator that differs from the device's makes
-                                        // the conversion throw and the event is skipped.
-                                        m_MediaDriveStatus[archivename].Profile.ArchiveSize = Convert.ToDouble(archivesize);
+                                        // The size is parsed with the invariant culture, matching
+                                        // the device's dotted decimal format.
+                                        m_MediaDriveStatus[archivename].Profile.ArchiveSize = Convert.ToDouble(archivesize, CultureInfo.InvariantCulture);
                                         m_MediaDriveStatus[archivename].Update(false);
                                     }
                                 }
@@ -646,7 +662,7 @@ namespace SilverIon
                                 {
                                     if (m_MetadataDriveStatus.ContainsKey(archivename) == true)
                                     {
-                                        m_MetadataDriveStatus[archivename].Profile.ArchiveSize = Convert.ToDouble(archivesize);
+                                        m_MetadataDriveStatus[archivename].Profile.ArchiveSize = Convert.ToDouble(archivesize, CultureInfo.InvariantCulture);
                                         m_MetadataDriveStatus[archivename].Update(false);
                                     }
                                 }
