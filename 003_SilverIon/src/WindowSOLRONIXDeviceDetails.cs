@@ -101,9 +101,9 @@ namespace SilverIon
                 m_txtSecurePort.Visibility = Visibility.Visible;
                 m_txtUsername.Visibility = Visibility.Visible;
                 m_btnChangePassword.Visibility = Visibility.Visible;
-                // Revert stays hidden here and is not made visible again, even though
-                // OnDeviceFieldKeyUp can enable it.
+                // Revert is shown here as well, since OnDeviceFieldKeyUp can enable it.
                 m_btnSave.Visibility = Visibility.Visible;
+                m_btnRevert.Visibility = Visibility.Visible;
             }
             else
             {
