@@ -62,6 +62,7 @@ namespace SilverIon
 
             if ( unit == null )
             {
+                m_MaintenanceContext.DeviceId = -1;
                 m_MaintenanceContext.MaintenanceHistory.Clear();
 
                 m_dateStart.IsEnabled = false;
