@@ -67,6 +67,7 @@ namespace SilverIon
 			}
 			else
 			{
+				m_Context.DeviceId = -1;
 				m_Context.ScheduledDownloads.Clear();
 				this.m_Context.DeviceVideoInputs.Clear();
 			}
@@ -346,7 +347,7 @@ namespace SilverIon
 			{
 				if (result.UniqueIds[0] >= 0)
 				{
-					ScheduledDownloadContext context = m_Context.ScheduledDownloads.First(x => x.UniqueId == result.UniqueIds[0]);
+					ScheduledDownloadContext context = m_Context.ScheduledDownloads.FirstOrDefault(x => x.UniqueId == result.UniqueIds[0]);
 					if (context != null)
 						m_Context.SelectedDownload.Modified = false;
 				}
@@ -363,7 +364,7 @@ namespace SilverIon
 			{
 				if (result.UniqueIds[0] >= 0)
 				{
-					ScheduledDownloadContext context = m_Context.ScheduledDownloads.First(x => x.UniqueId == result.UniqueIds[0]);
+					ScheduledDownloadContext context = m_Context.ScheduledDownloads.FirstOrDefault(x => x.UniqueId == result.UniqueIds[0]);
 					if (context != null)
 					{
 						m_Context.ScheduledDownloads.Remove(context);
