@@ -228,6 +228,10 @@ namespace SilverIon
             }
 
             // Get the start and end times as DateTimes.
+            if (!m_dateStart.SelectedDate.HasValue || !m_dateEnd.SelectedDate.HasValue)
+            {
+                return;
+            }
             DateTime since = m_dateStart.SelectedDate.Value.Date;
             DateTime until = m_dateEnd.SelectedDate.Value.Date.AddDays(1.0D).AddMilliseconds(-1);
             SOLRONIXReportOrderBy orderBy = SOLRONIXReportOrderBy.NameTime;
