@@ -179,7 +179,7 @@ namespace SilverIon
                 }
                 catch
                 { }
-            } while (m_Running);
+            } while (m_Running && m_SysInfoThread == Thread.CurrentThread);
         }
 
         /// <summary>
