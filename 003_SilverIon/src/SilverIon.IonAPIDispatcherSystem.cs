@@ -191,7 +191,18 @@ namespace SilverIon
 
             HttpWebRequest webRequest = asyncResult.AsyncState as HttpWebRequest;
             webRequest.Headers["x-ionsilverlight"] = "true";
-            Stream webReqStream = webRequest.EndGetRequestStream(asyncResult);
+            Stream webReqStream;
+            try
+            {
+                webReqStream = webRequest.EndGetRequestStream(asyncResult);
+            }
+            catch (Exception)
+            {
+                result.CallStatus = ION_API_CALL_STATUS.ERROR;
+                result.ResultStatus = ION_API_RESULT_STATUS.FAIL;
+                UIThread.Post(PostUpdateFirmwareResult, result);
+                return;
+            }
 
             using (Stream fileStream = m_FileInfo.OpenRead())
             {
@@ -336,7 +347,7 @@ namespace SilverIon
         /// <summary>
         /// This mirrors UpdateFirmware_RequestReady but posts no progress reports. Percentage is
         /// updated on the object, yet only the final result from the response callback is
-        /// dispatched.
+        /// dispatched, or an ERROR result when the request stream cannot be opened.
         /// </summary>
         private void UpdateLicensePackage_RequestReady(IAsyncResult asyncResult)
         {
@@ -346,7 +357,18 @@ namespace SilverIon
 
             HttpWebRequest webRequest = asyncResult.AsyncState as HttpWebRequest;
             webRequest.Headers["x-ionsilverlight"] = "true";
-            Stream webReqStream = webRequest.EndGetRequestStream(asyncResult);
+            Stream webReqStream;
+            try
+            {
+                webReqStream = webRequest.EndGetRequestStream(asyncResult);
+            }
+            catch (Exception)
+            {
+                result.CallStatus = ION_API_CALL_STATUS.ERROR;
+                result.ResultStatus = ION_API_RESULT_STATUS.FAIL;
+                UIThread.Post(PostUpdateLicensePackageResult, result);
+                return;
+            }
 
             using (Stream fileStream = m_FileInfoPackage.OpenRead())
             {
