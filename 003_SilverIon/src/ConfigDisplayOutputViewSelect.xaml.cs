@@ -123,8 +123,8 @@ namespace SilverIon
                     }
 
                     // The previous index is kept across rebuilds; it points to a different view if
-                    // entries were added or removed before it.
-                    m_DisplayViewCombo.SelectedIndex = previously_selected; 
+                    // entries were added or removed before it, and is clamped to the last view.
+                    m_DisplayViewCombo.SelectedIndex = Math.Min(previously_selected, m_DisplayViewCombo.Items.Count - 1); 
                 }
             }
         }
