@@ -213,9 +213,8 @@ namespace SilverIon
                     string name = item.Tag as string;
                     if (name != null)
                     {
-                        // The indexer throws KeyNotFoundException for a name that was never built;
-                        // the null branch only covers a stored null.
-                        if (m_ConfigLightingList[name] != null)
+                        // A name that was never built hides the panels.
+                        if (m_ConfigLightingList.ContainsKey(name) && m_ConfigLightingList[name] != null)
                         {
                             m_ConfigVideoPrepro.Content = m_ConfigLightingList[name];
                             m_ConfigVideoPrepro.Visibility = Visibility.Visible;
@@ -225,7 +224,7 @@ namespace SilverIon
                             m_ConfigVideoPrepro.Visibility = Visibility.Collapsed;
                         }
 
-                        if (m_ConfigDecoderSelList[name] != null)
+                        if (m_ConfigDecoderSelList.ContainsKey(name) && m_ConfigDecoderSelList[name] != null)
                         {
                             m_ConfigDecoderSel.Content = m_ConfigDecoderSelList[name];
                             m_ConfigDecoderSel.Visibility = Visibility.Visible;
