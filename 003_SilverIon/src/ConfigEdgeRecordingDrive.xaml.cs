@@ -165,8 +165,8 @@ namespace SilverIon
                 string recorderTypeName = recorderType[0];
 
                 bool uiStorageUse = false;
-                double totalSize = Convert.ToDouble(fields[3]);
-                double availableSize = Convert.ToDouble(fields[4]);
+                double totalSize = Convert.ToDouble(fields[3], System.Globalization.CultureInfo.InvariantCulture);
+                double availableSize = Convert.ToDouble(fields[4], System.Globalization.CultureInfo.InvariantCulture);
                 double usedSize = totalSize - availableSize;
                 TotalSize = totalSize;
                 UsedSize = usedSize;
@@ -201,7 +201,7 @@ namespace SilverIon
                         RecordingEnabled = recordingEnabled,
                         RecordingAllowedPercent = Convert.ToInt32(fields[6]),
                         TotalSize = TotalSize,
-                        ArchiveSize = Convert.ToDouble(fields[7])
+                        ArchiveSize = Convert.ToDouble(fields[7], System.Globalization.CultureInfo.InvariantCulture)
                     };
 
                     m_RecorderTypeStorageInfos[recorderTypeName] = rtsi;

@@ -45,11 +45,11 @@ namespace SilverIon.Helpers
 			
 			        string recorderType = archiveProfileInfo[0];
 			
-			        // Conversions use the current culture, so decimal separators in the sizes must
-			        // match it.
-			        double archiveSize = Convert.ToDouble(archiveElements[7]);
-			        double totalVolumeSize = Convert.ToDouble(archiveElements[3]);
-			        double freeVolumeSize = Convert.ToDouble(archiveElements[4]);
+			        // Sizes are parsed with the invariant culture, matching the device's dotted
+			        // decimal format.
+			        double archiveSize = Convert.ToDouble(archiveElements[7], System.Globalization.CultureInfo.InvariantCulture);
+			        double totalVolumeSize = Convert.ToDouble(archiveElements[3], System.Globalization.CultureInfo.InvariantCulture);
+			        double freeVolumeSize = Convert.ToDouble(archiveElements[4], System.Globalization.CultureInfo.InvariantCulture);
 			        // Used space is derived as total minus free; it is not sent separately.
 			        double usedVolumeSize = totalVolumeSize - freeVolumeSize;
 			
