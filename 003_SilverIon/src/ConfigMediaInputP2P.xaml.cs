@@ -71,11 +71,13 @@ namespace SilverIon
                     }).ToArray<String>();
 
                     String[] customNames = new String[3];
-                    // This needs at least two "h26" subcomponents and one "mjpeg_" subcomponent,
-                    // or the indexing throws. Only the two lowest-numbered H.26x streams and the
+                    // This needs one "mjpeg_" subcomponent, or the indexing throws. Only the two
+                    // lowest-numbered H.26x streams (fewer if the input has fewer) and the
                     // lowest-numbered MJPEG stream are offered.
-                    customNames[0] = IonAPIResult_Paramlist.AttributeFromCache(components[0] + "." + subComps[0] + ".customname").Value;
-                    customNames[1] = IonAPIResult_Paramlist.AttributeFromCache(components[0] + "." + subComps[1] + ".customname").Value;
+                    for (int i = 0; i < subComps.Length && i < 2; i++)
+                    {
+                        customNames[i] = IonAPIResult_Paramlist.AttributeFromCache(components[0] + "." + subComps[i] + ".customname").Value;
+                    }
                     customNames[2] = IonAPIResult_Paramlist.AttributeFromCache(components[0] + "." + subCompsJPEG[0] + ".customname").Value;
 
                     for (int i = 0; i < subComps.Count(); i++)
@@ -90,13 +92,13 @@ namespace SilverIon
                     }                   
                     
                     // Keys are the stream indices and values are the custom display names. Two
-                    // streams with the same index would make this initializer throw.
-                    Dictionary<String, String> map = new Dictionary<string, String>()
+                    // streams with the same index would make Add throw.
+                    Dictionary<String, String> map = new Dictionary<string, String>();
+                    for (int i = 0; i < subComps.Length && i < 2; i++)
                     {
-                        {subComps[0], customNames[0]},
-                        {subComps[1], customNames[1]},
-                        {subCompsJPEG[0], customNames[2]}
-                    };
+                        map.Add(subComps[i], customNames[i]);
+                    }
+                    map.Add(subCompsJPEG[0], customNames[2]);
 
                     m_NoticeGrid.Visibility = Visibility.Collapsed;
 

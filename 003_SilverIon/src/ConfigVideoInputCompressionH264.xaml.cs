@@ -477,8 +477,8 @@ namespace SilverIon
                     else
                     {
                         // An unknown source rate falls back to this list. If the source rate is
-                        // still 0, every offered rate is 0, and picking one makes the division in
-                        // the selection handler produce Infinity.
+                        // still 0, every offered rate is 0, and the selection handler then leaves
+                        // the skip rate as it is.
                         divisors = new int[] { 1, 2, 3, 4, 5, 6, 8, 10, 12, 25 };
                     }
 
@@ -554,7 +554,7 @@ namespace SilverIon
 
         private void m_cboFrameRate_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (m_cboFrameRate.SelectedItem != null)
+            if ((m_cboFrameRate.SelectedItem != null) && (m_SourceFrameRate > 0))
             {
                 string savedvalue = m_txtFrameSkipRate.Text;
                 float currentSelection = Convert.ToSingle(m_cboFrameRate.SelectedItem);
