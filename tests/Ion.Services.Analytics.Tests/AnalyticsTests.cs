@@ -125,6 +125,13 @@ namespace Ion.Services.Analytics.Tests
             RegisterVideoInput("3");
             Assert.True(manager.IsAnalyticRulesSupported);
             Assert.True(manager.IsAnalyticModulesSupported);
+
+            // An input registered while the engines are enumerated leaves the enumeration intact.
+            foreach (IAnalyticEngine engine in manager.AnalyticEngines)
+            {
+                RegisterVideoInput("4");
+            }
+            Assert.Equal(3, manager.AnalyticEngines.Count());
         }
 
         [Fact]

@@ -297,6 +297,52 @@ namespace SilverIon.Tests
 
             Assert.StartsWith("GET /services/unitmanagement.ion?sel=QueryAllUnits&includegroups=False&", Request(0));
             Assert.StartsWith("GET /services/unitmanagement.ion?sel=QueryUnit&uniqueid=7&", Request(1));
+
+            AssertOk(Wait<IonAPIResult>(h => m_Api.UnitManagement.RemoveUnitsResult += h.Invoke, () => m_Api.UnitManagement.RemoveUnits(new List<string> { "7" })));
+            string[] request = Request(2).Split(new[] { '\n' }, 2);
+            Assert.StartsWith("POST /services/unitmanagement.ion?action=RemoveUnit&", request[0]);
+            Assert.Equal("7", (string)XDocument.Parse(request[1]).Root.Element("removeunit").Element("unit").Attribute("uniqueid"));
+        }
+
+        [Fact]
+        public void OnDemandRecording_StartAndStopPostTheirResults()
+        {
+            AssertOk(Wait<IonAPIResult>(h => m_Api.Media.StartOnDemandRecordingResult += h.Invoke, () => m_Api.Media.StartOnDemandRecording("videoinput_1")));
+            AssertOk(Wait<IonAPIResult>(h => m_Api.Media.StopOnDemandRecordingResult += h.Invoke, () => m_Api.Media.StopOnDemandRecording("videoinput_1")));
+            Assert.StartsWith("GET /services/media.ion?sel=startondemandrecording&sources=videoinput_1&", Request(0));
+            Assert.StartsWith("GET /services/media.ion?sel=stopondemandrecording&sources=videoinput_1&", Request(1));
+        }
+
+        [Fact]
+        public void TestMailServer_PasswordsReachTheDeviceIntact()
+        {
+            string primary = null, secondary = null;
+            m_Device.Handler = (c, body) => { primary = c.Request.QueryString["primarypwd"]; secondary = c.Request.QueryString["secondarypwd"]; return FakeDevice.Ok(""); };
+
+            // "~~~" is "fn5+" in Base64; a bare '+' in the query arrives as a space.
+            AssertOk(Wait<IonAPIResult>(h => m_Api.System.TestMailServerResult += h.Invoke,
+                () => m_Api.System.TestMailServer("smtp1", 25, "u1", "~~~", false, "smtp2", 587, "u2", "pw", true, "a@example.com", "b@example.com")));
+
+            Assert.Equal("fn5+", primary);
+            Assert.Equal("cHc=", secondary);
+        }
+
+        [Fact]
+        public void GpsPart_ReadsDotDecimalsWhateverTheCulture()
+        {
+            System.Globalization.CultureInfo culture = Thread.CurrentThread.CurrentCulture;
+            Thread.CurrentThread.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+            try
+            {
+                var gps = new IonAPIResult_GpsPart();
+                Assert.Equal(ION_API_RESULT_STATUS.OK, gps.ParseXML(XElement.Parse("<gps acc='0.5' lat='45.5' long='-73.6' speed='12.25' status='Online' ticks='0'/>")));
+                Assert.Equal(45.5, gps.GpsPosition.Latitude);
+                Assert.Equal(-73.6, gps.GpsPosition.Longitude);
+            }
+            finally
+            {
+                Thread.CurrentThread.CurrentCulture = culture;
+            }
         }
 
         [Fact]
@@ -376,6 +422,39 @@ namespace SilverIon.Tests
 
             Assert.Equal(ION_API_CALL_STATUS.COMPLETED, result.CallStatus);
             Assert.Equal(ION_API_RESULT_STATUS.FAIL, result.ResultStatus);
+        }
+
+        [Fact]
+        public void CallWithABody_ToADeviceThatRefusesTheConnection_IsAnError()
+        {
+            var probe = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            probe.Start();
+            m_Api.UnitManagement.BaseUrl = new Uri("http://127.0.0.1:" + ((System.Net.IPEndPoint)probe.LocalEndpoint).Port + "/");
+            probe.Stop();
+
+            IonAPIResult result = Wait<IonAPIResult>(h => m_Api.UnitManagement.RemoveUnitsResult += h.Invoke, () => m_Api.UnitManagement.RemoveUnits(new List<string> { "7" }));
+
+            Assert.Equal(ION_API_CALL_STATUS.ERROR, result.CallStatus);
+            Assert.Equal(ION_API_RESULT_STATUS.FAIL, result.ResultStatus);
+        }
+
+        [Fact]
+        public void RefusedEventStream_IsAskedForAgainOnlyOnce()
+        {
+            m_Device.Handler = (c, body) => { c.Response.StatusCode = 404; return ""; };
+            var system = new UIController_System(m_Api);
+            system.Start();
+            try
+            {
+                system.EventsSubscribe();
+                Thread.Sleep(2000);
+                Assert.Equal(2, m_Device.Requests.Count(r => r.StartsWith("GET /services/system.ion?sel=events&")));
+            }
+            finally
+            {
+                system.EventsUnsubscribe();
+                system.Stop();
+            }
         }
 
         [Fact]
