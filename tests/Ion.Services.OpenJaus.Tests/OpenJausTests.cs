@@ -211,7 +211,7 @@ namespace Ion.Services.OpenJaus.Tests
         }
 
         [Fact]
-        public void Job01_ProviderPublishesTheServiceOnlyOnTheBoardsItNames()
+        public void ProviderPublishesTheServiceOnlyOnTheBoardsItNames()
         {
             foreach (var board in new[] { ("", true), ("type=IAI;product=IAI", true), ("type=IAI;product=CORE", false), ("type=BOARD_UNKNOWN", false) })
             {
@@ -225,7 +225,7 @@ namespace Ion.Services.OpenJaus.Tests
         }
 
         [Fact]
-        public void Job02_InitializeDatabaseWritesTheFilesPicksTheModeByBoardAndMovesALegacyConfigurationOnce()
+        public void InitializeDatabaseWritesTheFilesPicksTheModeByBoardAndMovesALegacyConfigurationOnce()
         {
             Assert.True(new OpenJausService().InitializeDatabase(false, false));
             Assert.Equal(14, Directory.GetFiles(Path.Combine(m_Root, "database")).Length);
@@ -250,7 +250,7 @@ namespace Ion.Services.OpenJaus.Tests
         }
 
         [Fact]
-        public void Job03_InitializeBindsTheSocketsAndLaunchesJausAndShutdownStopsThem()
+        public void InitializeBindsTheSocketsAndLaunchesJausAndShutdownStopsThem()
         {
             Start();
             int pid = JausPid();
@@ -270,7 +270,7 @@ namespace Ion.Services.OpenJaus.Tests
         }
 
         [Fact]
-        public void Job04_MonitorKeepsTheCrashFileMarksHealthWarningAndRestartsACrashedJausProcess()
+        public void MonitorKeepsTheCrashFileMarksHealthWarningAndRestartsACrashedJausProcess()
         {
             List<HealthCheckState> states = new List<HealthCheckState>();
             Action<string, HealthCheckState> record = (id, state) => { lock (states) { states.Add(state); } };
@@ -296,7 +296,7 @@ namespace Ion.Services.OpenJaus.Tests
         }
 
         [Fact]
-        public void Job05_PropertiesReplaceTheJausFilesSelectTheModeSteerInputEnablingAndReadTheExceptionLog()
+        public void PropertiesReplaceTheJausFilesSelectTheModeSteerInputEnablingAndReadTheExceptionLog()
         {
             Start();
             string[][] files =
@@ -340,7 +340,7 @@ namespace Ion.Services.OpenJaus.Tests
         }
 
         [Fact]
-        public void Job06_DetectHardwarePresenceAnswersWithTheSystemConfigurationAndTheDevicesPresent()
+        public void DetectHardwarePresenceAnswersWithTheSystemConfigurationAndTheDevicesPresent()
         {
             Environment.SetEnvironmentVariable("ION_BOARD", "serial=SN42");
             Start();
@@ -360,7 +360,7 @@ namespace Ion.Services.OpenJaus.Tests
         }
 
         [Fact]
-        public void Job07_GetConfigSendsEveryDeviceValue()
+        public void GetConfigSendsEveryDeviceValue()
         {
             Start();
             Peer peer = Connect();
@@ -390,7 +390,7 @@ namespace Ion.Services.OpenJaus.Tests
         }
 
         [Fact]
-        public void Job08_SetConfigAppliesTheSettingsToTheDevicesAndFiresConfigurationChanged()
+        public void SetConfigAppliesTheSettingsToTheDevicesAndFiresConfigurationChanged()
         {
             Start();
             Peer peer = Connect();
@@ -453,7 +453,7 @@ namespace Ion.Services.OpenJaus.Tests
         }
 
         [Fact]
-        public void Job09_HighPrioritySocketAppliesTheLatestIlluminatorAndZoomRequests()
+        public void HighPrioritySocketAppliesTheLatestIlluminatorAndZoomRequests()
         {
             Start();
             Connect().Handshake();
@@ -472,7 +472,7 @@ namespace Ion.Services.OpenJaus.Tests
         }
 
         [Fact]
-        public void Job10_SmallJausRequestsAreHandledAndAnswered()
+        public void SmallJausRequestsAreHandledAndAnswered()
         {
             StringWriter log = new StringWriter();
             TextWriter error = Console.Error;
@@ -517,7 +517,7 @@ namespace Ion.Services.OpenJaus.Tests
         }
 
         [Fact]
-        public void Job11_StatusGoesToJausEvery10sAndPtzAndZoomChangesEvery100ms()
+        public void StatusGoesToJausEvery10sAndPtzAndZoomChangesEvery100ms()
         {
             Start();
             Peer peer = Connect();
@@ -551,7 +551,7 @@ namespace Ion.Services.OpenJaus.Tests
         }
 
         [Fact]
-        public void Job12_ChangesLogsAndPtzTimeoutsFromElsewhereAreRelayedToJaus()
+        public void ChangesLogsAndPtzTimeoutsFromElsewhereAreRelayedToJaus()
         {
             Start();
             Peer peer = Connect();
