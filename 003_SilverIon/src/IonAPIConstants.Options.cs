@@ -1,5 +1,5 @@
 // Second copy, out of the build: the option tables that IonAPIConstants.cs held at the first commit.
-// IonAPIConstants.2.cs holds the copy that is built (its keys are the ones the code looks up).
+// IonAPIConstants.OptionTables.cs holds the copy that is built (its keys are the ones the code looks up).
 using System.Collections.Generic;
 
 namespace SilverIon
