@@ -1321,7 +1321,7 @@ namespace Ion.Services.OpenJaus
               if(File.Exists(m_JausExceptionFile))
               {
                 FileInfo fileInfo = new FileInfo(m_JausExceptionFile);
-                if (fileInfo.Length > 25600)
+                if (fileInfo.Length > EXCEPTION_FILE_MAX_SIZE)
                 {
                   m_Logger.Log(TraceModule.IONLOGMODULE_SERVICE_USER1, TraceLevel.TRACE_ERROR, "OpenJausService:JausProcessMonitor Exception File {0} too big ({1})", m_JausExceptionFile, fileInfo.Length);
                   File.Delete(m_JausExceptionFile);
@@ -1765,42 +1765,42 @@ namespace Ion.Services.OpenJaus
       {
         int instId = instances[i];
         IEnumerable<int> instanceFilteredKeys = args.Keys.Where(key => ExtractInstanceFromKey(key) == instId);
-        IVideoSensor target = SelectTargetSensor(instId);
+        IVideoSensor targetSensor = SelectTargetSensor(instId);
         string targetPtzSource = SelectPtzSource(instId);
 
         foreach (int key in instanceFilteredKeys)
         {
           param = args[key];
-          BridgeTarget target2 = ExtractTargetFromKey(key);
+          BridgeTarget target = ExtractTargetFromKey(key);
 
           PropertyNameList propertyList = new PropertyNameList();
-          if (target2 == BridgeTarget.Video_ZoomLevel)
+          if (target == BridgeTarget.Video_ZoomLevel)
           {
             int zoom = (int)param[0];
 
             // The requested value is remembered first so the PTZ update timer does not echo it
             // back as a change.
             m_LastZoomLevel[instId - 1] = zoom;
-            if (target != null)
+            if (targetSensor != null)
             {
               // A mixed-zoom sensor with digital zoom off takes a 0..100 percent level. Other
               // sensors take the raw 0..65535 value through PreciseZoom.
-              if ((target.AvailableZoomModes.HasFlag(VideoSensorAvailableZoomModes.Mixed))
-                && !target.DigitalZoomEnable)
+              if ((targetSensor.AvailableZoomModes.HasFlag(VideoSensorAvailableZoomModes.Mixed))
+                && !targetSensor.DigitalZoomEnable)
               {
                 // This converts the 0..65535 bridge scale to a percent, truncating. For example,
                 // 32768 * 100 / 65535 = 50.
                 int tempZoom = (zoom * 100) / ushort.MaxValue;
 
-                string key1 = target.ComponentName + ".currentzoomlevel";
+                string key1 = targetSensor.ComponentName + ".currentzoomlevel";
                 PropertyInfo PropInfo = m_SvcMgr.GetPropertyDescription(key1).PropertyInfo;
-                PropInfo.SetValue(target, (object)tempZoom, null);
+                PropInfo.SetValue(targetSensor, (object)tempZoom, null);
 
                 propertyList.AddPropertyName("ZoomLevel");
 
                 modifiedList.Add(new ConfigurationChangedInfo()
                 {
-                  Instance = target,
+                  Instance = targetSensor,
                   PropInfo = PropInfo,
                   AttributeName = key1,
                   PropertyName = "ZoomLevel",
@@ -1808,7 +1808,7 @@ namespace Ion.Services.OpenJaus
               }
               else
               {
-                target.PreciseZoom = zoom;
+                targetSensor.PreciseZoom = zoom;
               }
             }
             else if (!string.IsNullOrWhiteSpace(targetPtzSource) && m_Ptz != null)
@@ -1820,12 +1820,12 @@ namespace Ion.Services.OpenJaus
           }
           else
           {
-            m_Logger.Log(TraceModule.IONLOGMODULE_SERVICE_USER1, TraceLevel.TRACE_DEBUG, string.Format("CameraProcess unsupported Target {0}", target2));
+            m_Logger.Log(TraceModule.IONLOGMODULE_SERVICE_USER1, TraceLevel.TRACE_DEBUG, string.Format("CameraProcess unsupported Target {0}", target));
           }
 
           if (propertyList.Count > 0)
           {
-            target.SetConfigToDestination(propertyList);
+            targetSensor.SetConfigToDestination(propertyList);
           }
         }
       }
@@ -1840,20 +1840,20 @@ namespace Ion.Services.OpenJaus
       }
     }
 
-    private PriorityQueue GetPriorityQueue(PriorityQueueType type, BridgeTarget cmd)
+    private PriorityQueue GetPriorityQueue(PriorityQueueType type, BridgeTarget target)
     {
       PriorityQueue result = null;
 
       PriorityQueue queue;
       if (m_Queues.TryGetValue(type, out queue))
       {
-        if (queue.SupportedParams.Contains(cmd))
+        if (queue.SupportedParams.Contains(target))
         {
           result = queue;
         }
         else
         {
-          m_Logger.Log(TraceModule.IONLOGMODULE_SERVICE_USER1, TraceLevel.TRACE_ERROR, string.Format("GetPriorityQueue Unsupported BridgeTarget {0} for Queue Type {1}", cmd, type));
+          m_Logger.Log(TraceModule.IONLOGMODULE_SERVICE_USER1, TraceLevel.TRACE_ERROR, string.Format("GetPriorityQueue Unsupported BridgeTarget {0} for Queue Type {1}", target, type));
         }
       }
       else
@@ -2009,7 +2009,7 @@ namespace Ion.Services.OpenJaus
                         PriorityQueue queue = GetPriorityQueue(PriorityQueueType.Camera, target);
                         if (queue != null)
                         {
-                          int zoom = (int)BitConverter.ToInt32(data, 0);
+                          int zoom = BitConverter.ToInt32(data, 0);
                           // Recorded at once, before queuing, so the PTZ timer does not report the
                           // old zoom back while the request waits.
                           m_LastZoomLevel[instance - 1] = zoom;
@@ -2259,8 +2259,8 @@ namespace Ion.Services.OpenJaus
 
         SendToUnmanaged(BridgeCmd.ConfigUpdated, BridgeTarget.Illuminator_HardwarePresent, m_Illuminator != null);
         SendToUnmanaged(BridgeCmd.ConfigUpdated, BridgeTarget.PanTilt_HardwarePresent, m_Ptz != null);
-        SendToUnmanaged(BridgeCmd.ConfigUpdated, BridgeTarget.Video_HardwarePresent, (int)1, m_VideoEncoder1 != null);
-        SendToUnmanaged(BridgeCmd.ConfigUpdated, BridgeTarget.Video_HardwarePresent, (int)2, m_VideoEncoder2 != null);
+        SendToUnmanaged(BridgeCmd.ConfigUpdated, BridgeTarget.Video_HardwarePresent, 1, m_VideoEncoder1 != null);
+        SendToUnmanaged(BridgeCmd.ConfigUpdated, BridgeTarget.Video_HardwarePresent, 2, m_VideoEncoder2 != null);
         SendToUnmanaged(BridgeCmd.ConfigUpdated, BridgeTarget.Microphone_HardwarePresent, m_AudioInput != null);
         SendToUnmanaged(BridgeCmd.ConfigUpdated, BridgeTarget.Speaker_HardwarePresent, m_AudioOutput != null);
         // The presence flags go out before DetectHardwarePresenceComplete so the process has them
@@ -2304,8 +2304,8 @@ namespace Ion.Services.OpenJaus
 
       try
       {
-        SendToUnmanaged(BridgeCmd.ConfigUpdated, BridgeTarget.Video_IsAlive, (int)1, m_VideoSensor1 != null ? m_VideoSensor1.IsAlive : false);
-        SendToUnmanaged(BridgeCmd.ConfigUpdated, BridgeTarget.Video_IsAlive, (int)2, m_VideoSensor2 != null ? m_VideoSensor2.IsAlive : false);
+        SendToUnmanaged(BridgeCmd.ConfigUpdated, BridgeTarget.Video_IsAlive, 1, m_VideoSensor1 != null ? m_VideoSensor1.IsAlive : false);
+        SendToUnmanaged(BridgeCmd.ConfigUpdated, BridgeTarget.Video_IsAlive, 2, m_VideoSensor2 != null ? m_VideoSensor2.IsAlive : false);
 
         bool liveVideo = false;
         if (m_VideoInput1 != null)
@@ -2315,7 +2315,7 @@ namespace Ion.Services.OpenJaus
           liveVideo = (m_VideoInput1.CaptureCount != m_VideoInput1_CaptureCount);
           m_VideoInput1_CaptureCount = m_VideoInput1.CaptureCount;
         }
-        SendToUnmanaged(BridgeCmd.ConfigUpdated, BridgeTarget.Video_LiveVideo, (int)1, liveVideo);
+        SendToUnmanaged(BridgeCmd.ConfigUpdated, BridgeTarget.Video_LiveVideo, 1, liveVideo);
 
         liveVideo = false;
         if (m_VideoInput2 != null)
@@ -2323,7 +2323,7 @@ namespace Ion.Services.OpenJaus
           liveVideo = (m_VideoInput2.CaptureCount != m_VideoInput2_CaptureCount);
           m_VideoInput2_CaptureCount = m_VideoInput2.CaptureCount;
         }
-        SendToUnmanaged(BridgeCmd.ConfigUpdated, BridgeTarget.Video_LiveVideo, (int)2, liveVideo);
+        SendToUnmanaged(BridgeCmd.ConfigUpdated, BridgeTarget.Video_LiveVideo, 2, liveVideo);
       }
       catch (Exception ex)
       {
@@ -2397,7 +2397,7 @@ namespace Ion.Services.OpenJaus
         {
           m_LastZoomLevel[0] = zoom;
           
-          SendToUnmanaged(BridgeCmd.ConfigUpdated, BridgeTarget.Video_ZoomLevel, (int)1, zoom);
+          SendToUnmanaged(BridgeCmd.ConfigUpdated, BridgeTarget.Video_ZoomLevel, 1, zoom);
         }
       }
       if (m_VideoSensor2 != null)
@@ -2721,12 +2721,12 @@ namespace Ion.Services.OpenJaus
         int[] motionProfile = new int[6];
         // Radians are sent as integers in millionths. For example, 0.8727 rad is sent as 872700.
         // The -1 used for a missing profile becomes -1000000.
-        motionProfile[0] = (int)(profile.PanProfile.MaxVelocity * 1000000.0d);
-        motionProfile[1] = (int)(profile.PanProfile.MaxAcceleration * 1000000.0d);
-        motionProfile[2] = (int)(profile.PanProfile.MaxDeccelaration * 1000000.0d);
-        motionProfile[3] = (int)(profile.TiltProfile.MaxVelocity * 1000000.0d);
-        motionProfile[4] = (int)(profile.TiltProfile.MaxAcceleration * 1000000.0d);
-        motionProfile[5] = (int)(profile.TiltProfile.MaxDeccelaration * 1000000.0d);
+        motionProfile[0] = (int)(profile.PanProfile.MaxVelocity * MOTION_PROFILE_SCALING);
+        motionProfile[1] = (int)(profile.PanProfile.MaxAcceleration * MOTION_PROFILE_SCALING);
+        motionProfile[2] = (int)(profile.PanProfile.MaxDeccelaration * MOTION_PROFILE_SCALING);
+        motionProfile[3] = (int)(profile.TiltProfile.MaxVelocity * MOTION_PROFILE_SCALING);
+        motionProfile[4] = (int)(profile.TiltProfile.MaxAcceleration * MOTION_PROFILE_SCALING);
+        motionProfile[5] = (int)(profile.TiltProfile.MaxDeccelaration * MOTION_PROFILE_SCALING);
         SendToUnmanaged(BridgeCmd.ConfigUpdated, target, motionProfile);
       }
     }
@@ -2854,7 +2854,7 @@ namespace Ion.Services.OpenJaus
         SendToUnmanaged(BridgeCmd.ConfigUpdated, BridgeTarget.Video_CameraMode, inst, (int)cameraMode);
 
         AvailableZoomModes proxyZoomModes = AvailableZoomModes.None;
-        VideoSensorAvailableZoomModes zoomModes = (VideoSensorAvailableZoomModes)sensor.AvailableZoomModes;
+        VideoSensorAvailableZoomModes zoomModes = sensor.AvailableZoomModes;
         if (zoomModes.HasFlag(VideoSensorAvailableZoomModes.Analog))
         {
           proxyZoomModes |= AvailableZoomModes.AnalogOnly;
@@ -3468,9 +3468,9 @@ namespace Ion.Services.OpenJaus
               {
                 // A positive pan speed moves left and a negative one right. A positive tilt speed
                 // moves down and a negative one up. Zero stops that axis.
-                PtzMoveCommand moveCommand1 = panVel == 0 ? PtzMoveCommand.PMVmd_PAN_STOP : (panVel > 0 ? PtzMoveCommand.PMVmd_PAN_LEFT : PtzMoveCommand.PMVmd_PAN_RIGHT);
-                PtzMoveCommand moveCommand2 = tiltVel == 0 ? PtzMoveCommand.PMVmd_TILT_STOP : (tiltVel > 0 ? PtzMoveCommand.PMVmd_TILT_DOWN : PtzMoveCommand.PMVmd_TILT_UP);
-                m_Ptz.Move(PTZ_SOURCE1, moveCommand1 | moveCommand2, System.Math.Abs(panVel), System.Math.Abs(tiltVel), -1, 0, 0);
+                PtzMoveCommand panCommand = panVel == 0 ? PtzMoveCommand.PMVmd_PAN_STOP : (panVel > 0 ? PtzMoveCommand.PMVmd_PAN_LEFT : PtzMoveCommand.PMVmd_PAN_RIGHT);
+                PtzMoveCommand tiltCommand = tiltVel == 0 ? PtzMoveCommand.PMVmd_TILT_STOP : (tiltVel > 0 ? PtzMoveCommand.PMVmd_TILT_DOWN : PtzMoveCommand.PMVmd_TILT_UP);
+                m_Ptz.Move(PTZ_SOURCE1, panCommand | tiltCommand, System.Math.Abs(panVel), System.Math.Abs(tiltVel), -1, 0, 0);
               }
             }
             break;
@@ -3488,23 +3488,23 @@ namespace Ion.Services.OpenJaus
                 int tempRevScale;
 
                 // pan settings
-                tempRevScale = (int)((RadToRevConvert((double)motionProfile[0] / (double)MOTION_PROFILE_SCALING) * (double)MOTION_PROFILE_CUSTOM_SCALING / MAX_PAN_VEL) + ((double)0.5));
+                tempRevScale = (int)((RadToRevConvert((double)motionProfile[0] / (double)MOTION_PROFILE_SCALING) * (double)MOTION_PROFILE_CUSTOM_SCALING / MAX_PAN_VEL) + 0.5);
                 m_Ptz.CustomPtzCommand(PTZ_SOURCE1, "maximumvelocity", new Dictionary<string, string>() { { "motor", "pan" }, { "value", tempRevScale.ToString() } });
 
-                tempRevScale = (int)((RadToRevConvert((double)motionProfile[1] / (double)MOTION_PROFILE_SCALING) * (double)MOTION_PROFILE_CUSTOM_SCALING / MAX_PAN_ACC) + ((double)0.5));
+                tempRevScale = (int)((RadToRevConvert((double)motionProfile[1] / (double)MOTION_PROFILE_SCALING) * (double)MOTION_PROFILE_CUSTOM_SCALING / MAX_PAN_ACC) + 0.5);
                 m_Ptz.CustomPtzCommand(PTZ_SOURCE1, "maximumacceleration", new Dictionary<string, string>() { { "motor", "pan" }, { "value", tempRevScale.ToString() } });
 
-                tempRevScale = (int)((RadToRevConvert((double)motionProfile[2] / (double)MOTION_PROFILE_SCALING) * (double)MOTION_PROFILE_CUSTOM_SCALING / MAX_PAN_DEC) + ((double)0.5));
+                tempRevScale = (int)((RadToRevConvert((double)motionProfile[2] / (double)MOTION_PROFILE_SCALING) * (double)MOTION_PROFILE_CUSTOM_SCALING / MAX_PAN_DEC) + 0.5);
                 m_Ptz.CustomPtzCommand(PTZ_SOURCE1, "maximumdeceleration", new Dictionary<string, string>() { { "motor", "pan" }, { "value", tempRevScale.ToString() } });
 
                 // tilt settings
-                tempRevScale = (int)((RadToRevConvert((double)motionProfile[3] / (double)MOTION_PROFILE_SCALING) * (double)MOTION_PROFILE_CUSTOM_SCALING / MAX_TILT_VEL) + ((double)0.5));
+                tempRevScale = (int)((RadToRevConvert((double)motionProfile[3] / (double)MOTION_PROFILE_SCALING) * (double)MOTION_PROFILE_CUSTOM_SCALING / MAX_TILT_VEL) + 0.5);
                 m_Ptz.CustomPtzCommand(PTZ_SOURCE1, "maximumvelocity", new Dictionary<string, string>() { { "motor", "tilt" }, { "value", tempRevScale.ToString() } });
 
-                tempRevScale = (int)((RadToRevConvert((double)motionProfile[4] / (double)MOTION_PROFILE_SCALING) * (double)MOTION_PROFILE_CUSTOM_SCALING / MAX_TILT_ACC) + ((double)0.5));
+                tempRevScale = (int)((RadToRevConvert((double)motionProfile[4] / (double)MOTION_PROFILE_SCALING) * (double)MOTION_PROFILE_CUSTOM_SCALING / MAX_TILT_ACC) + 0.5);
                 m_Ptz.CustomPtzCommand(PTZ_SOURCE1, "maximumacceleration", new Dictionary<string, string>() { { "motor", "tilt" }, { "value", tempRevScale.ToString() } });
 
-                tempRevScale = (int)((RadToRevConvert((double)motionProfile[5] / (double)MOTION_PROFILE_SCALING) * (double)MOTION_PROFILE_CUSTOM_SCALING / MAX_TILT_DEC) + ((double)0.5));
+                tempRevScale = (int)((RadToRevConvert((double)motionProfile[5] / (double)MOTION_PROFILE_SCALING) * (double)MOTION_PROFILE_CUSTOM_SCALING / MAX_TILT_DEC) + 0.5);
                 m_Ptz.CustomPtzCommand(PTZ_SOURCE1, "maximumdeceleration", new Dictionary<string, string>() { { "motor", "tilt" }, { "value", tempRevScale.ToString() } });
               }
             }
@@ -3697,7 +3697,7 @@ namespace Ion.Services.OpenJaus
             {
               IVideoSensor targetSensor = SelectTargetSensor(instance);
               string targetPtzSource = SelectPtzSource(instance);
-              int zoom = (int)BitConverter.ToInt32(data, 0);
+              int zoom = BitConverter.ToInt32(data, 0);
 
               m_LastZoomLevel[instance - 1] = zoom;
               m_Logger.Log(TraceModule.IONLOGMODULE_SERVICE_USER1, TraceLevel.TRACE_DEBUG, "videoinput_{0}.ZoomLevel = {1}", instance, zoom);
@@ -4062,7 +4062,7 @@ namespace Ion.Services.OpenJaus
       if (PTZ_SOURCE1 == source)
       {
         // Timeouts are reported only for the first PTZ source, as instance 1.
-        SendToUnmanaged(BridgeCmd.PtzMoveTimeout, BridgeTarget.ALL, (int)1, 0);
+        SendToUnmanaged(BridgeCmd.PtzMoveTimeout, BridgeTarget.ALL, 1, 0);
       }
     }
   }

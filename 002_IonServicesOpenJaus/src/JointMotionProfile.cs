@@ -35,13 +35,13 @@ namespace Ion.Services.OpenJaus
 		//-----------------------------------------------------------------------
 		public override int GetHashCode()
 		{
-			long num3 = BitConverter.DoubleToInt64Bits(MaxVelocity);
-			long num4 = BitConverter.DoubleToInt64Bits(MaxAcceleration);
-			long num5 = BitConverter.DoubleToInt64Bits(MaxDeccelaration);
+			long velocityBits = BitConverter.DoubleToInt64Bits(MaxVelocity);
+			long accelerationBits = BitConverter.DoubleToInt64Bits(MaxAcceleration);
+			long decelerationBits = BitConverter.DoubleToInt64Bits(MaxDeccelaration);
 
 			// Folds a 64-bit pattern into 32 bits. Equal profiles always give equal hashes because
 			// only field bits are used.
-			return ((int)((num5 * 11L) & 0xffffffffL)) ^ ((int)(((num5 >> 32) * 13L) & 0xffffffffL));
+			return ((int)((decelerationBits * 11L) & 0xffffffffL)) ^ ((int)(((decelerationBits >> 32) * 13L) & 0xffffffffL));
 		}
 
 		//-----------------------------------------------------------------------
