@@ -144,11 +144,11 @@ namespace SilverIon
                     // parts and counts for board 0.
                     for (int board = 0; board < maxBoards; board++)
                     {
-                        string[] videoinList = IonAPIResult_Paramlist.ComponentNamesFromCache("audiooutput_", true);
+                        string[] audioOutputNames = IonAPIResult_Paramlist.ComponentNamesFromCache("audiooutput_", true);
                         int count = 0;
-                        foreach (var videoin in videoinList)
+                        foreach (var audioOutput in audioOutputNames)
                         {
-                            string[] parts = videoin.Split(new char[] { '_', ':', '.' }, StringSplitOptions.RemoveEmptyEntries);
+                            string[] parts = audioOutput.Split(new char[] { '_', ':', '.' }, StringSplitOptions.RemoveEmptyEntries);
                             if (parts.Length > 2)
                             {
                                 if (Convert.ToInt32(parts[2]) == board) count++;
@@ -195,8 +195,8 @@ namespace SilverIon
             {
                 // The selection combo is shown only when more than one audio output exists; with a
                 // single output it stays hidden and the first entry is selected automatically.
-                string[] videoinList = paramlistResult.ComponentNames("audiooutput_", true);
-                if (videoinList != null && videoinList.Count() > 1)
+                string[] audioOutputNames = paramlistResult.ComponentNames("audiooutput_", true);
+                if (audioOutputNames != null && audioOutputNames.Count() > 1)
                 {
                     m_ConfigAudioSel.Visibility = Visibility.Visible;
                 }

@@ -46,19 +46,19 @@ namespace SilverIon
             IonAPIResult_Paramlist paramlist = result as IonAPIResult_Paramlist;
             if (paramlist != null)
             {
-                string[] videoinList = paramlist.ComponentNames("audiooutput_", true);
-                if (videoinList == null || videoinList.Length == 0) return;
+                string[] audioOutputNames = paramlist.ComponentNames("audiooutput_", true);
+                if (audioOutputNames == null || audioOutputNames.Length == 0) return;
                 if (m_AudioOutputCombo.Items.Count > 0) return;
 
-                List<ComponentInfo> list = new List<ComponentInfo>(videoinList.Length);
-                for (int i = 0; i < videoinList.Length; i++)
+                List<ComponentInfo> list = new List<ComponentInfo>(audioOutputNames.Length);
+                for (int i = 0; i < audioOutputNames.Length; i++)
                 {
                     // Unlike the counting code on the page, '.' is not a separator here, so names
                     // are expected to have no sub-parts. "audiooutput_2:1" gives three parts:
                     // board 1, instance 2.
-                    string[] parts = videoinList[i].Split(new char[] { '_', ':' });
+                    string[] parts = audioOutputNames[i].Split(new char[] { '_', ':' });
                     ComponentInfo info = default(ComponentInfo);
-                    info.Component = videoinList[i];
+                    info.Component = audioOutputNames[i];
                     switch (parts.Length)
                     {
                         // A name with no '_' or ':' is listed as the "none" entry with board and

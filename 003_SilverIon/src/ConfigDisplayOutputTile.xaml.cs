@@ -9,7 +9,7 @@ namespace SilverIon
 {
     public partial class ConfigDisplayOutputTile : UserControl
     {
-        private string m_DisplayOutputComponent;
+        private string m_TileComponent;
         private IonAPIConfigUIElement m_SelectedDataSourceUIElem;
         private IonAPIConfigUIElement m_SelectedOsdUIElem;
 
@@ -20,7 +20,7 @@ namespace SilverIon
         public ConfigDisplayOutputTile(string componentName)
         {
             InitializeComponent();
-            m_DisplayOutputComponent = componentName;
+            m_TileComponent = componentName;
            
             // Stops before registering the combo boxes when running in the designer.
             if (UIController.InDesignMode(this)) return;
@@ -30,12 +30,12 @@ namespace SilverIon
             // Binds the combo box to the component's ".datasource" parameter; the value map for it
             // is supplied once parameters are retrieved.
             m_SelectedDataSourceUIElem = UIController.GetInstance().Configuration.RegisterUIElement_ComboBox(m_cboDataSource,
-                                                                                       m_DisplayOutputComponent + ".datasource",
+                                                                                       m_TileComponent + ".datasource",
                                                                                         IonAPIConstants.POSSIBLE_TILE_DATASOURCE);
 
             // Binds the overlay combo box to the component's ".osd" parameter in the same way.
             m_SelectedOsdUIElem = UIController.GetInstance().Configuration.RegisterUIElement_ComboBox(m_cboOsd,
-                                                                                        m_DisplayOutputComponent + ".osd",
+                                                                                        m_TileComponent + ".osd",
                                                                                         IonAPIConstants.POSSIBLE_TILE_OSD);
             UIController.GetInstance().Configuration.ConfigParamsRetrieved += new IonAPIDispatcher_ResultHandler(Configuration_ConfigParamsRetrieved);
         }
@@ -49,7 +49,7 @@ namespace SilverIon
 
                 // Split on '.' and '_', the fourth part must be the tile index matching a Border
                 // Tag, such as "0" to "15" for 4x4; a name with fewer parts throws here.
-                string[] arr = m_DisplayOutputComponent.Split(new Char[] { '.', '_' });
+                string[] arr = m_TileComponent.Split(new Char[] { '.', '_' });
 
                 // Every child of x_grdLayouts must be a Grid, and every child of those a Border,
                 // or the casts throw.

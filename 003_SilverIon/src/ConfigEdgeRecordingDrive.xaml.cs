@@ -362,8 +362,7 @@ namespace SilverIon
             string indexId = Convert.ToString((e.OriginalSource as Button).Tag);
 
             UIController.GetInstance().System.RecorderStorageChecked += OnRecorderStorageChecked;
-            string driveName = Uri.EscapeDataString(DriveName);
-            UIController.GetInstance().System.CheckRecorderStorage(driveName, true);
+            UIController.GetInstance().System.CheckRecorderStorage(Uri.EscapeDataString(DriveName), true);
         }
 
         private void CleanStorageButton_Click(object sender, RoutedEventArgs e)
@@ -380,8 +379,7 @@ namespace SilverIon
             }
 
             UIController.GetInstance().System.RecorderStorageCleaned += OnRecorderStorageCleaned;
-            string driveName = Uri.EscapeDataString(DriveName);
-            UIController.GetInstance().System.CleanRecorderStorage(driveName, true);
+            UIController.GetInstance().System.CleanRecorderStorage(Uri.EscapeDataString(DriveName), true);
         }
 
         private void OnRecorderStorageChecked(IonAPIResult result)
@@ -561,7 +559,7 @@ namespace SilverIon
             }
 
             double recordingAllowedSize = 0;
-            bool recorderDisabled = false;
+            bool anyRecorderEnabled = false;
 
             // If there are no drive types then there is no recording allowed size
             if (m_RecorderTypeStorageInfos.Values.Count > 0)
@@ -571,9 +569,7 @@ namespace SilverIon
                     // If any recorders are enabled, then set flag
                     if (rtsi.RecordingEnabled)
                     {
-                        // Despite the name, this flag is true when at least one recorder is
-                        // enabled.
-                        recorderDisabled = true;
+                        anyRecorderEnabled = true;
                     }
 
                     // Recording percent of -1 indicates to use native storage class storage use
@@ -590,7 +586,7 @@ namespace SilverIon
             }
 
             // If not recording any drive that the storage can use, indicate as missing
-            if (recorderDisabled && recordingAllowedSize == 0)
+            if (anyRecorderEnabled && recordingAllowedSize == 0)
             {
                 // -1 marks enabled recorders with no reserved space and selects the "missing"
                 // status.

@@ -30,8 +30,7 @@ namespace SilverIon
         {
             // Each panel gets its own token, so it reacts only to the config results it requested
             // itself and ignores retrievals made for other panels.
-            Guid requestToken = Guid.NewGuid();
-            m_RequestToken = requestToken.ToString();
+            m_RequestToken = Guid.NewGuid().ToString();
 
             InitializeComponent();
 
@@ -79,7 +78,7 @@ namespace SilverIon
                 if (m_BoardId > 0)
                 {
                     // Provide board number in name. 
-                    for (int i = 1; i <= 6; i++)
+                    for (int i = 1; i <= IonAPIConstants.MAX_IO_INPUT_COUNT; i++)
                     {
                         IonAPIConstants.POSSIBLE_ONEVENT_IOINPUT[String.Format("inputpin_{0}:{1}", i, m_BoardId)] = String.Format(Strings.IO_BOARDX_INPUTX, m_BoardId, i); ;
                         IonAPIConstants.POSSIBLE_ONEVENT_IOINPUT[String.Format("inputpin_{0}:0", i)]              = String.Format(Strings.IO_BOARDX_INPUTX, 0,        i); ;

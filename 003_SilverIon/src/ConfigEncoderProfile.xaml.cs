@@ -20,9 +20,7 @@ namespace SilverIon
             m_ConfigEncoderProfileDescription = new Dictionary<string,TextBox>();
 
             // The HTTP Request Callback Tokenmodel
-            Guid guid;
-            guid = Guid.NewGuid();
-            m_RequestToken = guid.ToString();
+            m_RequestToken = Guid.NewGuid().ToString();
 
             InitializeComponent();
 

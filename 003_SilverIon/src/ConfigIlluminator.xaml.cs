@@ -92,14 +92,14 @@ namespace SilverIon
         {
             // The cast has no null check, so this handler assumes every retrieved result is a
             // parameter list.
-            IonAPIAttribute qinAttr = (result as IonAPIResult_Paramlist).Attribute( m_Component + ".type" );
+            IonAPIAttribute typeAttr = (result as IonAPIResult_Paramlist).Attribute( m_Component + ".type" );
 
             // When the type attribute is absent, both panels keep their current visibility, which
             // at start is the XAML default of both shown.
-            if( qinAttr != null )
+            if( typeAttr != null )
             {
                 // Qinetiq
-                String model = Convert.ToString( qinAttr.Value );
+                String model = typeAttr.Value;
 
                 // The match is exact and case-sensitive; any other model string, such as
                 // "qinetiq", leaves the panels unchanged.

@@ -40,7 +40,7 @@ namespace SilverIon
             {
                 IonAPIAttribute hostStatus = paramlist.Attribute("system.hostname");
                 if (null != hostStatus)
-                    m_OriginalHostname = System.Convert.ToString(hostStatus.Value);
+                    m_OriginalHostname = hostStatus.Value;
 
                 IonAPIAttribute boardtypeStatus = paramlist.Attribute("system.boardtype");
                 if (null != boardtypeStatus)
@@ -50,10 +50,10 @@ namespace SilverIon
                     // On these board types the hostname is shown read-only, with no border so it
                     // reads as plain text.
                     if ((boardtype == 5) ||  // CA1
-                        (boardtype == 46) || // CA2
-                        (boardtype == 55) ||  // CA1.2
-                        (boardtype == 61) ||  // CA2.2
-                        (boardtype == 64))    // CA4 (CauldronPro)
+                        (boardtype == (int)BoardType.BOARDINFO_BOARDID_R200) || // CA2
+                        (boardtype == (int)BoardType.BOARDINFO_BOARDID_R100S) ||  // CA1.2
+                        (boardtype == (int)BoardType.BOARDINFO_BOARDID_R150) ||  // CA2.2
+                        (boardtype == (int)BoardType.BOARDINFO_BOARDID_R102))    // CA4 (CauldronPro)
                     {
                         m_txtHostName.BorderThickness = new Thickness(0);
                         m_txtHostName.IsEnabled = false;
