@@ -489,7 +489,7 @@ namespace SilverIon
                     // larger skip leaves index 0 selected.
                     int bestError = 999;
                     // The current skip is matched to the nearest divisor, so a value that isn't in
-                    // the list still picks a neighbour. A skip of 7 at 60 fps selects 8 (7.5 fps),
+                    // the list still picks a neighbour. A skip of 7 at 60 fps selects 6 (10 fps),
                     // since ties keep the earlier entry.
                     int current = int.Parse(m_txtFrameSkipRate.Text);
                     for (int i = 0; i < divisors.Length; i++)

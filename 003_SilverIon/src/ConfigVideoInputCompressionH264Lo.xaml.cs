@@ -207,11 +207,11 @@ namespace SilverIon
                     double val = 0;
                     // uint rejects a negative skip rate by throwing, which the catch turns into an
                     // empty label.
-                    uint ft = uint.Parse(this.m_txtFrameSkipRate.Text);
+                    uint skipRate = uint.Parse(this.m_txtFrameSkipRate.Text);
                     // A zero skip rate leaves the rate at 0 instead of dividing by zero.
-                    if (ft > 0)
+                    if (skipRate > 0)
                     {
-                        val = (double)m_SourceFrameRate / (double)ft;
+                        val = (double)m_SourceFrameRate / (double)skipRate;
                     }
                     // French gets its own wording; every other UI language shows "fps".
                     if (System.Threading.Thread.CurrentThread.CurrentUICulture.TwoLetterISOLanguageName == "fr")

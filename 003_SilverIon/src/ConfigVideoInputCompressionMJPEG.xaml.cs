@@ -212,54 +212,54 @@ namespace SilverIon
                     this.m_grdSkipRate.Visibility = Visibility.Collapsed;
                     float frameRate = Convert.ToSingle(this.m_cboFrameRate.SelectedItem);
                     m_cboFrameRate.Items.Clear();
-                    int[] framerates;
+                    int[] divisors;
                     // The lists hold frame divisors (skip rates), not frame rates. Each divisor is
                     // offered for the detected source rate, and any unrecognized rate, including
                     // 0, falls back to the last list.
                     if (m_SourceFrameRate == 60)
                     {
-                        framerates = new int[] { 1, 2, 3, 4, 5, 6, 8, 10, 12, 15, 20, 30, 60 };
+                        divisors = new int[] { 1, 2, 3, 4, 5, 6, 8, 10, 12, 15, 20, 30, 60 };
                     }
                     else if (m_SourceFrameRate == 50)
                     {
-                        framerates = new int[] { 1, 2, 4, 5, 6, 8, 10, 25, 50 };
+                        divisors = new int[] { 1, 2, 4, 5, 6, 8, 10, 25, 50 };
                     }
                     else if (m_SourceFrameRate == 30)
                     {
-                        framerates = new int[] { 1, 2, 3, 4, 5, 6, 8, 10, 15, 30 };
+                        divisors = new int[] { 1, 2, 3, 4, 5, 6, 8, 10, 15, 30 };
                     }
                     else if (m_SourceFrameRate == 25)
                     {
-                        framerates = new int[] { 1, 2, 3, 4, 5, 8, 10, 25 };
+                        divisors = new int[] { 1, 2, 3, 4, 5, 8, 10, 25 };
                     }
                     else
                     {
-                        framerates = new int[] { 1, 2, 3, 4, 5, 6, 8, 10, 12, 25 };
+                        divisors = new int[] { 1, 2, 3, 4, 5, 6, 8, 10, 12, 25 };
                     }
 
-                    float[] raterate = new float[framerates.Length];
+                    float[] frameRates = new float[divisors.Length];
                     int defaultindex = 0;
                     int defaultdiff = 999;
                     int mod = 0;
                     // A non-numeric skip rate text throws here, and the catch below then clears
                     // the label and leaves the combo emptied.
                     mod = int.Parse(this.m_txtFrameSkipRate.Text);
-                    for (int i = 0; i < framerates.Length; i++)
+                    for (int i = 0; i < divisors.Length; i++)
                     {
 
                         // Each combo entry is the resulting frame rate, rounded to 2 places. For
                         // example, source 30 with divisor 4 gives 7.5, and source 25 with divisor
                         // 3 gives 8.33.
-                        raterate[i] = (float)Math.Round((float)m_SourceFrameRate / (float)framerates[i], 2);
-                        m_cboFrameRate.Items.Add(raterate[i]);
+                        frameRates[i] = (float)Math.Round((float)m_SourceFrameRate / (float)divisors[i], 2);
+                        m_cboFrameRate.Items.Add(frameRates[i]);
                         // The preselected entry is the divisor nearest the current skip rate. With
                         // skip 7 and the 30 fps list, the nearest divisor is 6 (it wins the tie
                         // with 8 because it comes first), so 5 fps is selected. The start value of
                         // 999 assumes skip rates stay below that distance.
-                        if (Math.Abs(mod - framerates[i]) < defaultdiff)
+                        if (Math.Abs(mod - divisors[i]) < defaultdiff)
                         {
                             defaultindex = i;
-                            defaultdiff = Math.Abs(mod - framerates[i]);
+                            defaultdiff = Math.Abs(mod - divisors[i]);
                         }
 
                     }
@@ -478,7 +478,7 @@ namespace SilverIon
                 // This turns the chosen frame rate back into a divisor. For example, source 30 and
                 // 7.5 fps gives 4. With source 25 and 8.33 fps, 25/8.33 is about 3.0012, which
                 // rounds to 3.
-                int new_mod = (int)Math.Round((float)(m_SourceFrameRate / mod), 0);
+                int new_mod = (int)Math.Round(m_SourceFrameRate / mod, 0);
                 // The text is written only when it differs, because setting it raises TextChanged,
                 // which rebuilds this combo.
                 if (string.Compare(modcont, new_mod.ToString()) != 0)

@@ -652,38 +652,38 @@ namespace SilverIon
                         string protocolComponentId = controlProtocol.Tag as string;
 
                         //Update maxpanspeed
-                        IonAPIAttribute protocolDefaultPanSpeed = IonAPIResult_Paramlist.AttributeFromCache(String.Format("ptz.{0}{1}", protocolComponentId, ".maxpanspeed"));
-                        if (protocolDefaultPanSpeed != null)
+                        IonAPIAttribute protocolDefaultSpeed = IonAPIResult_Paramlist.AttributeFromCache(String.Format("ptz.{0}{1}", protocolComponentId, ".maxpanspeed"));
+                        if (protocolDefaultSpeed != null)
                         {
-                            UIController.GetInstance().Configuration.SetTextBoxValue(String.Format("{0}.{1}{2}", m_Component, "ptz", ".maxpanspeed"), protocolDefaultPanSpeed.Value);
+                            UIController.GetInstance().Configuration.SetTextBoxValue(String.Format("{0}.{1}{2}", m_Component, "ptz", ".maxpanspeed"), protocolDefaultSpeed.Value);
                             // The allowed range becomes 1 up to the protocol default. For example,
                             // a default of "64" gives a text value of 64 and a range of 1 to 64.
                             // Convert.ToInt32 throws if the value is not an integer.
-                            UIController.GetInstance().Configuration.SetPossibleValue(String.Format("{0}.{1}{2}", m_Component, "ptz", ".maxpanspeed"), 1, Convert.ToInt32(protocolDefaultPanSpeed.Value));
+                            UIController.GetInstance().Configuration.SetPossibleValue(String.Format("{0}.{1}{2}", m_Component, "ptz", ".maxpanspeed"), 1, Convert.ToInt32(protocolDefaultSpeed.Value));
                         }
 
                         //Update maxtiltspeed
-                        protocolDefaultPanSpeed = IonAPIResult_Paramlist.AttributeFromCache(String.Format("ptz.{0}{1}", protocolComponentId, ".maxtiltspeed"));
-                        if (protocolDefaultPanSpeed != null)
+                        protocolDefaultSpeed = IonAPIResult_Paramlist.AttributeFromCache(String.Format("ptz.{0}{1}", protocolComponentId, ".maxtiltspeed"));
+                        if (protocolDefaultSpeed != null)
                         {
-                            UIController.GetInstance().Configuration.SetTextBoxValue(String.Format("{0}.{1}{2}", m_Component, "ptz", ".maxtiltspeed"), protocolDefaultPanSpeed.Value);
-                            UIController.GetInstance().Configuration.SetPossibleValue(String.Format("{0}.{1}{2}", m_Component, "ptz", ".maxtiltspeed"), 1, Convert.ToInt32(protocolDefaultPanSpeed.Value));
+                            UIController.GetInstance().Configuration.SetTextBoxValue(String.Format("{0}.{1}{2}", m_Component, "ptz", ".maxtiltspeed"), protocolDefaultSpeed.Value);
+                            UIController.GetInstance().Configuration.SetPossibleValue(String.Format("{0}.{1}{2}", m_Component, "ptz", ".maxtiltspeed"), 1, Convert.ToInt32(protocolDefaultSpeed.Value));
                         }
 
                         //Update maxzoomspeed
-                        protocolDefaultPanSpeed = IonAPIResult_Paramlist.AttributeFromCache(String.Format("ptz.{0}{1}", protocolComponentId, ".maxzoomspeed"));
-                        if (protocolDefaultPanSpeed != null)
+                        protocolDefaultSpeed = IonAPIResult_Paramlist.AttributeFromCache(String.Format("ptz.{0}{1}", protocolComponentId, ".maxzoomspeed"));
+                        if (protocolDefaultSpeed != null)
                         {
-                            UIController.GetInstance().Configuration.SetTextBoxValue(String.Format("{0}.{1}{2}", m_Component, "ptz", ".maxzoomspeed"), protocolDefaultPanSpeed.Value);
-                            UIController.GetInstance().Configuration.SetPossibleValue(String.Format("{0}.{1}{2}", m_Component, "ptz", ".maxzoomspeed"), 1, Convert.ToInt32(protocolDefaultPanSpeed.Value));
+                            UIController.GetInstance().Configuration.SetTextBoxValue(String.Format("{0}.{1}{2}", m_Component, "ptz", ".maxzoomspeed"), protocolDefaultSpeed.Value);
+                            UIController.GetInstance().Configuration.SetPossibleValue(String.Format("{0}.{1}{2}", m_Component, "ptz", ".maxzoomspeed"), 1, Convert.ToInt32(protocolDefaultSpeed.Value));
                         }
 
                         //Update maxfocusspeed
-                        protocolDefaultPanSpeed = IonAPIResult_Paramlist.AttributeFromCache(String.Format("ptz.{0}{1}", protocolComponentId, ".maxfocusspeed"));
-                        if (protocolDefaultPanSpeed != null)
+                        protocolDefaultSpeed = IonAPIResult_Paramlist.AttributeFromCache(String.Format("ptz.{0}{1}", protocolComponentId, ".maxfocusspeed"));
+                        if (protocolDefaultSpeed != null)
                         {
-                            UIController.GetInstance().Configuration.SetTextBoxValue(String.Format("{0}.{1}{2}", m_Component, "ptz", ".maxfocusspeed"), protocolDefaultPanSpeed.Value);
-                            UIController.GetInstance().Configuration.SetPossibleValue(String.Format("{0}.{1}{2}", m_Component, "ptz", ".maxfocusspeed"), 1, Convert.ToInt32(protocolDefaultPanSpeed.Value));
+                            UIController.GetInstance().Configuration.SetTextBoxValue(String.Format("{0}.{1}{2}", m_Component, "ptz", ".maxfocusspeed"), protocolDefaultSpeed.Value);
+                            UIController.GetInstance().Configuration.SetPossibleValue(String.Format("{0}.{1}{2}", m_Component, "ptz", ".maxfocusspeed"), 1, Convert.ToInt32(protocolDefaultSpeed.Value));
                         }
                     }
                 }

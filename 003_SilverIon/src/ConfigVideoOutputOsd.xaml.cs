@@ -113,11 +113,11 @@ namespace SilverIon
             if (!String.IsNullOrWhiteSpace(m_txtForeground.Text))
             {
                 UInt32 u = Convert.ToUInt32(m_txtForeground.Text);
-                // Colors are stored as one unsigned integer packed as RRGGBBAA. The constants used
-                // as shift counts equal 24 and 16, so red lands in the top byte and alpha in the
-                // bottom byte. For example, opaque white is 0xFFFFFFFF, which is 4294967295.
-                Byte r = (Byte)((u & 0xff000000) >> c_FontSize3);
-                Byte g = (Byte)((u & 0x00ff0000) >> c_FontSize2);
+                // Colors are stored as one unsigned integer packed as RRGGBBAA. The shifts of 24, 16,
+                // 8 and 0 put red in the top byte and alpha in the bottom byte. For example, opaque
+                // white is 0xFFFFFFFF, which is 4294967295.
+                Byte r = (Byte)((u & 0xff000000) >> 24);
+                Byte g = (Byte)((u & 0x00ff0000) >> 16);
                 Byte b = (Byte)((u & 0x0000ff00) >> 8);
                 // Alpha comes from the lowest byte but is passed first to FromArgb, whose order is
                 // alpha, red, green, blue.
@@ -131,8 +131,8 @@ namespace SilverIon
                 // This uses the same RRGGBBAA layout as the foreground, so both text boxes hold
                 // values in one format.
                 UInt32 u = Convert.ToUInt32(m_txtBackground.Text);
-                Byte r = (Byte)((u & 0xff000000) >> c_FontSize3);
-                Byte g = (Byte)((u & 0x00ff0000) >> c_FontSize2);
+                Byte r = (Byte)((u & 0xff000000) >> 24);
+                Byte g = (Byte)((u & 0x00ff0000) >> 16);
                 Byte b = (Byte)((u & 0x0000ff00) >> 8);
                 Byte t = (Byte)((u & 0x000000ff) >> 0);
 
@@ -227,7 +227,7 @@ namespace SilverIon
             // This is the inverse of the unpacking in OnConfigParamsRetrieved. The shifts of 24,
             // 16, 8 and 0 must stay in step with it, or a saved color comes back with its channels
             // swapped. Opaque red gives 0xFF0000FF, which is 4278190335.
-            UInt32 u = (UInt32)((m_colorForeground.Color.R << c_FontSize3) + (m_colorForeground.Color.G << c_FontSize2) + (m_colorForeground.Color.B << 8) + (m_colorForeground.Color.A << 0));
+            UInt32 u = (UInt32)((m_colorForeground.Color.R << 24) + (m_colorForeground.Color.G << 16) + (m_colorForeground.Color.B << 8) + (m_colorForeground.Color.A << 0));
 
             // Writing the text box is what stores the value, because the box is registered as the
             // ".foregroundcolor" parameter.
@@ -239,7 +239,7 @@ namespace SilverIon
 
         private void OnBackgroundColorChanged(object sender, PropertyChangedEventArgs e)
         {
-            UInt32 u = (UInt32)((m_colorBackground.Color.R << c_FontSize3) + (m_colorBackground.Color.G << c_FontSize2) + (m_colorBackground.Color.B << 8) + (m_colorBackground.Color.A << 0));
+            UInt32 u = (UInt32)((m_colorBackground.Color.R << 24) + (m_colorBackground.Color.G << 16) + (m_colorBackground.Color.B << 8) + (m_colorBackground.Color.A << 0));
 
             // The background uses the same RRGGBBAA encoding as the foreground.
             m_txtBackground.Text = u.ToString();
