@@ -195,18 +195,18 @@ namespace SilverIon
                                         continue;
                                     }
 
-                                    // Parse stateress component
+                                    // Parse the pin number from the component name
                                     string[] substrings = parts[0].Split(new char[] { '_' });
                                     if (substrings.Length == 2)
                                     {
-                                        uint stateId = uint.Parse(substrings[1]);
+                                        uint pinNumber = uint.Parse(substrings[1]);
                                         bool isStateActive = (currItem.Value.Value == m_ActiveValue);
                                         // The shared cache is updated first so a later config
                                         // refresh shows this newest state.
                                         IonAPIConfiguration.UpdateComponentValue(parts[0] + ".state", currItem.Value.Value);
                                         // A pin number outside 1 to 6 updates the cache but no
                                         // slot on screen.
-                                        switch (stateId)
+                                        switch (pinNumber)
                                         {
                                             case 1:
                                                 IoStatus1.Fill = isStateActive ? m_ActiveColor : m_InactiveColor;

@@ -12,16 +12,16 @@ namespace SilverIon
         public DownloadProgress(string filename,long filesize)
         {
             InitializeComponent();
-            string memorysize = "B";
+            string sizeUnit = "B";
             if(filesize > 1024 )
             {
                 filesize /= 1024;
-                memorysize = "KB";
+                sizeUnit = "KB";
             }
             if (filesize > 1024)
             {
                 filesize /= 1024;
-                memorysize = "MB";
+                sizeUnit = "MB";
             }
             // Zero or negative size means unknown, so the bar runs indeterminate and no size is
             // shown.
@@ -32,7 +32,7 @@ namespace SilverIon
             }
             else
             {
-                this.m_lblOperation.Text = string.Format("Downloading {0} ({1}{2})...", filename, filesize, memorysize);
+                this.m_lblOperation.Text = string.Format("Downloading {0} ({1}{2})...", filename, filesize, sizeUnit);
             }            
         }
 

@@ -383,8 +383,8 @@ namespace SilverIon
                     // text is compared.
                     if (m_PossibleValuesMap != null)
                     {
-                        ComboBoxItem originalItem = m_ComboBox.SelectedItem as ComboBoxItem;
-                        if (originalItem != null && !string.IsNullOrEmpty(originalItem.Tag as string) && (originalItem.Tag as string) == m_OrigValue.Value)
+                        ComboBoxItem selectedItem = m_ComboBox.SelectedItem as ComboBoxItem;
+                        if (selectedItem != null && !string.IsNullOrEmpty(selectedItem.Tag as string) && (selectedItem.Tag as string) == m_OrigValue.Value)
                         {
                             return false;
                         }
@@ -879,11 +879,11 @@ namespace SilverIon
                     {
                         try
                         {
-                            string[] idStringArray = m_OrigValue.PossibleVals.Split(new string[] { " - " }, StringSplitOptions.None);
+                            string[] rangeBounds = m_OrigValue.PossibleVals.Split(new string[] { " - " }, StringSplitOptions.None);
                             // Only an exact two-part split counts as a range. If parsing fails,
                             // the catch leaves the type as RANGE with whatever bounds were parsed
                             // before the failure.
-                            if (idStringArray.Length == 2)
+                            if (rangeBounds.Length == 2)
                             {
                                 m_PossibleValType = PossibleValueType.RANGE;
 
@@ -892,13 +892,13 @@ namespace SilverIon
                                 // the matching pair.
                                 if (m_ParamType == ParameterType.FLOAT_NUMBER)
                                 {
-                                    m_PossibleMinFloat = float.Parse(idStringArray[0]);
-                                    m_PossibleMaxFloat = float.Parse(idStringArray[1]);
+                                    m_PossibleMinFloat = float.Parse(rangeBounds[0]);
+                                    m_PossibleMaxFloat = float.Parse(rangeBounds[1]);
                                 }
                                 else
                                 {
-                                    m_PossibleMin = int.Parse(idStringArray[0]);
-                                    m_PossibleMax = int.Parse(idStringArray[1]);
+                                    m_PossibleMin = int.Parse(rangeBounds[0]);
+                                    m_PossibleMax = int.Parse(rangeBounds[1]);
                                 }
 
                                 // Range text is only shown next to text boxes.

@@ -70,16 +70,16 @@ namespace SilverIon
                 {
                     // The text is split on both commas and spaces, with empty parts dropped. For
                     // example, "Focus, Iris" gives two tokens.
-                    string[] subports = port.Value.Split(", ".ToCharArray(),StringSplitOptions.RemoveEmptyEntries);
+                    string[] tokens = port.Value.Split(", ".ToCharArray(),StringSplitOptions.RemoveEmptyEntries);
                     // The source is reset to Unknown before the flags are ORed in, so a repeated
                     // source keeps only its last list.
                     s_ImagingFeatures[port.Attribute("source").Value] = ImagingFeatures.Unknown;
-                    for (int i = 0; i < subports.Length; i++)
+                    for (int i = 0; i < tokens.Length; i++)
                     {
                         ImagingFeatures t;
                         // Unlike the ptz lists, unknown tokens are skipped here rather than
                         // throwing.
-                        if (Enum.TryParse<ImagingFeatures>(subports[i], true, out t))
+                        if (Enum.TryParse<ImagingFeatures>(tokens[i], true, out t))
                         {
                             s_ImagingFeatures[port.Attribute("source").Value] = s_ImagingFeatures[port.Attribute("source").Value] | t;
                         }
@@ -89,12 +89,12 @@ namespace SilverIon
                 {
                     // Same token rules as the imaging features above: split on commas and spaces,
                     // unknown names ignored.
-                    string[] subports = port.Value.Split(", ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
+                    string[] tokens = port.Value.Split(", ".ToCharArray(), StringSplitOptions.RemoveEmptyEntries);
                     s_ImagingMoveOptions[port.Attribute("source").Value] = ImagingMoveOptions.Unknown;
-                    for (int i = 0; i < subports.Length; i++)
+                    for (int i = 0; i < tokens.Length; i++)
                     {
                         ImagingMoveOptions t;
-                        if (Enum.TryParse<ImagingMoveOptions>(subports[i], true, out t))
+                        if (Enum.TryParse<ImagingMoveOptions>(tokens[i], true, out t))
                         {
                             s_ImagingMoveOptions[port.Attribute("source").Value] = s_ImagingMoveOptions[port.Attribute("source").Value] | t;
                         }

@@ -761,18 +761,18 @@ namespace SilverIon
             {
                 XElement xPtzcustomquery = xPtzCustomQueries.First();
                 m_Source = (string)xPtzcustomquery.Attribute("source");
-                List<PtzCustomQuery> commands = new List<PtzCustomQuery>(GetQueries(xPtzcustomquery));
+                List<PtzCustomQuery> queries = new List<PtzCustomQuery>(GetQueries(xPtzcustomquery));
 
-                for (int i = 0; i < commands.Count; i++)
+                for (int i = 0; i < queries.Count; i++)
                 {
                     List<PtzCustomQuery> pcc;
-                    if (!m_Queries.TryGetValue(commands[i].Category, out pcc))
+                    if (!m_Queries.TryGetValue(queries[i].Category, out pcc))
                     {
                         pcc = new List<PtzCustomQuery>();
-                        m_Queries.Add(commands[i].Category, pcc);
+                        m_Queries.Add(queries[i].Category, pcc);
                     }
 
-                    pcc.Add(commands[i]);
+                    pcc.Add(queries[i]);
                 }
             }
         }

@@ -255,13 +255,13 @@ namespace SilverIon {
                 {
                     try
                     {
-                        using (System.IO.Stream _barImageStream = webResponse.GetResponseStream())
+                        using (System.IO.Stream _imageStream = webResponse.GetResponseStream())
                         {
                             byte[] data = new byte[webResponse.ContentLength];
-                            _barImageStream.Seek(0, System.IO.SeekOrigin.Begin);
+                            _imageStream.Seek(0, System.IO.SeekOrigin.Begin);
                             // Makes a single Read call for the whole declared length. If the
                             // stream returns fewer bytes, the rest of the buffer stays zero.
-                            _barImageStream.Read(data, 0, (int)webResponse.ContentLength);
+                            _imageStream.Read(data, 0, (int)webResponse.ContentLength);
                             ionApiResult.Data = data;
 
                             ionApiResult.CallStatus = ION_API_CALL_STATUS.COMPLETED;
@@ -866,10 +866,10 @@ namespace SilverIon {
                         // GetDisplayOutputSnapshot supplies it. A failed cast lands in the catch
                         // below.
                         ionApiResult.DisplayOutput = (string)privateToken;
-                        using (System.IO.Stream _barImageStream = webResponse.GetResponseStream()) {
+                        using (System.IO.Stream _imageStream = webResponse.GetResponseStream()) {
                             byte[] data = new byte[webResponse.ContentLength];
-                            _barImageStream.Seek(0, System.IO.SeekOrigin.Begin);
-                            _barImageStream.Read(data, 0, (int)webResponse.ContentLength);
+                            _imageStream.Seek(0, System.IO.SeekOrigin.Begin);
+                            _imageStream.Read(data, 0, (int)webResponse.ContentLength);
                             ionApiResult.Data = data;
 
                             ionApiResult.CallStatus = ION_API_CALL_STATUS.COMPLETED;

@@ -550,7 +550,7 @@ namespace SilverIon
             {
                 // Groups carry only id, name, type and parent, so only those attributes are read
                 // for them.
-                IEnumerable<IonAPIUnit> unitTags =
+                IEnumerable<IonAPIUnit> groups =
                     from unit in XmlPayload.Descendants("unit")
                     where (UnitType)Enum.Parse(typeof(UnitType), (string)unit.Attribute("type"), true) == UnitType.Group
                     select new IonAPIUnit
@@ -562,8 +562,8 @@ namespace SilverIon
                     };
 
                 // The query is lazy; Count runs it once and First runs it again.
-                if (unitTags != null && unitTags.Count() > 0)
-                    return unitTags.First<IonAPIUnit>();
+                if (groups != null && groups.Count() > 0)
+                    return groups.First<IonAPIUnit>();
 
                 IEnumerable<IonAPIUnit> units =
                     from unit in XmlPayload.Descendants("unit")
