@@ -687,13 +687,12 @@ namespace SilverIon
                 m_Zoom = 0;
             }
 
-            // Temporary fix for TR8204
-            // Pan Right & Tilt Up & Zoom Out & Zoom In 
-            // do not send this command
-            if (((int)newMovingCommand & 128) > 0 &&
-                ((int)newMovingCommand & 2) > 0 &&
-                ((int)newMovingCommand & 8) > 0 &&
-                ((int)newMovingCommand & 32) > 0)
+            // Temporary fix: a command that carries the down, left, right and up stop flags
+            // together is not sent.
+            if (((int)newMovingCommand & (int)PtzMoveCommand.downstop) > 0 &&
+                ((int)newMovingCommand & (int)PtzMoveCommand.leftstop) > 0 &&
+                ((int)newMovingCommand & (int)PtzMoveCommand.rightstop) > 0 &&
+                ((int)newMovingCommand & (int)PtzMoveCommand.upstop) > 0)
             {
                 newMovingCommand = PtzMoveCommand.none;
             }
@@ -788,7 +787,7 @@ namespace SilverIon
 
         private void RefreshUi()
         {
-            bool ie9Work1 = false;
+            bool hideMoveControls = false;
 
             if (m_VideoInputsPtz.ContainsKey(m_CurrentVideoInput))
             {
@@ -886,7 +885,7 @@ namespace SilverIon
             if (IonAPIConfiguration.BoardType == BoardType.BOARDINFO_BOARDID_E100_MINI
                     && IonAPIConfiguration.ProductId == ProductId.BOARDINFO_PRODUCTID_CR10DE)
             {
-                ie9Work1 = true;
+                hideMoveControls = true;
             }
 
             if (m_VideoInputsKalatelPtz.ContainsKey(m_CurrentVideoInput))
@@ -934,7 +933,7 @@ namespace SilverIon
                     m_ptzOhterCommandsSection.Visibility = Visibility.Collapsed;
                 }
             }
-            else if (ie9Work1)
+            else if (hideMoveControls)
             {
                 m_PtzMovePannel.Visibility = Visibility.Visible;
                 m_PtzControlGrid.Visibility = Visibility.Collapsed;
@@ -1668,7 +1667,7 @@ namespace SilverIon
         private void m_btnGoPreset_Click(object sender, RoutedEventArgs e)
         {
             string key = Convert.ToString(((ComboBoxItem)x_cboPresetType.SelectedItem).Tag);
-            int presetId = Convert.ToInt32(((Preset)((ComboBoxItem)m_cboPresets.SelectedItem).Tag).Id);
+            int presetId = ((Preset)((ComboBoxItem)m_cboPresets.SelectedItem).Tag).Id;
             UIController.GetInstance().IO.PtzGotoPreset(key, presetId);
         }
 

@@ -241,7 +241,7 @@ namespace SilverIon
 
                                     if (command == m_CurrentSelected.Command)
                                     {
-                                        m_lblProgress.Text = string.Format(string.Format("{0} %", percent));
+                                        m_lblProgress.Text = string.Format("{0} %", percent);
                                     }
 
                                     // Reaching 100 re-enables the panel even when the event

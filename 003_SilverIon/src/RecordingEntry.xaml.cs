@@ -127,8 +127,8 @@ namespace SilverIon
             if (m_Alarms != null && m_Alarms.Count > 0)
             {
                 builder.AppendLine();
-                foreach (var clip in m_Alarms)
-                    builder.AppendLine(string.Format("{0}, Date: {1}, State: {2}", clip.Name, clip.Date.ToString("yyyy-MM-dd HH:mm:ss"), (clip.State ? "On" : "Off")));
+                foreach (var alarm in m_Alarms)
+                    builder.AppendLine(string.Format("{0}, Date: {1}, State: {2}", alarm.Name, alarm.Date.ToString("yyyy-MM-dd HH:mm:ss"), (alarm.State ? "On" : "Off")));
             }
 
             return builder.ToString();

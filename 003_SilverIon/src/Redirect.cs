@@ -233,8 +233,7 @@ namespace SilverIon
         {
             if (!string.IsNullOrEmpty(m_DefaultUri))
             {
-                Uri longNameURI = new Uri(m_DefaultUri);
-                HtmlPage.Window.Navigate(longNameURI);
+                HtmlPage.Window.Navigate(new Uri(m_DefaultUri));
             }
             else if (m_ForceRedirect)
             {

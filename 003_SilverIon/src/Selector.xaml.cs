@@ -171,9 +171,9 @@ namespace SilverIon
                         // Index i = 0 checks the bare name, for example "inputpin_3". Index i from
                         // 1 to 4 adds a suffix, for example "inputpin_3:2". Pin numbers j run from
                         // 1 to 6. Every loop stops at the first match.
-                        for (int i = 0; i < 5 && !diagFound; i++)
+                        for (int i = 0; i < IonAPIConstants.MAX_BOARD_COUNT && !diagFound; i++)
                         {
-                            for (int j = 1; j <= 6 && !diagFound; j++)
+                            for (int j = 1; j <= IonAPIConstants.MAX_IO_INPUT_COUNT && !diagFound; j++)
                             {
                                 // If inputpin_x:y or outputrelay_x:y then there is a diagnostic section 
                                 string node = "inputpin_" + j.ToString() + ((i == 0) ? "" : ":" + i.ToString());
@@ -182,7 +182,7 @@ namespace SilverIon
                                     diagFound = true;
                                 }
                             }
-                            for (int j = 1; j <= 6 && !diagFound; j++)
+                            for (int j = 1; j <= IonAPIConstants.MAX_IO_OUTPUT_COUNT && !diagFound; j++)
                             {
                                 // If inputpin_x:y or outputrelay_x:y then there is a diagnostic section
                                 string node = "outputrelay_" + j.ToString() + ((i == 0) ? "" : ":" + i.ToString());

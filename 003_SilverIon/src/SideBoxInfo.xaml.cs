@@ -111,9 +111,9 @@ namespace SilverIon
         }
 
         //---------------------------------------------------------------------
-        private void Security_UserLoggedIn(IPrincipal result)
+        private void Security_UserLoggedIn(IPrincipal user)
         {
-            m_txtUser.Text = result.Identity.Name;
+            m_txtUser.Text = user.Identity.Name;
             m_LoggedIn = true;
         }
 

@@ -239,8 +239,8 @@ namespace SilverIon
                         // Progress is computed from the position after the read. For example, 4096
                         // of 10000 bytes gives 40.96, and the uint cast truncates that to 40. The
                         // last chunk always yields 100.
-                        decimal a = Math.Round(((decimal)fileStream.Position / (decimal)total) * 100, 2);
-                        result.Percentage = (uint)a;
+                        decimal percent = Math.Round(((decimal)fileStream.Position / (decimal)total) * 100, 2);
+                        result.Percentage = (uint)percent;
                         UIThread.Post(PostUpdateFirmwareResult, result);
 
                         webReqStream.Write(buffer, 0, bytesRead);
@@ -392,8 +392,8 @@ namespace SilverIon
                     long total = fileStream.Length;
                     while ((bytesRead = fileStream.Read(buffer, 0, buffer.Length)) > 0)
                     {
-                        decimal a = Math.Round(((decimal)fileStream.Position / (decimal)total) * 100, 2);
-                        result.Percentage = (uint)a;
+                        decimal percent = Math.Round(((decimal)fileStream.Position / (decimal)total) * 100, 2);
+                        result.Percentage = (uint)percent;
 
                         webReqStream.Write(buffer, 0, bytesRead);
                         webReqStream.Flush();

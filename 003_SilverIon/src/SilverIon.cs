@@ -104,7 +104,7 @@ namespace SilverIon
         // /services/pelreria.ion?action=downloadinstaller&id=ion-5.0-installer
         public void DownloadPackage(string id)
         {
-            // mantis#7659: Randomizing the request string to fix the case when previously(after few retries) it goes through while trying to download the same file
+            // Randomizing the request string to fix the case when previously(after few retries) it goes through while trying to download the same file
             string xPathQuery = String.Format("?action=downloadinstaller&id={0}", id);
             // Without the tick suffix, a repeated download request for the same id could be served
             // from an earlier response instead of reaching the device.
@@ -152,7 +152,7 @@ namespace SilverIon
         // /services/pelreria.ion?action=downloadinstallerstatus&id=ion-5.0-installer
         public void DownloadPackageStatus(string id)
         {
-            // mantis#7659: Randomizing the request string to fix the case when previously(after few retries) it goesmthrough while trying to download the same file
+            // Randomizing the request string to fix the case when previously(after few retries) it goesmthrough while trying to download the same file
             string xPathQuery = String.Format("?action=downloadinstallerstatus&id={0}", id);
             // The tick suffix keeps each status poll distinct, so repeated checks for the same id
             // return fresh progress rather than a cached one.
@@ -200,7 +200,7 @@ namespace SilverIon
         // /services/pelreria.ion?action=abortdownloadinstaller&id=ion-5.0-installer
         public void AbortDownloadInstaller(string id)
         {
-            // mantis#7659: Randomizing the request string to fix the case when previously(after few retries) it goesmthrough while trying to download the same file
+            // Randomizing the request string to fix the case when previously(after few retries) it goesmthrough while trying to download the same file
             string xPathQuery = String.Format("?action=abortdownloadinstaller&id={0}", id);
             // The tick suffix makes an abort for an id reach the device even after earlier
             // identical requests.
@@ -634,7 +634,7 @@ namespace SilverIon
         //----------------------------------------------------------------------------
         private void UpdateWaitString(object obj)
         {
-            // mantis#8254: must update logout time
+            // must update logout time
             m_lblWaitTime.Text = this.WaitTimeString;
         }
         //----------------------------------------------------------------------------

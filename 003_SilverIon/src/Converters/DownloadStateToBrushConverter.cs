@@ -19,17 +19,17 @@ namespace SilverIon.Converters
             // Unboxing cast: a null or non-ScheduledDownloadState value throws here, so bindings
             // must supply the enum.
             ScheduledDownloadState state = (ScheduledDownloadState)value;
-            Color striColor;
+            Color color;
 
             switch (state)
             {
                 case ScheduledDownloadState.Complete:
                 case ScheduledDownloadState.Cancelled:
-                    striColor = System.Windows.Media.Colors.Blue;
+                    color = System.Windows.Media.Colors.Blue;
                     break;
 
                 case ScheduledDownloadState.InProgress:
-                    striColor = System.Windows.Media.Colors.Green;
+                    color = System.Windows.Media.Colors.Green;
                     break;
                                                             
                 // Waiting states, including both blocked ones, share black so they read as not yet
@@ -37,15 +37,15 @@ namespace SilverIon.Converters
                 case ScheduledDownloadState.Pending:
                 case ScheduledDownloadState.Blocked_Offline:
                 case ScheduledDownloadState.Blocked_StorageFull:
-                    striColor = System.Windows.Media.Colors.Black;
+                    color = System.Windows.Media.Colors.Black;
                     break;
 
                 default:
-                    striColor = System.Windows.Media.Colors.Red;
+                    color = System.Windows.Media.Colors.Red;
                     break;
             }
 
-            return new SolidColorBrush(striColor);
+            return new SolidColorBrush(color);
         }
 
         public object ConvertBack(object value, Type targetType, object parameter, System.Globalization.CultureInfo culture)

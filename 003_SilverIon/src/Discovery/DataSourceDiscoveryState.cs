@@ -92,18 +92,18 @@ namespace SilverIon.Discovery
                 foreach (XElement profile in from prof in device.Descendants("streaming.profiles").Descendants("profile")
                                     select prof)
                 {
-                    String encoding = Convert.ToString(profile.Attribute("video.encoding").Value);
+                    String encoding = profile.Attribute("video.encoding").Value;
                     // Profiles with any other encoding are skipped and never reach the profile
                     // list.
                     if (String.Compare(encoding, "h264", StringComparison.OrdinalIgnoreCase) == 0 ||
                         String.Compare(encoding, "mjpeg", StringComparison.OrdinalIgnoreCase) == 0)
                     {
                         CameraStreamingProfile csp = new CameraStreamingProfile();
-                        csp.Token = Convert.ToString(profile.Attribute("token").Value);
-                        csp.Bitrate = Convert.ToString(profile.Attribute("bitrate").Value);
-                        csp.Framerate = Convert.ToString(profile.Attribute("framerate").Value);
-                        csp.Resolution = Convert.ToString(profile.Attribute("resolution").Value);
-                        csp.Encoding = Convert.ToString(profile.Attribute("video.encoding").Value);
+                        csp.Token = profile.Attribute("token").Value;
+                        csp.Bitrate = profile.Attribute("bitrate").Value;
+                        csp.Framerate = profile.Attribute("framerate").Value;
+                        csp.Resolution = profile.Attribute("resolution").Value;
+                        csp.Encoding = profile.Attribute("video.encoding").Value;
                         // Each optional URI element becomes an empty string when absent;
                         // SupportedTransports relies on empty meaning "not offered".
                         csp.VideoStreamingUri = profile.Element("streaming.uri") == null ? String.Empty : profile.Element("streaming.uri").Value;

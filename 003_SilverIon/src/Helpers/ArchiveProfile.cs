@@ -79,7 +79,7 @@ namespace SilverIon.Helpers
                 int intPercentage = Convert.ToInt32(archiveSizePercentage);
                 // Capped at 100 since the archive can exceed its allowed share; Convert.ToInt32
                 // rounds half to even.
-                int percent = Convert.ToInt32(intPercentage) >= 100 ? 100 : intPercentage;
+                int percent = intPercentage >= 100 ? 100 : intPercentage;
 
 				// return formatted string including only size of media for recording
 				return string.Format(SilverIon.Resources.Strings.RECORDING_SECTION_USEDARCHIVEPERCENT,

@@ -19,13 +19,13 @@ namespace SilverIon.Helpers
             if (ipAdressBytes.Length != subnetMaskBytes.Length)
                 throw new ArgumentException("Lengths of IP address and subnet mask do not match.");
 
-            byte[] broadcastAddress = new byte[ipAdressBytes.Length];
-            for (int i = 0; i < broadcastAddress.Length; i++)
+            byte[] networkAddressBytes = new byte[ipAdressBytes.Length];
+            for (int i = 0; i < networkAddressBytes.Length; i++)
             {
-                broadcastAddress[i] = (byte)(ipAdressBytes[i] & (subnetMaskBytes[i]));
+                networkAddressBytes[i] = (byte)(ipAdressBytes[i] & (subnetMaskBytes[i]));
             }
 
-            return new IPAddress(broadcastAddress);
+            return new IPAddress(networkAddressBytes);
         }
 
         /// <summary>

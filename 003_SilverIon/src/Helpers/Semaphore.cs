@@ -68,7 +68,7 @@ namespace SilverIon.Helpers
         public bool Acquire()
         {
             // makes the wait indefinite
-            return Acquire(-1);
+            return Acquire(Timeout.Infinite);
         }
 
         /// <summary>
@@ -118,7 +118,7 @@ namespace SilverIon.Helpers
         public bool AcquireAll()
         {
             // makes the wait indefinite
-            return AcquireAll(-1);
+            return AcquireAll(Timeout.Infinite);
         }
 
         /// <summary>
