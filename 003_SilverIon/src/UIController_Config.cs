@@ -478,41 +478,41 @@ namespace SilverIon
 			// handlers can contribute changes.
 			if (m_HasConfigModified | forceSave)
 			{
-				Dictionary<String, String> m_FirstPhaseChangeList = new Dictionary<String, string>();
-				List<bool> isValid = new List<bool>();
+				Dictionary<String, String> firstPhaseChangeList = new Dictionary<String, string>();
+				List<bool> errors = new List<bool>();
 
 				if (BeforeConfigSet != null)
 				{
 					try
 					{
-						BeforeConfigSet(m_FirstPhaseChangeList, isValid);
+						BeforeConfigSet(firstPhaseChangeList, errors);
 					}
 					catch (Exception)
 					{
-						isValid.Add(true);
+						errors.Add(true);
 					}
 				}
 				
 				// An empty list means every BeforeConfigSet handler accepted the change set. A
 				// handler vetoes by adding any entry, and a handler that throws counts as a veto
 				// too.
-				if (isValid.Count == 0)
+				if (errors.Count == 0)
 				{
 					// The keys are copied first because entries are removed from the dictionary
 					// inside the loop, and removing while enumerating the live key collection
 					// would throw.
-					foreach (String key in new List<String>(m_FirstPhaseChangeList.Keys))
+					foreach (String key in new List<String>(firstPhaseChangeList.Keys))
 					{
 						if (IsSpecialNetworkConfig(key))
 						{
-							m_SecondPhaseChangeList.Add(key, m_FirstPhaseChangeList[key]);
-							m_FirstPhaseChangeList.Remove(key);
+							m_SecondPhaseChangeList.Add(key, firstPhaseChangeList[key]);
+							firstPhaseChangeList.Remove(key);
 						}
 					}
 					// This flag tells Configuration_SetparamsResult which phase the reply belongs
 					// to. False means the first phase, which must be followed by Saveparams.
 					m_SavingNetworkingConfig = false;
-					SetParams(m_FirstPhaseChangeList, true);
+					SetParams(firstPhaseChangeList, true);
 				} 
 				else 
 				{
@@ -700,24 +700,24 @@ namespace SilverIon
 					return;
 				}
 
-				List<bool> isValid = new List<bool>();
+				List<bool> errors = new List<bool>();
 
 				// Notify all registered UIModules
 				if (AfterConfigSet != null)
 				{
 					try
 					{
-						AfterConfigSet(result, isValid);
+						AfterConfigSet(result, errors);
 
 					}
 					catch (Exception)
 					{
-						isValid.Add(true);
+						errors.Add(true);
 					}
 				}
 
 
-				if (isValid.Count == 0)
+				if (errors.Count == 0)
 				{
 					// First phase: commit with Saveparams. Its reply reaches SaveParamsResult,
 					// which starts the second phase if network attributes are pending.

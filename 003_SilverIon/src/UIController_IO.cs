@@ -97,7 +97,7 @@ namespace SilverIon
                         // Every preset element must carry id, is.configured, override.id and
                         // override.source. A missing attribute gives a null reference, and bad
                         // numbers or bools make Convert throw.
-                        List<Preset> sparts = preset.Descendants(GOTO_PRESET_CMD).Select(x => new Preset
+                        List<Preset> presetList = preset.Descendants(GOTO_PRESET_CMD).Select(x => new Preset
                             {
                                 Id = Convert.ToInt32(x.Attribute("id").Value),
                                 IsConfigured = Convert.ToBoolean(x.Attribute("is.configured").Value),
@@ -112,7 +112,7 @@ namespace SilverIon
                         String[] s = preset.Attribute("source").Value.Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
                         // Replaces the whole list for that camera. Cameras absent from this reply
                         // keep their old presets.
-                        m_PresetCollection.Presets[s[0]] = sparts;
+                        m_PresetCollection.Presets[s[0]] = presetList;
                     }
                     // Subscribers are told only when the reply held at least one presets element.
                     // They receive the shared collection, not a copy.
@@ -146,7 +146,7 @@ namespace SilverIon
                     IEnumerable<System.Xml.Linq.XElement> parameters = root.Descendants("parameters");
                     foreach (var parameter in parameters)
                     {
-                        List<Parameter> sparts = parameter.Descendants("parameter").Select(x => new Parameter
+                        List<Parameter> parameterList = parameter.Descendants("parameter").Select(x => new Parameter
                         {
                             Id = Convert.ToInt32(x.Attribute("id").Value),
                             Name = x.Value,
@@ -154,7 +154,7 @@ namespace SilverIon
                         }).ToList();
 
                         String[] s = parameter.Attribute("source").Value.Split(new char[] { ':' }, StringSplitOptions.RemoveEmptyEntries);
-                        m_ParametersCollection.Parameters[s[0]] = sparts;
+                        m_ParametersCollection.Parameters[s[0]] = parameterList;
                     }
                     if (parameters.Count() > 0)
                     {

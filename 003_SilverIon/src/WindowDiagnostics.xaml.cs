@@ -33,7 +33,7 @@ namespace SilverIon
                 m_DiagInputList = new Dictionary<int, DiagIO>();
                 // Entry i is instance i; five instances, 0 to 4, are supported, and each stays
                 // hidden until a pin or relay is reported for it.
-                for (int i = 0; i < 5; i++)    // NOTE:  Must use 0 based index because # of buttons shown are based upon instance
+                for (int i = 0; i < IonAPIConstants.MAX_BOARD_COUNT; i++)    // NOTE:  Must use 0 based index because # of buttons shown are based upon instance
                 {
                     m_DiagInputList[i] = new DiagIO(i, DiaIoType.Input);
                     m_DiagInputList[i].Visibility = Visibility.Collapsed;
@@ -43,7 +43,7 @@ namespace SilverIon
 
                 // Cretae a first control for outpus, hidden by default
                 m_DiagOutputList = new Dictionary<int, DiagIO>();
-                for (int i = 0; i < 5; i++)    // NOTE:  Must use 0 based index because # of buttons shown are based upon instance
+                for (int i = 0; i < IonAPIConstants.MAX_BOARD_COUNT; i++)    // NOTE:  Must use 0 based index because # of buttons shown are based upon instance
                 {
                     m_DiagOutputList[i] = new DiagIO(i, DiaIoType.Output);
                     m_DiagOutputList[i].Visibility = Visibility.Collapsed;
@@ -66,7 +66,7 @@ namespace SilverIon
             if (!IonAPIConfiguration.IsProductFeatureEnabled("output.relay"))
                 m_OutputsStatus.Visibility = Visibility.Collapsed;
 
-            var schemaExist = false;
+            var configRequested = false;
             // A fetch is requested only if the schema has pins or relays and they are not cached
             // yet; otherwise the loading text is hidden at once.
             if (IonAPIController.GetInstance().Configuration.IsSchemaComponentExist("inputpin_[index]") ||
@@ -76,11 +76,11 @@ namespace SilverIon
                     !IonAPIController.GetInstance().Configuration.IsComponentRetreived("outputrelay_*:*.*", true))
                 {
                     UIController.GetInstance().Configuration.GetConfigForComponent("inputpin_*:*.*,outputrelay_*:*.*");
-                    schemaExist = true;
+                    configRequested = true;
                 }
             }
 
-            if (!schemaExist)
+            if (!configRequested)
                 m_Loading.Visibility = Visibility.Collapsed;
         }
 
@@ -103,9 +103,9 @@ namespace SilverIon
                 // Cache and parse any inputpin entry
                 paramRes.ComponentNames("inputpin_", true);
 
-                for (int inst = 0; inst < 5; inst++)
+                for (int inst = 0; inst < IonAPIConstants.MAX_BOARD_COUNT; inst++)
                 {
-                    for (int pin = 1; pin <= 6; pin++)
+                    for (int pin = 1; pin <= IonAPIConstants.MAX_IO_INPUT_COUNT; pin++)
                     {
                         // Instance 0 keys have no suffix, e.g. "inputpin_3", while others append
                         // it, e.g. "inputpin_3:2"; pins 1 to 6 are probed.
@@ -119,7 +119,7 @@ namespace SilverIon
                         }
                     }
 
-                    for (int relay = 1; relay <= 6; relay++)
+                    for (int relay = 1; relay <= IonAPIConstants.MAX_IO_OUTPUT_COUNT; relay++)
                     {
                         string relaysKey = "outputrelay_" + relay.ToString() + (inst == 0 ? "" : ":" + inst.ToString());
 

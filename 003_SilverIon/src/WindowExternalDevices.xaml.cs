@@ -440,7 +440,7 @@ namespace SilverIon
 
                 // A board has up to four video inputs, named videoinput_1 to videoinput_4. Only
                 // those present in the cache are removed from the child panels.
-                for (int dev = 1; dev <= 4; dev++)
+                for (int dev = 1; dev <= IonAPIConstants.MAX_VIDEO_INPUT_COUNT; dev++)
                 {
                   string compName = String.Format("videoinput_{0}:{1}", dev, boardId);
                   if (IonAPIResult_Paramlist.IsComponentExistFromCache(compName))
@@ -565,7 +565,7 @@ namespace SilverIon
         List<String> components = new List<string>();
         // On selection, all four video input components are handed to the panels without a cache
         // check. The removal path below passes only components that exist in the cache.
-        for (int dev = 1; dev <= 4; dev++)
+        for (int dev = 1; dev <= IonAPIConstants.MAX_VIDEO_INPUT_COUNT; dev++)
         {
           string compName = String.Format("videoinput_{0}:{1}", dev, ((ExternalDevice)this.m_lstDevices.SelectedItem).Board);
           components.Add(compName);
@@ -581,7 +581,7 @@ namespace SilverIon
         this.DataContext = this.m_EmptyDevice;
 
         List<String> components = new List<string>();
-        for (int dev = 1; dev <= 4; dev++)
+        for (int dev = 1; dev <= IonAPIConstants.MAX_VIDEO_INPUT_COUNT; dev++)
         {
           // The board comes from the item that was deselected, because SelectedItem is already
           // empty here.

@@ -460,7 +460,7 @@ namespace SilverIon
 
         void WindowLive_Loaded(object sender, RoutedEventArgs e)
         {
-            bool dispatched = true;
+            bool nothingRequested = true;
             // The handlers are subscribed and the full config request is made only on the first
             // load. Later loads request only the groups still missing, so handlers are not
             // subscribed twice.
@@ -499,7 +499,7 @@ namespace SilverIon
                 m_IsComponentInitialized = true;
                 // When any request is issued, the player is revealed later by
                 // Configuration_PreConfigParamsRetrieved rather than at the end of this method.
-                dispatched = false;
+                nothingRequested = false;
                 UIController.GetInstance().Configuration.GetConfigForComponent("recorder.*");
                 UIController.GetInstance().Configuration.GetConfigForComponent(
                     String.Format("{0},{1},{2},{3},{4},{5}", 
@@ -530,21 +530,21 @@ namespace SilverIon
                     !IonAPIConfiguration.IsComponentRetreived("recorder.*", true))
                 {
                     UIController.GetInstance().Configuration.GetConfigForComponent("recorder.*");
-                    dispatched = false;
+                    nothingRequested = false;
                 }
                 if (IonAPISchemaConfiguration.HasComponent("ptz") &&
                     UIController.GetInstance().System.IsFeatureOptionEnabled("ptz") &&
                     !IonAPIConfiguration.IsComponentAttributeRetreived("ptz.count", true))
                 {
                     UIController.GetInstance().Configuration.GetConfigForComponent(String.Format("{0},{1},{2}", "ptz.*", "ptz.*.*", "videoinput_*:*.ptz.*"));
-                    dispatched = false;
+                    nothingRequested = false;
                 }
                 if (IonAPISchemaConfiguration.HasComponent("videoinput_[index]", "recording") &&
                     UIController.GetInstance().System.IsFeatureOptionEnabled("video.recorder") &&
                     ! IonAPIConfiguration.IsComponentRetreived("videoinput_*:*.recording.*", true))
                 {
                     UIController.GetInstance().Configuration.GetConfigForComponent("videoinput_*:*.recording.*");
-                    dispatched = false;
+                    nothingRequested = false;
                 }
                 // This check tests "videoinput_*:*.*", while the pre-config check tests only the
                 // name attribute.
@@ -558,10 +558,10 @@ namespace SilverIon
                         "videoinput_*:*.mjpeg_1.framerate," +
                         "videoinput_*:*.recording.recordingmode," +
                         "videoinput_*:*.sensor.sensortype");
-                    dispatched = false;
+                    nothingRequested = false;
                 }
             }
-            if (dispatched == true) // make loaded rather than prepare loaded
+            if (nothingRequested == true) // make loaded rather than prepare loaded
             {
                 m_Loading.Visibility = Visibility.Collapsed;
                 m_spVideoPlayer.Visibility = Visibility.Visible;

@@ -202,7 +202,7 @@ namespace SilverIon
                         // Codes 203 and 300 are the only ones that arm reboot detection in
                         // System_EchoResult. Any other code, including errors, leaves the flag as
                         // it was.
-                        if (code == 203 || code == 300)
+                        if (code == (int)FirmwareInstallCode.ValidationComplete || code == (int)FirmwareInstallCode.FileCopyStarted)
                         {
                             m_FwInstallationInProgress = true;
                         }

@@ -391,7 +391,7 @@ namespace SilverIon
 						// the percent, and the start and completion times as UTC tick counts.
 						// These are converted to local time for display.
 						long id = Convert.ToInt64(eventInfo.Attribute("id").Value);
-						ScheduledDownloadState state = (ScheduledDownloadState)Enum.Parse(typeof(ScheduledDownloadState), Convert.ToString(eventInfo.Attribute("state").Value), true);
+						ScheduledDownloadState state = (ScheduledDownloadState)Enum.Parse(typeof(ScheduledDownloadState), eventInfo.Attribute("state").Value, true);
 						int percent = Convert.ToInt32(eventInfo.Attribute("percent").Value);
 						long startUtc = Convert.ToInt64(eventInfo.Attribute("started").Value);
 						long completeUtc = Convert.ToInt64(eventInfo.Attribute("completed").Value);
@@ -520,13 +520,13 @@ namespace SilverIon
 			get
 			{
 				System.Text.StringBuilder builder = new System.Text.StringBuilder();
-				foreach (ScheduledDownloadVideoInputContext device in m_VideoInputs)
+				foreach (ScheduledDownloadVideoInputContext input in m_VideoInputs)
 				{
-					if (device.Selected)
+					if (input.Selected)
 					{
 						if (builder.Length > 0)
 							builder.Append(", ");
-						builder.Append(device.FriendlyName);
+						builder.Append(input.FriendlyName);
 					}
 				}
 

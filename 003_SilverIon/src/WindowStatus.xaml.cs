@@ -407,11 +407,11 @@ namespace SilverIon
                         }
                         else if(evtNode.Type == "globalsystemstatechange")
                         {
-                            XElement tempStatus = evtNode.Value.Element("globalstate");
+                            XElement globalState = evtNode.Value.Element("globalstate");
                             // Throws when the globalstate element or one of its attributes is
                             // missing; the catch logs it and moves on.
-                            if (tempStatus.Attribute("type").Value == "healthcheck"
-                                && tempStatus.Attribute("state").Value == "statuschanged")
+                            if (globalState.Attribute("type").Value == "healthcheck"
+                                && globalState.Attribute("state").Value == "statuschanged")
                             {
                                 // Wakes SysInfoThread so the health check is fetched at once
                                 // instead of after the remaining wait.
