@@ -305,21 +305,7 @@ namespace SilverIon
                     webRequestAndPayload.AbortTimer.Dispose();
                     webRequestAndPayload.AbortTimer = null;
                 }
-                try
-                {
-                    if (webRequestAndPayload.Callback != null)
-                    {
-                        webRequestAndPayload.Callback(null, ION_API_CALL_STATUS.ERROR, webRequestAndPayload.PrivateToken);
-                    }
-                    else if (webRequestAndPayload.KeepAliveCallback != null)
-                    {
-                        webRequestAndPayload.KeepAliveCallback(webRequestAndPayload.Request, null, ION_API_CALL_STATUS.ERROR, webRequestAndPayload.PrivateToken);
-                    }
-                }
-                catch
-                {
-                    App.Log("OnSendIonAPICommandWriteRequestStream: CALLBACK-EXCEPTION");
-                }
+                InvokeCallback(webRequestAndPayload, null, ION_API_CALL_STATUS.ERROR, "OnSendIonAPICommandWriteRequestStream");
             }
         }
 
@@ -421,8 +407,15 @@ namespace SilverIon
                 App.Log("OnSendIonAPICommandCompleted: EXCEPTION");
             }
 
-            // A callback that throws is logged and swallowed so it cannot crash the async thread.
-            // The callback runs on whatever thread completed the request.
+            InvokeCallback(commandContext, webResponse, callStatus, "OnSendIonAPICommandCompleted");
+        }
+
+        /// <summary>
+        /// A callback that throws is logged and swallowed so it cannot crash the async thread.
+        /// The callback runs on whatever thread completed the request.
+        /// </summary>
+        private void InvokeCallback(IonAPICommandContext commandContext, HttpWebResponse webResponse, ION_API_CALL_STATUS callStatus, string caller)
+        {
             try
             {
                 if (commandContext.Callback != null)
@@ -438,7 +431,7 @@ namespace SilverIon
             }
             catch
             {
-                App.Log("OnSendIonAPICommandCompleted: CALLBACK-EXCEPTION");
+                App.Log(caller + ": CALLBACK-EXCEPTION");
             }
         }
 
