@@ -112,8 +112,6 @@ namespace SilverIon
             else
                 start = start.ToUniversalTime();
 
-            TimeSpan oneDay = new TimeSpan(0, 23, 59, 59, 999);
-
             // All actions stay disabled until Media_ClipInfo runs, so a second fetch cannot start
             // while one is pending.
             m_btnRefresh.IsEnabled = false;
@@ -442,8 +440,6 @@ namespace SilverIon
                 start = start.ToLocalTime();
             else
                 start = start.ToUniversalTime();
-
-            TimeSpan oneDay = new TimeSpan(0, 23, 59, 59, 999);
 
             m_btnRefresh.IsEnabled = false;
             m_hlSelect.IsEnabled = false;
