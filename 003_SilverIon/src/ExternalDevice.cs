@@ -51,7 +51,7 @@ namespace SilverIon
                     {
                         m_Properties[name] = value;
                     }
-                    else if (!m_IgnoreDirty)
+                    else
                     {
                         if (m_DirtyProperties.ContainsKey(name))
                         {
