@@ -934,9 +934,10 @@ namespace Ion.Services.OpenJaus
       data = value.Replace(@"\\r\\n", Environment.NewLine);
       data = data.Replace(@"\\r", Environment.NewLine);
       data = data.Replace(@"\\n", Environment.NewLine);
-      // OpenAlways plus Write overwrites from the start of an existing file.
+      // OpenAlways opens an existing file as it is, so it is emptied before the new text is written.
       using (StreamWriter sw = new StreamWriter(TransactedFile.CreateFileStream(configFile, TransactedFile.CreationOption.OpenAlways)))
       {
+        sw.BaseStream.SetLength(0);
         sw.Write(data);
       }
 

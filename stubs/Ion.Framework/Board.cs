@@ -152,7 +152,8 @@ namespace Ion.Framework
         }
     }
 
-    /// <summary>Files written as a whole: what a stream writes replaces the file when the stream closes.</summary>
+    /// <summary>Files written in a transaction: the stream writes over a copy of the file, which replaces the file
+    /// when the stream closes. OpenAlways opens what the file holds, or an empty file where there is none.</summary>
     public static class TransactedFile
     {
         public enum CreationOption
@@ -167,6 +168,8 @@ namespace Ion.Framework
 
         public static Stream CreateFileStream(string path, CreationOption option)
         {
+            if (File.Exists(path))
+                File.Copy(path, path + ".transaction", true);
             return new CommitStream(path);
         }
 
@@ -175,7 +178,7 @@ namespace Ion.Framework
             private readonly string m_Target;
 
             public CommitStream(string target)
-                : base(target + ".transaction", FileMode.Create)
+                : base(target + ".transaction", FileMode.OpenOrCreate)
             {
                 m_Target = target;
             }
