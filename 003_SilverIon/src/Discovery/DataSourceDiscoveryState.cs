@@ -53,15 +53,17 @@ namespace SilverIon.Discovery
         {
             IonAPIResult_DiscoverDeviceCapabilities capabilitiesResult = result as IonAPIResult_DiscoverDeviceCapabilities;
             // The error is reported against CurrentDataSource, not the device named in the reply.
-            // If no error handler is attached the method carries on past both checks.
-            if (capabilitiesResult.XmlPayload == null && OnGetDeviceCapabilitiesError != null)
+            // Without an error handler the reply is still dropped.
+            if (capabilitiesResult.XmlPayload == null)
             {
-                OnGetDeviceCapabilitiesError(CurrentDataSource);
+                if (OnGetDeviceCapabilitiesError != null)
+                    OnGetDeviceCapabilitiesError(CurrentDataSource);
                 return;
             }
-            if (capabilitiesResult.ResultStatus == ION_API_RESULT_STATUS.FAIL && OnGetDeviceCapabilitiesError != null)
+            if (capabilitiesResult.ResultStatus == ION_API_RESULT_STATUS.FAIL)
             {
-                OnGetDeviceCapabilitiesError(CurrentDataSource);
+                if (OnGetDeviceCapabilitiesError != null)
+                    OnGetDeviceCapabilitiesError(CurrentDataSource);
                 return;
             }
 
@@ -75,9 +77,10 @@ namespace SilverIon.Discovery
                 // are left untouched.
                 if (m_DataSources.ContainsKey(key))
                     ci = m_DataSources[key] as CameraInfo;   
-                else if (OnGetDeviceCapabilitiesError != null)
+                else
                 {
-                    OnGetDeviceCapabilitiesError(CurrentDataSource);
+                    if (OnGetDeviceCapabilitiesError != null)
+                        OnGetDeviceCapabilitiesError(CurrentDataSource);
                     return;
                 }
 
