@@ -138,14 +138,6 @@ namespace SilverIon
 
         private void Configuration_PreConfigParamsRetrieved(IonAPIResult result)
         {
-            // check if network components are retrieved
-            if (IonAPIController.GetInstance().Configuration.IsComponentRetreived("webserver.*", true, m_AccessLevel) && m_NetIf1 != null)
-            {
-                m_IsInitialized = true;
-
-                m_Loading.Visibility = Visibility.Collapsed;
-            }
-
             // create network interface UI
             if (m_NetIf1 == null)
             {
@@ -211,6 +203,14 @@ namespace SilverIon
                     m_ConfigNetIf9.Content = m_NetIf9;
                     m_ConfigNetIf10.Content = m_NetIf10;
                 }
+            }
+
+            // check if network components are retrieved
+            if (IonAPIController.GetInstance().Configuration.IsComponentRetreived("webserver.*", true, m_AccessLevel) && m_NetIf1 != null)
+            {
+                m_IsInitialized = true;
+
+                m_Loading.Visibility = Visibility.Collapsed;
             }
         }
 
