@@ -4,6 +4,7 @@ using System.Windows;
 using System.Windows.Controls;
 using System.Windows.Ink;
 using System.Windows.Media.Animation;
+using System.Windows.Threading;
 using System.Threading;
 using System.Collections.ObjectModel;
 
@@ -271,14 +272,20 @@ namespace SilverIon
 
         private void DeviceMaintenance_ForceUpdateDeviceStatusHandler(IonAPIResult result)
         {
-            // Waits one second after a forced update before re-querying, blocking the calling
-            // thread for that time.
-            Thread.Sleep(1000);
-            IonAPIUnit unit = this.DataContext as IonAPIUnit;
-            if (unit != null)
+            // Waits one second after a forced update before re-querying, on a timer so that the
+            // UI thread is not held for that time.
+            DispatcherTimer delay = new DispatcherTimer();
+            delay.Interval = TimeSpan.FromSeconds(1);
+            delay.Tick += (sender, e) =>
             {
-                UIController.GetInstance().DeviceMaintenance.QueryDeviceStatus(unit.Id);
-            }
+                delay.Stop();
+                IonAPIUnit unit = this.DataContext as IonAPIUnit;
+                if (unit != null)
+                {
+                    UIController.GetInstance().DeviceMaintenance.QueryDeviceStatus(unit.Id);
+                }
+            };
+            delay.Start();
         }
     }
 }
