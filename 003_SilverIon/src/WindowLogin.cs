@@ -6,6 +6,7 @@ using System.Windows.Input;
 using System.Windows.Media;
 using System.Windows.Media.Animation;
 using System.Security;
+using System.Security.Cryptography;
 using System.Security.Principal;
 using System.IO.IsolatedStorage;
 using System.IO;
@@ -315,7 +316,7 @@ namespace SilverIon
                             item = reader.ReadLine();
                             if (string.IsNullOrEmpty(item) == false)
                             {
-                                bytesToDecode = Convert.FromBase64String(item);
+                                bytesToDecode = ProtectedData.Unprotect(Convert.FromBase64String(item), null, DataProtectionScope.CurrentUser);
                                 password = uniEncoding.GetString(bytesToDecode, 0, bytesToDecode.Length);
                             }
                             else
@@ -329,6 +330,11 @@ namespace SilverIon
             catch (IsolatedStorageException)
             {
                 // Again, failing to load credentials should not kill the app
+                loadResult = false;
+            }
+            catch (CryptographicException)
+            {
+                // A password stored unprotected, or for another user, is asked for again.
                 loadResult = false;
             }
             return loadResult;
@@ -349,7 +355,7 @@ namespace SilverIon
                                 UnicodeEncoding uniEncoding = new UnicodeEncoding();
                                 string item = Convert.ToBase64String(uniEncoding.GetBytes(username));
                                 writer.WriteLine(item);
-                                item = Convert.ToBase64String(uniEncoding.GetBytes(password));
+                                item = Convert.ToBase64String(ProtectedData.Protect(uniEncoding.GetBytes(password), null, DataProtectionScope.CurrentUser));
                                 writer.WriteLine(item);
                             }
                         }
